@@ -236,8 +236,6 @@ namespace TorsaRo
             }
         }
 
-        private UDSonCan m_UDSonCan;
-
         /// <summary>
         /// Queues the next extra template, starting at idx. Only the first nonzero entry in
         /// m_arExtraSetting is used. It gets ExtraTempSetFirst followed by its ManageInf state.

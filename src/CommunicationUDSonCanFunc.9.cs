@@ -1,6 +1,3 @@
-using CommunicationDataAccess;
-using TorsaRo.FormFunc;
-
 namespace TorsaRo
 {
     /// <summary>
@@ -35,7 +32,7 @@ namespace TorsaRo
             switch (StateCase)
             {
                 //テンプレート取得
-                case TransmissionStateCase.TemplateGet:
+                case TransmissionStateCase.ROMRead:
                     // MachineInf is the entry point of the template fetch. It queues the fixed
                     // machine and tool requests first. The per-template steps are added later,
                     // when ToolInf is reached, because they depend on m_arSettingType, which that
