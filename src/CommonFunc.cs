@@ -152,6 +152,15 @@ namespace TorsaRo
             UInt16,
         }
 
+        /// <summary>
+        /// What a converted value is for (ConversionTable.Phy2HexEx).
+        /// </summary>
+        public enum DataSettingType
+        {
+            DataSettingTable = 1,
+            DataSettingEngineLoadX = 2,
+        }
+
         public static EcuCommType ecuCommLine = EcuCommType.NONE;
 
         public static int canBitRate = -2;

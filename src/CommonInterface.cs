@@ -109,6 +109,35 @@ namespace TorsaRo
     public delegate string Hex2PhyEX(Int32 hex, Int32 upperlimit, Int32 lowerlimit);
 
     /// <summary>
+    /// 追加設定の種類 (index of m_arExtraSetting)
+    /// </summary>
+    public enum ExtraSetType
+    {
+        Tp1,
+        Tp2,
+        Tp3,
+        Tp4,
+        Tp2_2,
+        Tp3_2,
+    };
+
+    /// <summary>
+    /// 固定テンプレートの種類 (value of m_arEXCType)
+    /// </summary>
+    public enum EXCType
+    {
+        EXC_TP1,
+        EXC_TP2,
+        EXC_TP3,
+        EXC_TP4,
+        EXC_TP5,
+        EXC_TP6,
+        EXC_TP7,
+        EXC_TP8,
+        EXC_TP9,
+    };
+
+    /// <summary>
     /// 差分判定の分類
     /// </summary>
     public enum CommonDiff

@@ -2,7 +2,6 @@ using System;
 using System.IO.Ports;
 using System.Management;
 using System.Windows.Forms;
-using TorsaRo.DataSet;
 
 namespace TorsaRo
 {
@@ -43,13 +42,13 @@ namespace TorsaRo
         }
 
         /// <summary>
-        /// The kill-switch warning is shown whenever the stage is stop, and otherwise only when
+        /// The kill-switch warning is shown whenever the stage is a ROM read, and otherwise only when
         /// ToolOption is nonzero. The start prompt always follows, and its result is what the
         /// caller acts on.
         /// </summary>
         private DialogResult CommStartWarning(byte ToolOption)
         {
-            if (m_TransmissionStage != CommunicationCommFunc.TransmissionStateCase.TRANSMISSION_STAGE_STOP)
+            if (m_TransmissionStage != CommunicationCommFunc.TransmissionStateCase.ROMRead)
             {
                 if (ToolOption != 0)
                 {

@@ -122,7 +122,7 @@ namespace TorsaRo
             FST_Data fstData;
             string strTmp;
 
-            if (m_TransmissionStage == TransmissionStateCase.TRANSMISSION_STATE_READ)
+            if (m_TransmissionStage == TransmissionStateCase.ROMRead)
             {
                 //① IF-Boxの接続確認
                 if (CheckPort(m_TransmissionStage, 0) <= 0)

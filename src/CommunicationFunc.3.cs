@@ -491,7 +491,7 @@ namespace TorsaRo
             // error found by this reply.
             m_bMacAuthent_Err = false;
 
-            if (m_TransmissionStage == TransmissionStateCase.SubGet)
+            if (m_TransmissionStage == TransmissionStateCase.ROMRead)
             {
                 // Copy model code
                 CopyArray(m_ReceptionBuf.FuncData, data.m_Info.m_Mac.m_arModelCode, data.m_Info.m_Mac.m_arModelCode.Length);

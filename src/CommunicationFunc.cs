@@ -100,7 +100,8 @@ namespace TorsaRo
 			m_Com.WriteTimeout = m_WriteTimeout;
 
 			// DataReceived発生に必要なバッファサイズの設定
-			m_Com.ReceivedBytesThreshold = 100;
+			// Mono's SerialPort has no setter for it (NotImplementedException) and keeps its default.
+			try { m_Com.ReceivedBytesThreshold = 100; } catch (NotImplementedException) { }
 			
 			m_TransmissionBuf = new CommunicationBuf();
 			m_ReceptionBuf = new CommunicationBuf();
@@ -690,6 +691,9 @@ namespace TorsaRo
                 // first on the next scan.
                 m_UesdPort = retPort;
             }
+            // The main window shows the port found, or unconnected for -1.
+            if (m_UpdateLblFunc != null)
+                m_UpdateLblFunc(m_UesdPort);
             return m_UesdPort;
         }
 

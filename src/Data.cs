@@ -604,7 +604,7 @@ namespace TorsaRo
         /// </summary>
         public bool Compare(SettingData src, Information info)
         {
-            if (this.m_Com.Compare(src.m_Com, info) != CommonDiff.DiffData)
+            if (this.m_Com.Compare(src.m_Com, info) != CommonDiff.Same)
             {
                 return false;
             }
@@ -752,10 +752,10 @@ namespace TorsaRo
 
             // 共通部
             CommonDiff cd = this.m_Com.Compare(src.m_Com, info);
-            // CommonDiff.DiffData is the only value treated as matching common headers. Any other
+            // CommonDiff.Same is the only value treated as matching common headers. Any other
             // value means the map axes differ, so the affected tables are reported as header
             // conflicts and their data is not compared.
-            if(cd != CommonDiff.DiffData)
+            if(cd != CommonDiff.Same)
             {
                 bCmpHd = false;
             }
@@ -784,7 +784,7 @@ namespace TorsaRo
                         // The map size depends on both Ne and Th. Any header difference therefore
                         // makes the data incomparable, and the table is recorded with an empty
                         // list.
-                        if (cd != CommonDiff.DiffData)
+                        if (cd != CommonDiff.Same)
                         {
                             lstDiffHdId.Add(nCnt, lstDiff);
                             break;
@@ -798,7 +798,7 @@ namespace TorsaRo
                         break;
                     case 1:
                         lstDiff = new System.Collections.Generic.List<bool>();
-                        if (cd != CommonDiff.DiffData)
+                        if (cd != CommonDiff.Same)
                         {
                             lstDiffHdId.Add(nCnt, lstDiff);
                             break;

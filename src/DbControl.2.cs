@@ -1097,5 +1097,25 @@ namespace TorsaRo
         }
 
         #endregion
+
+#if DEBUG
+        /// <summary>
+        /// The debug build's report of a failed database step.
+        /// </summary>
+        private sealed class MessageBox
+        {
+            public static readonly MessageBox Instance = new MessageBox();
+
+            public void MsgInfo(string text)
+            {
+                System.Windows.Forms.MessageBox.Show(text, System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+            }
+
+            public void MsgFatal(string text)
+            {
+                System.Windows.Forms.MessageBox.Show(text, System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            }
+        }
+#endif
     }
 }

@@ -930,7 +930,7 @@ namespace TorsaRo
 		{
 			string Query;
 			// Only English uses Str_E; every other language value falls back to Str_J.
-			if ( nLang == ( int )Language.E_LANG.ENGLISH )
+			if ( nLang == ( int )Language.ENGLISH )
 			{
 				Query = "SELECT Str_ID, Str_E AS Str FROM StringTbl";
 			}

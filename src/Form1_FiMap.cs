@@ -198,7 +198,7 @@ namespace TorsaRo
             DgvMapData.Init(m_editData, m_arActiveData, m_arActiveBase, IsHeaderDiff);
 
             // 初期位置にカレントセルをセット
-            DgvMapData.GridToCell(0, 0, out row, out col);
+            DgvMapData.GridToCell(0, 0, ref row, ref col);
             DgvMapData.SetActiveCell(row, col);
 
             // 枠をMAP-Aの色
@@ -248,13 +248,13 @@ namespace TorsaRo
             nCol = e.ColumnIndex - 1;
             if (e.Button == MouseButtons.Right)
             {
-                if (DgvMapData.IsXGridCell(nCol, nRow, out nGridIdx))
+                if (DgvMapData.IsXGridCell(nCol, nRow, ref nGridIdx))
                 {
                     DgvMapData.SetSelection(nCol, nRow, nCol, nRow);
                     DgvMapData.SetActiveCell(nCol, nRow);
                     menuPopup_SingleSet.Show(Control.MousePosition);
                 }
-                else if (DgvMapData.IsYGridCell(nCol, nRow, out nGridIdx))
+                else if (DgvMapData.IsYGridCell(nCol, nRow, ref nGridIdx))
                 {
                     DgvMapData.SetSelection(nCol, nRow, nCol, nRow);
                     DgvMapData.SetActiveCell(nCol, nRow);
@@ -375,7 +375,7 @@ namespace TorsaRo
             int nIdx = 0;
 
             // ヘッダ行の変更?
-            if (DgvMapData.IsXGridCell(col, row, out nGridIdx) && m_bInitFish)
+            if (DgvMapData.IsXGridCell(col, row, ref nGridIdx) && m_bInitFish)
             {
                 try
                 {
@@ -436,7 +436,7 @@ namespace TorsaRo
                     DgvMapData.SetXGridData(col);
                 }
             }
-            else if (DgvMapData.IsYGridCell(col, row, out nGridIdx) && m_bInitFish)
+            else if (DgvMapData.IsYGridCell(col, row, ref nGridIdx) && m_bInitFish)
             {
                 try
                 {
@@ -492,7 +492,7 @@ namespace TorsaRo
                 {
                     int nX = 0;
                     int nY = 0;
-                    DgvMapData.CellToGrid(col, row, out nX, out nY);
+                    DgvMapData.CellToGrid(col, row, ref nX, ref nY);
                     // Map arrays are row-major, with m_nNeNum + 2 entries per row, so the index is
                     // nY * (m_nNeNum + 2) + nX. For example, with m_nNeNum 16 a row holds 18
                     // values, and nX 3, nY 2 gives 2 * 18 + 3 = 39.
@@ -543,7 +543,7 @@ namespace TorsaRo
             Rectangle rect = GetEditMainRectangle();
 
             // 回転数ヘッダの変更
-            if (DgvMapData.IsXGridCell(CellX, CellY, out GridIdx))
+            if (DgvMapData.IsXGridCell(CellX, CellY, ref GridIdx))
             {
                 CommonInfo info = m_editData.m_Info.m_Com;
                 CommonData user = m_editData.m_User.m_Com;
@@ -578,8 +578,8 @@ namespace TorsaRo
                 int CellHeigth = 0;
                 // The Ne pop-up is anchored at the middle column of row 1. For example, 19 columns
                 // give (19 - 1) / 2 + 1 = 10.
-                DgvMapData.GetCellPos((DgvMapData.ColumnCount - 1) / 2 + 1, 1, out OutputX, out OutputY,
-                                        out CellWidth, out CellHeigth);
+                DgvMapData.GetCellPos((DgvMapData.ColumnCount - 1) / 2 + 1, 1, ref OutputX, ref OutputY,
+                                        ref CellWidth, ref CellHeigth);
                 Point point = DgvMapData.PointToScreen(new Point(OutputX, OutputY));
                 point = CommonFunc.GetPopupLocationH(point, myForm.Size, rect);
                 myForm.StartPosition = FormStartPosition.Manual;
@@ -602,7 +602,7 @@ namespace TorsaRo
                 return true;
             }
             // 負荷ヘッダの変更
-            else if (DgvMapData.IsYGridCell(CellX, CellY, out GridIdx))
+            else if (DgvMapData.IsYGridCell(CellX, CellY, ref GridIdx))
             {
                 CommonInfo info = m_editData.m_Info.m_Com;
                 CommonData user = m_editData.m_User.m_Com;
@@ -634,8 +634,8 @@ namespace TorsaRo
                 int CellWidth = 0;
                 int CellHeigth = 0;
                 // The Th pop-up is anchored at column 1 of the header's own row.
-                DgvMapData.GetCellPos(1, CellY, out OutputX, out OutputY,
-                                        out CellWidth, out CellHeigth);
+                DgvMapData.GetCellPos(1, CellY, ref OutputX, ref OutputY,
+                                        ref CellWidth, ref CellHeigth);
                 Point point = DgvMapData.PointToScreen(new Point(OutputX, OutputY));
                 point = CommonFunc.GetPopupLocationV(point, myForm.Size, rect);
                 myForm.StartPosition = FormStartPosition.Manual;
@@ -671,8 +671,8 @@ namespace TorsaRo
                 int CellWidth = 0;
                 int CellHeigth = 0;
 
-                DgvMapData.GetCellPos(CellX, CellY, out OutputX, out OutputY,
-                                        out CellWidth, out CellHeigth);
+                DgvMapData.GetCellPos(CellX, CellY, ref OutputX, ref OutputY,
+                                        ref CellWidth, ref CellHeigth);
                 // The map pop-up sits to the left of the cell, with its bottom 10 px below the
                 // bottom of the current tab area.
                 OutputX -= myForm.Width;
@@ -681,7 +681,7 @@ namespace TorsaRo
 
                 int mapX = 0;
                 int mapY = 0;
-                DgvMapData.CellToGrid(CellX, CellY, out mapX, out mapY);
+                DgvMapData.CellToGrid(CellX, CellY, ref mapX, ref mapY);
 
                 myForm.StartPosition = FormStartPosition.Manual;
                 myForm.Location = point;
@@ -760,8 +760,8 @@ namespace TorsaRo
             int CellHeigth = 0;
 
             // The area pop-up is anchored to the left of the selection's first column, at row 2.
-            DgvMapData.GetCellPos(DgvMapData.SelBlockCol, 2, out OutputX, out OutputY,
-                                    out CellWidth, out CellHeigth);
+            DgvMapData.GetCellPos(DgvMapData.SelBlockCol, 2, ref OutputX, ref OutputY,
+                                    ref CellWidth, ref CellHeigth);
             OutputX -= myForm.Width;
             Point point = DgvMapData.PointToScreen(new Point(OutputX, OutputY));
             point.Y = rect.Bottom - myForm.Height + 10;
@@ -855,7 +855,7 @@ namespace TorsaRo
             int row = DgvMapData.SelBlockRow;
             int idx = 0;
             // Returns false and changes nothing when the selected cell is not an Ne header cell.
-            if (!DgvMapData.IsXGridCell(col, row, out idx))
+            if (!DgvMapData.IsXGridCell(col, row, ref idx))
             {
                 return false;
             }
@@ -878,7 +878,7 @@ namespace TorsaRo
             int row = DgvMapData.SelBlockRow;
             int idx = 0;
             // Returns false and changes nothing when the selected cell is not a Th header cell.
-            if (!DgvMapData.IsYGridCell(col, row, out idx))
+            if (!DgvMapData.IsYGridCell(col, row, ref idx))
             {
                 return false;
             }
@@ -983,12 +983,12 @@ namespace TorsaRo
             CommonData user = m_editData.m_User.m_Com;
             CommonData userBase = m_editData.m_Base.m_Com;
 
-            if (DgvMapData.IsXGridCell(col, row, out idx))
+            if (DgvMapData.IsXGridCell(col, row, ref idx))
             {
                 user.m_arNeGridData[idx] = userBase.m_arNeGridData[idx];
                 UpdateGridData();
             }
-            else if (DgvMapData.IsYGridCell(col, row, out idx))
+            else if (DgvMapData.IsYGridCell(col, row, ref idx))
             {
                 user.m_arThGridData[idx] = userBase.m_arThGridData[idx];
                 UpdateGridData();

@@ -391,7 +391,7 @@ namespace TorsaRo
                 }
                 var retErr = impData.Read(dlg.FileName);
 
-                if (retErr == ReadError.NoError)
+                if (retErr == ReadError.NoErr)
                 {
                     FST_Data sQL_Data = new FST_Data();
 
@@ -1344,11 +1344,11 @@ namespace TorsaRo
                 // スレッド起動していないので終了
                 return true;
             }
-            // Abort, then poll every 100 ms until the thread reports Aborted. Callers stop this
-            // thread before a transfer or the edit form, so this wait ensures no CheckPort or
-            // GetDeviceChannel call is still running when they go on.
+            // Abort, then poll every 100 ms until the thread reports Aborted or Stopped (Mono never
+            // reports Aborted). Callers stop this thread before a transfer or the edit form, so this
+            // wait ensures no CheckPort or GetDeviceChannel call is still running when they go on.
             connectionCheckThread.Abort();
-            while (connectionCheckThread.ThreadState != ThreadState.Aborted)
+            while ((connectionCheckThread.ThreadState & (ThreadState.Aborted | ThreadState.Stopped)) == 0)
             {
                 Thread.Sleep(100);
             }

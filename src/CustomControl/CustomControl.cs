@@ -56,6 +56,28 @@ namespace CustomControl
         ExtraItemMax,
     };
 
+    /// <summary>
+    /// Which corners GraphicsPathHelper.CreatePath rounds.
+    /// </summary>
+    public enum RoundStyle
+    {
+        None,
+        All,
+        Left,
+        Right,
+        Top,
+        Bottom,
+        BottomLeft,
+        BottomRight,
+    };
+
+    /// <summary>
+    /// The group box that holds one group of monitor boxes on a live-monitor tab.
+    /// </summary>
+    public class GroupBoxCustom : GroupBox
+    {
+    }
+
     public enum VK
     {
         /// <summary>

@@ -219,7 +219,7 @@ namespace CustomControl
 
             set
             {
-                int nExtIdx = (int)ExtraItem.UpWarningLine;
+                int nExtIdx = (int)ExtraItem.UpWarning;
                 int nNormIdx = (int)ExtraItem.CurrentLine;
 
                 m_bIsDraw[nExtIdx] = true;
@@ -249,7 +249,7 @@ namespace CustomControl
 
             set
             {
-                int nExtIdx = (int)ExtraItem.LoWarningLine;
+                int nExtIdx = (int)ExtraItem.LoWarning;
                 int nNormIdx = (int)ExtraItem.CurrentLine;
 
                 m_bIsDraw[nExtIdx] = true;
@@ -402,10 +402,10 @@ namespace CustomControl
             }
 
             //상한, 하한 Warning 라인
-            if (m_bIsDraw[(int)ExtraItem.UpWarningLine])   //상한선이 그려져 있는 경우는
+            if (m_bIsDraw[(int)ExtraItem.UpWarning])   //상한선이 그려져 있는 경우는
             {
                 ptBuf1 = m_PtCenter[(int)ExtraItem.UpLimitLine];
-                ptBuf2 = m_PtCenter[(int)ExtraItem.UpWarningLine];
+                ptBuf2 = m_PtCenter[(int)ExtraItem.UpWarning];
                 ptBuf1.X -= 1;
                 ptBuf2.X -= 1;
 
@@ -422,10 +422,10 @@ namespace CustomControl
                 }
             }
 
-            if (m_bIsDraw[(int)ExtraItem.LoWarningLine])   //하한선
+            if (m_bIsDraw[(int)ExtraItem.LoWarning])   //하한선
             {
                 ptBuf1 = m_PtCenter[(int)ExtraItem.DownLimitLine];
-                ptBuf2 = m_PtCenter[(int)ExtraItem.LoWarningLine];
+                ptBuf2 = m_PtCenter[(int)ExtraItem.LoWarning];
                 ptBuf1.X -= 1;
                 ptBuf2.X -= 1;
 
