@@ -66,7 +66,7 @@ namespace CustomControl
     };
 }
 
-namespace Win32.WindowsMessage
+namespace Win32.Struct
 {
     internal static class TBM
     {
@@ -106,8 +106,19 @@ namespace Win32.WindowsMessage
         public const int TBM_SETTHUMBLENGTH = WM_USER + 27;
         public const int TBM_GETTHUMBLENGTH = WM_USER + 28;
         public const int TBM_TABPAGECHANGE = WM_USER + 29;
-    }
 
+        /// <summary>
+        /// The spellings the trackbars use for the same codes.
+        /// </summary>
+        public const int TBM_GETNUMTICKS = TBM_GETNUMTICS;
+        public const int GETNUMTICS = TBM_GETNUMTICS;
+        public const int GETTHUMBRECT = TBM_GETTHUMBRECT;
+        public const int GETCHANNELRECT = TBM_GETCHANNELRECT;
+    }
+}
+
+namespace Win32.WindowsMessage
+{
     internal static class TCM
     {
         /// <summary>
