@@ -145,7 +145,7 @@ namespace TorsaRo
             {
                 // Compare-mode colours must be set before InitMapData, which copies lblClrVald's
                 // colour into the grid.
-                DgvMapData.PrepareViewForCompare();
+                DgvMapData.PrepareViewForCompare(true);
                 this.lblClrVald.BackColor = Color.Yellow;
                 this.lblValdData.Text = Language.GetString(StringID.STR_FORM_2_VALID_DATA_COMPARE);
                 // bDiffList is indexed by slot, so it may hold at most six entries. A false entry

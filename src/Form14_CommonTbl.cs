@@ -1025,7 +1025,7 @@ namespace TorsaRo
         /// <returns></returns>
         private bool X_Interpolation_Tbl()
         {
-            int[] org_value = dataTbl.GetRowValue(0);
+            double[] org_value = dataTbl.GetRowValue(0);
             dataTbl.Interpolation(1, org_value);
             return true;
         }

@@ -586,11 +586,11 @@ namespace TorsaRo
                 myForm.Location = point;
                 myForm.ShowInTaskbar = false;
                 myForm.CallBack_ValueConver = new Hex2Phy(LsbControl.Hex2Phy_Ne);
-                myForm.Max_Value = Convert.ToDouble(info.m_nNeUpperLimit);
-                myForm.Min_Value = Convert.ToDouble(info.m_nNeLowerLimit);
-                myForm.Current_Value = Convert.ToDouble(user.m_arNeGridData[GridIdx]);
-                myForm.Upper_Limit = Convert.ToDouble(OldMaxDisplayHex);
-                myForm.Lower_Limit = Convert.ToDouble(OldMinDisplayHex);
+                myForm.Max_Value = Convert.ToInt32(info.m_nNeUpperLimit);
+                myForm.Min_Value = Convert.ToInt32(info.m_nNeLowerLimit);
+                myForm.Current_Value = Convert.ToInt32(user.m_arNeGridData[GridIdx]);
+                myForm.Upper_Limit = Convert.ToInt32(OldMaxDisplayHex);
+                myForm.Lower_Limit = Convert.ToInt32(OldMinDisplayHex);
                 myForm.Tick_Frequency = 25;
                 // The label number is the header index plus 2, so index 0 shows "Ne2".
                 myForm.Grid_Label = "Ne" + (GridIdx + 2);
@@ -642,11 +642,11 @@ namespace TorsaRo
                 myForm.Location = point;
                 myForm.ShowInTaskbar = false;
                 myForm.CallBack_ValueConver = new Hex2Phy(LsbControl.Hex2Phy_Th);
-                myForm.Max_Value = Convert.ToDouble(info.m_nThUpperLimit);
-                myForm.Min_Value = Convert.ToDouble(info.m_nThLowerLimit);
-                myForm.Current_Value = Convert.ToDouble(user.m_arThGridData[GridIdx]);
-                myForm.Upper_Limit = Convert.ToDouble(OldMaxDisplayHex);
-                myForm.Lower_Limit = Convert.ToDouble(OldMinDisplayHex);
+                myForm.Max_Value = Convert.ToInt32(info.m_nThUpperLimit);
+                myForm.Min_Value = Convert.ToInt32(info.m_nThLowerLimit);
+                myForm.Current_Value = Convert.ToInt32(user.m_arThGridData[GridIdx]);
+                myForm.Upper_Limit = Convert.ToInt32(OldMaxDisplayHex);
+                myForm.Lower_Limit = Convert.ToInt32(OldMinDisplayHex);
                 myForm.Tick_Frequency = 10;
                 myForm.Grid_Label = "Th" + (GridIdx + 2);
                 myForm.Tag = "Y";
@@ -686,11 +686,11 @@ namespace TorsaRo
                 myForm.StartPosition = FormStartPosition.Manual;
                 myForm.Location = point;
                 myForm.ShowInTaskbar = false;
-                myForm.Max_Value = Convert.ToDouble(infoTp1.m_nUpperLimit);
-                myForm.Min_Value = Convert.ToDouble(infoTp1.m_nLowerLimit);
+                myForm.Max_Value = Convert.ToInt32(infoTp1.m_nUpperLimit);
+                myForm.Min_Value = Convert.ToInt32(infoTp1.m_nLowerLimit);
                 // The current value is read through CellToIndex, the same index that SingleSet
                 // later writes.
-                myForm.Current_Value = Convert.ToDouble(m_arActiveData[GridIdx]);
+                myForm.Current_Value = Convert.ToInt32(m_arActiveData[GridIdx]);
                 myForm.Tick_Frequency = 5;
                 myForm.Map_Base_Color = lblClrBase2.BackColor;
                 myForm.Warning_Color = lblClrWarn.BackColor;
@@ -770,8 +770,8 @@ namespace TorsaRo
             myForm.Location = point;
             myForm.ShowInTaskbar = false;
             myForm.DataSettingType = type;
-            myForm.Max_Value = Convert.ToDouble(infoTp1.m_nUpperLimit);
-            myForm.Min_Value = Convert.ToDouble(infoTp1.m_nLowerLimit);
+            myForm.Max_Value = Convert.ToInt32(infoTp1.m_nUpperLimit);
+            myForm.Min_Value = Convert.ToInt32(infoTp1.m_nLowerLimit);
             // The slider starts at 0 for both value and offset editing.
             myForm.Current_Value = 0;
             myForm.Tick_Frequency = 5;
