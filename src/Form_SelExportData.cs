@@ -55,6 +55,7 @@ namespace TorsaRo
 
 		private void InitializeComponent()
 		{
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form_SelExportData));
 			this.dgvExportData = new System.Windows.Forms.DataGridView();
 			this.ColCheckBox = new System.Windows.Forms.DataGridViewCheckBoxColumn();
 			this.ColDataName = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -199,6 +200,7 @@ namespace TorsaRo
 			this.Controls.Add(this.dgvExportData);
 			this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(128)));
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "Form_SelExportData";

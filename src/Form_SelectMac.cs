@@ -55,6 +55,7 @@ namespace TorsaRo
 
 		private void InitializeComponent()
 		{
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form_SelectMac));
 			this.lvMacList = new System.Windows.Forms.ListView();
 			this.colMdlYear = new System.Windows.Forms.ColumnHeader();
 			this.colMacName = new System.Windows.Forms.ColumnHeader();
@@ -151,6 +152,7 @@ namespace TorsaRo
 			this.Controls.Add(this.lvMacList);
 			this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(128)));
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "Form_SelectMac";
