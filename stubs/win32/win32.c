@@ -215,7 +215,7 @@ static intptr_t trackbar_message(MonoObject *tb, int msg, RECT *r)
     args[0] = chan;
     call(mono.trackbar, "set_ThumbArea", 1, tb, args);
     if (vertical) {
-        thumb[2] = thumb_along;
+        thumb[2] = thumb_along;     /* swapped for Mono */
         thumb[3] = thumb_across;
     }
     args[0] = thumb;
@@ -302,7 +302,8 @@ static MonoObject *paint_message(void *hwnd)
 void *BeginPaint(void *hwnd, PAINTSTRUCT *ps)
 {
     MonoObject *m, *pe, *clip;
-    int client = 1, i;
+    unsigned char client = 1;
+    int i;
     void *args[3];
 
     memset(ps, 0, sizeof(*ps));
@@ -333,7 +334,8 @@ void *BeginPaint(void *hwnd, PAINTSTRUCT *ps)
 int EndPaint(void *hwnd, PAINTSTRUCT *ps)
 {
     MonoObject *m;
-    int client = 1, i;
+    unsigned char client = 1;
+    int i;
     void *args[4];
 
     if (!mono_ready())
