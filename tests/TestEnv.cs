@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// Windows Forms and the program's one static database connection want one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TorsaRo.Tests
+{
+	/// <summary>
+	/// Starts each test where the program stands after its start-up checks: a database freshly
+	/// copied from the template, as the first start makes it.
+	/// </summary>
+	internal static class TestEnv
+	{
+		public static void FreshDatabase()
+		{
+			DbControl.Close();
+			Assert.True(DbControl.DBInit(Application.StartupPath));
+			Assert.True(DbControl.DBCheck());
+			DbControl.Open();
+		}
+
+		/// <summary>
+		/// A fresh database holding the program's own sample machine (Program.test: every template
+		/// filled, a base data set and user data sets); returns that machine read back.
+		/// </summary>
+		public static FST_Data SampleMachine()
+		{
+			FreshDatabase();
+			typeof(DbControl).Assembly.GetType("TorsaRo.Program").GetMethod("test", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+			DbControl.Open();
+			List<MachineInfo> list = new List<MachineInfo>();
+			Assert.True(DbControl.GetMachineList(list));
+			FST_Data mac = new FST_Data();
+			mac.m_Info.m_Mac.m_nMacId = list[0].m_nMacId;
+			Assert.True(DbControl.SelectMachine(mac));
+			return mac;
+		}
+
+		/// <summary>
+		/// The main window over the sample machine, its data set chosen as when the window was last
+		/// closed, so that it opens without asking for a machine.
+		/// </summary>
+		public static Form_DataManage MainWindow(out FST_Data mac)
+		{
+			mac = SampleMachine();
+			List<CommonData> data = new List<CommonData>();
+			Assert.True(DbControl.GetCmnDataList(mac.m_Info.m_Mac.m_nMacId, data));
+			Assert.True(DbControl.SetPrevDataId(data[0].m_nDataId));
+			Form_DataManage form = new Form_DataManage();
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>
+		/// Runs action once the next modal dialog of type T is up (ShowDialog blocks the caller),
+		/// e.g. to press its buttons.
+		/// </summary>
+		public static void OnDialog<T>(Action<T> action) where T : Form
+		{
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					if (f is T && f.Visible)
+					{
+						timer.Dispose();
+						action((T)f);
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+	}
+}
