@@ -36,6 +36,7 @@ namespace TorsaRo
         /// Fixed pool of sliders; only the first m_nDataNum are shown.
         /// </summary>
         private TrackBarCustom[] trackBar = new TrackBarCustom[MAX_DATA_NUM];
+        private bool m_bShownEarly;
         private PictureBox picForeground = new PictureBox();
         private Label lblMax = new Label();
         private Label lblMin = new Label();
@@ -282,10 +283,14 @@ namespace TorsaRo
             {
                 _editMain = EditMain as Form_EditMain;
             }
+            if (m_bShownEarly) { m_bShownEarly = false; Form11_CommonTbl_Shown(sender, e); }
         }
 
 		private void Form11_CommonTbl_Shown(object sender, EventArgs e)
         {
+            // Mono raises Shown at Show() even while Load waits for the tab page to be created
+            // (.NET raises it after Load), so Load runs it then.
+            if (trackBar[0] == null) { m_bShownEarly = true; return; }
             InitTableDetails(true);
 
             // 最初にスライダーにフォーカスしておく

@@ -62,6 +62,7 @@ namespace TorsaRo
         /// hidden.
         /// </summary>
         CustomControl.TrackBarCustom[] trackBar = new CustomControl.TrackBarCustom[MAX_DATA_NUM];
+        bool m_bShownEarly;
         PictureBox picForeground = new PictureBox();
         Label lblMax = new System.Windows.Forms.Label();
         Label lblMin = new System.Windows.Forms.Label();
@@ -340,10 +341,14 @@ namespace TorsaRo
                 }
             }
             catch (Exception) { }
+            if (m_bShownEarly) { m_bShownEarly = false; Form14_CommonTbl_Shown(sender, e); }
         }
 
         private void Form14_CommonTbl_Shown(object sender, System.EventArgs e)
         {
+            // Mono raises Shown at Show() even while Load waits for the tab page to be created
+            // (.NET raises it after Load), so Load runs it then.
+            if (trackBar[0] == null) { m_bShownEarly = true; return; }
             try
             {
                 InitTableDetails(true);

@@ -23,6 +23,7 @@ namespace TorsaRo
         /// スライダバー
         /// </summary>
         private TrackBarCustom[] trackBar = new TrackBarCustom[MAX_DATA_NUM];
+        private bool m_bShownEarly;
 
 
         /// <summary>
@@ -215,6 +216,7 @@ namespace TorsaRo
                 // kept.
                 _editMain = Parent_Ctrl as Form_EditMain;
             }
+            if (m_bShownEarly) { m_bShownEarly = false; Form3_2InjRatio_Shown(sender, e); }
         }
 
 
@@ -223,6 +225,9 @@ namespace TorsaRo
         /// </summary>
         private void Form3_2InjRatio_Shown(object sender, EventArgs e)
         {
+            // Mono raises Shown at Show() even while Load waits for the tab page to be created
+            // (.NET raises it after Load), so Load runs it then.
+            if (trackBar[0] == null) { m_bShownEarly = true; return; }
             if (this.Parent != null)
             {
                 this.Parent.Select();

@@ -31,6 +31,7 @@ namespace TorsaRo
 
         private int m_nDataNum = 12;
         private TrackBarCustom[] trackBar = new TrackBarCustom[MAX_DATA_NUM];
+        private bool m_bShownEarly;
         private Label[] lblX = new Label[MAX_DATA_NUM];
         private TextBox[] txtData = new TextBox[MAX_DATA_NUM];
         private PictureBox picForeground = new PictureBox();
@@ -152,10 +153,14 @@ namespace TorsaRo
                     }
                 }
             }
+            if (m_bShownEarly) { m_bShownEarly = false; Form8_EngBrakeFeel_Shown(sender, e); }
         }
 
         private void Form8_EngBrakeFeel_Shown(object sender, EventArgs e)
         {
+            // Mono raises Shown at Show() even while Load waits for the tab page to be created
+            // (.NET raises it after Load), so Load runs it then.
+            if (trackBar[0] == null) { m_bShownEarly = true; return; }
             // ラインを引くためにフォーカスを取る
             if (this.Parent != null) this.Parent.Select();
 

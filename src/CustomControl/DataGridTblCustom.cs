@@ -174,7 +174,10 @@ namespace CustomControl
 
         public void SetCellValue(int nCol, int nRow, string strVal)
         {
-            Rows[nRow].Cells[nCol+1].Value = strVal;
+            // Mono raises CellValueChanged for an equal value too (.NET does not), and the owners'
+            // handlers set the cell again from it, so an equal value is left in place.
+            if (!Equals(Rows[nRow].Cells[nCol+1].Value, strVal))
+                Rows[nRow].Cells[nCol+1].Value = strVal;
         }
 
         //int型のデータをストリング型に変換
