@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using CustomControl;
+using Xunit;
+
+namespace TorsaRo.Tests
+{
+	public class EditTests
+	{
+		[Fact]
+		public void EditedDataSetIsSavedUnderANewNameNotUnderNoneOrTheBaseName()
+		{
+			int idx = 0;
+			using (Answers answers = new Answers())
+			{
+				InEditor(1, (main, ed) =>
+				{
+					// A value typed into a cell of the Fi map.
+					DataGridMapCustom map = Field<DataGridMapCustom>(Page<Form1_FiMap>(ed), "DgvMapData");
+					map.SetCellValue(3, 3, "7");
+					idx = map.CellToIndex(3, 3);
+					TextBox name = Field<TextBox>(ed, "txtDataName");
+					Button submit = Field<Button>(ed, "btnSubmit");
+					foreach (string refused in new[] { "", "BaseData", "Edited" })
+					{
+						name.Text = refused;
+						submit.PerformClick();
+					}
+					Assert.Equal("Edited", Field<ComboBox>(main, "cbDataList").Text);
+				});
+				Assert.Equal(new[] { Language.GetString(StringID.STR_MSG_SAVE_NONAME_WARN), Language.GetString(StringID.STR_MSG_SAVE_BASEDATA_WARN),
+					string.Format(Language.GetString(StringID.STR_MSG_SAVE_DATA_OK), "Edited") },
+					answers.Said.Where(m => m != Language.GetString(StringID.STR_MSG_SAVE_DATACHECK_WARN)));
+			}
+			DbControl.Open();
+			Assert.Equal(7, Saved("Edited").m_User.m_Tp1.m_arMap1Data[idx]);
+			Assert.Equal(0, Saved("UserData1_1").m_User.m_Tp1.m_arMap1Data[idx]);
+		}
+
+		[Theory]
+		[InlineData(typeof(Form1_FiMap), 5)]
+		[InlineData(typeof(Form2_IgMap), -20)]
+		[InlineData(typeof(Form10_CommonMap), 5)]
+		public void MapBlockIsSetOffsetInterpolatedAndACellReverted(Type tabType, int value)
+		{
+			InEditor(1, (main, ed) =>
+			{
+				Form tab = Page(ed, tabType);
+				DataGridMapCustom map = Field<DataGridMapCustom>(tab, "DgvMapData");
+				double before = double.Parse(map.GetCellValue(4, 4));
+				// Columns and rows 2 to 6: value everywhere, +4 on the last column, X interpolation,
+				// +4 on the last row, Y interpolation, so that each cell is value + (col - 2) + (row - 2).
+				map.SetSelection(2, 2, 6, 6);
+				AreaInput(tab, "menuItem_AreaSet", value);
+				map.SetSelection(6, 2, 6, 6);
+				AreaInput(tab, "menuItem_OffsetSet", 4);
+				map.SetSelection(2, 2, 6, 6);
+				Field<ToolStripMenuItem>(tab, "menuItem_InterpolationX").PerformClick();
+				map.SetSelection(2, 6, 6, 6);
+				AreaInput(tab, "menuItem_OffsetSet", 4);
+				map.SetSelection(2, 2, 6, 6);
+				Field<ToolStripMenuItem>(tab, "menuItem_InterpolationY").PerformClick();
+				map.SetSelection(4, 4, 4, 4);
+				Field<ToolStripMenuItem>(tab, "menuItem_InitialValueSingle").PerformClick();
+				for (int col = 2; col <= 6; col++)
+				{
+					for (int row = 2; row <= 6; row++)
+					{
+						Assert.Equal(col == 4 && row == 4 ? before : value + col + row - 4, double.Parse(map.GetCellValue(col, row)));
+					}
+				}
+			});
+		}
+
+		/// <summary>
+		/// Opens the area input of the map tab from its context menu item and enters value there.
+		/// </summary>
+		static void AreaInput(Form tab, string menuItem, int value)
+		{
+			Field<ToolStripMenuItem>(tab, menuItem).PerformClick();
+			Form_ScrollInputArea input = Application.OpenForms.OfType<Form_ScrollInputArea>().Single();
+			input.Current_Value = value;
+			Field<Button>(input, "btnEnter").PerformClick();
+		}
+
+		/// <summary>
+		/// The data set of that name on the sample machine, read from the database.
+		/// </summary>
+		static FST_Data Saved(string name)
+		{
+			List<MachineInfo> macs = new List<MachineInfo>();
+			Assert.True(DbControl.GetMachineList(macs));
+			FST_Data data = new FST_Data();
+			data.m_Info.m_Mac.m_nMacId = macs[0].m_nMacId;
+			Assert.True(DbControl.SelectMachine(data));
+			List<CommonData> list = new List<CommonData>();
+			Assert.True(DbControl.GetCmnDataList(macs[0].m_nMacId, list));
+			data.m_User.m_Com.CopyFrom(list.Single(d => d.DataName == name));
+			Assert.True(DbControl.SelectUserData(data));
+			return data;
+		}
+
+		/// <summary>
+		/// The editor form of type T on its tab page.
+		/// </summary>
+		static T Page<T>(Form_EditMain ed) where T : Form
+		{
+			return (T)Page(ed, typeof(T));
+		}
+
+		/// <summary>
+		/// The editor form of that type, its tab page chosen.
+		/// </summary>
+		static Form Page(Form_EditMain ed, Type type)
+		{
+			TabControl tabs = Field<TabControl>(ed, "tabControl");
+			TabPage page = tabs.TabPages.Cast<TabPage>().Single(p => type.IsInstanceOfType(p.Controls[0]));
+			tabs.SelectedTab = page;
+			return (Form)page.Controls[0];
+		}
+
+		/// <summary>
+		/// Opens the editor from the main window's edit button on data set dataIndex of the sample
+		/// machine, runs act in it, and closes it.
+		/// </summary>
+		static void InEditor(int dataIndex, Action<Form_DataManage, Form_EditMain> act)
+		{
+			FST_Data mac;
+			Form_DataManage main = TestEnv.MainWindow(out mac);
+			ExceptionDispatchInfo error = null;
+			try
+			{
+				Field<ComboBox>(main, "cbDataList").SelectedIndex = dataIndex;
+				TestEnv.OnDialog<Form_EditMain>(ed =>
+				{
+					try { act(main, ed); }
+					catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+					ed.SetModifiedFlg(false);
+					ed.Close();
+				});
+				Field<Button>(main, "btnEditSt").PerformClick();
+			}
+			finally
+			{
+				main.Close();
+			}
+			if (error != null) error.Throw();
+		}
+
+		static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		/// <summary>
+		/// Answers every message box with Yes or OK while it lives, keeping their texts.
+		/// </summary>
+		sealed class Answers : IDisposable
+		{
+			public readonly List<string> Said = new List<string>();
+			readonly Timer timer = new Timer { Interval = 50 };
+
+			public Answers()
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms)
+					{
+						if (f.GetType().Name != "MessageBoxForm" || !f.Visible) continue;
+						Said.Add(Field<string>(f, "msgbox_text"));
+						f.Controls.OfType<Button>().First(b => b.Text == "Yes" || b.Text == "OK").PerformClick();
+						return;
+					}
+				};
+				timer.Start();
+			}
+
+			public void Dispose()
+			{
+				timer.Dispose();
+			}
+		}
+	}
+}
