@@ -76,6 +76,27 @@ namespace TorsaRo.Tests
 			});
 		}
 
+		[Fact]
+		public void MapCellsAreCopiedAndPastedThroughTheContextMenu()
+		{
+			InEditor(1, (main, ed) =>
+			{
+				Form1_FiMap tab = Page<Form1_FiMap>(ed);
+				DataGridMapCustom map = Field<DataGridMapCustom>(tab, "DgvMapData");
+				map.SetCellValue(2, 2, "1");
+				map.SetCellValue(3, 2, "2");
+				map.SetCellValue(2, 3, "3");
+				map.SetCellValue(3, 3, "4");
+				map.SetSelection(2, 2, 3, 3);
+				Field<ToolStripMenuItem>(tab, "copy2").PerformClick();
+				map.SetActiveCell(5, 5);
+				map.SetSelection(5, 5, 5, 5);
+				Field<ToolStripMenuItem>(tab, "paste1").PerformClick();
+				sbyte[] data = ed.Edit_Data.m_User.m_Tp1.m_arMap1Data;
+				Assert.Equal(new sbyte[] { 1, 2, 3, 4 }, new[] { data[map.CellToIndex(5, 5)], data[map.CellToIndex(6, 5)], data[map.CellToIndex(5, 6)], data[map.CellToIndex(6, 6)] });
+			});
+		}
+
 		/// <summary>
 		/// Opens the area input of the map tab from its context menu item and enters value there.
 		/// </summary>
