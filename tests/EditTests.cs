@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -95,6 +96,29 @@ namespace TorsaRo.Tests
 				sbyte[] data = ed.Edit_Data.m_User.m_Tp1.m_arMap1Data;
 				Assert.Equal(new sbyte[] { 1, 2, 3, 4 }, new[] { data[map.CellToIndex(5, 5)], data[map.CellToIndex(6, 5)], data[map.CellToIndex(5, 6)], data[map.CellToIndex(6, 6)] });
 			});
+		}
+
+		[Fact]
+		public void EditedDataIsComparedWithItsSavedSetAndTheChangedCellMarked()
+		{
+			using (Answers answers = new Answers())
+			{
+				InEditor(1, (main, ed) =>
+				{
+					Field<DataGridMapCustom>(Page<Form1_FiMap>(ed), "DgvMapData").SetCellValue(3, 3, "7");
+					TestEnv.OnDialog<Form_CompareForm>(f =>
+					{
+						Field<ComboBox>(f, "cbDataList").SelectedIndex = 1;
+						Field<Button>(f, "btnExecution").PerformClick();
+					});
+					Field<Button>(ed, "btnDataCompare").PerformClick();
+					TabPage page = Field<TabControl>(ed, "tabCtrlCompare").TabPages.Cast<TabPage>().Single(p => (int)p.Tag == 0);
+					DataGridMapCustom map = Field<DataGridMapCustom>(page.Controls[0], "DgvMapData");
+					Assert.Equal(Color.Yellow, map.Rows[3].Cells[4].Style.BackColor);
+					Assert.NotEqual(Color.Yellow, map.Rows[3].Cells[5].Style.BackColor);
+				});
+				Assert.Equal(Language.GetString(StringID.STR_FORM_DIFFERENTDATA), answers.Said.Single());
+			}
 		}
 
 		/// <summary>
