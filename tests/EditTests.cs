@@ -121,6 +121,42 @@ namespace TorsaRo.Tests
 			}
 		}
 
+		[Fact]
+		public void TabOptionsAndOrderAreSavedAndReadBack()
+		{
+			FST_Data mac;
+			Form_DataManage main = TestEnv.MainWindow(out mac);
+			try
+			{
+				TestEnv.OnDialog<Form_EditOptions>(opt =>
+				{
+					// Rows follow the tabs: Tab 3 hidden, Tab 9 to the second row, Tab 1 not exported.
+					DataGridView rows = Field<DataGridView>(opt, "dgvTab");
+					rows[1, 2].Value = false;
+					rows[2, 8].Value = true;
+					rows[3, 0].Value = false;
+					TestEnv.OnDialog<Form_TabOrder>(order =>
+					{
+						Field<ListBox>(order, "lstStage1st").SelectedIndex = 1;
+						Field<Button>(order, "btnUpEx").PerformClick();
+						Field<Button>(order, "btnOk").PerformClick();
+					});
+					Field<Button>(opt, "btnTabOrder").PerformClick();
+					Field<Button>(opt, "btnOk").PerformClick();
+				});
+				Field<ToolStripMenuItem>(main, "editOptionsToolStripMenuItem").PerformClick();
+			}
+			finally
+			{
+				main.Close();
+			}
+			DbControl.Open();
+			FST_Data saved = Saved("UserData1_1");
+			Assert.Equal(new byte[] { 2, 1, 0, 3, 4, 5, 6, 7, 14 }, saved.m_TabOrder.m_arEXCType);
+			Assert.Equal(new byte[] { 1, 1, 1, 1, 1, 1, 1, 1, 2 }, saved.m_TabLocation.m_arEXCType);
+			Assert.Equal(new byte[] { 0, 1, 1, 1, 1, 1, 1, 1, 1 }, saved.m_TabExport.m_arEXCType);
+		}
+
 		/// <summary>
 		/// Opens the area input of the map tab from its context menu item and enters value there.
 		/// </summary>
