@@ -76,14 +76,9 @@ namespace TorsaRo.Tests
 		{
 			FST_Data mac = TestEnv.SampleMachine();
 			mac.m_User.CopyFrom(mac.m_Base);
-			// Parented to a tab page as Form_EditMain.Set_TabPage_Data does.
-			Form host = new Form();
-			TabControl tabs = new TabControl { Parent = host };
-			TabPage page = new TabPage();
-			tabs.TabPages.Add(page);
-			Form1_FiMap fi = new Form1_FiMap { TopLevel = false, Parent = page, Edit_Data = mac };
+			Form_EditMain host = new Form_EditMain { Edit_Data = mac };
 			host.Show();
-			fi.Show();
+			Form1_FiMap fi = Find<Form1_FiMap>(host, "Form1_FiMap");
 			DataGridMapCustom grid = Find<DataGridMapCustom>(fi, "DgvMapData");
 			grid.SetSelection(3, 3, 3, 3);
 			int idx = grid.CellToIndex(3, 3);
