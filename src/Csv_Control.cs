@@ -582,11 +582,11 @@ namespace TorsaRo
         private void AddCommonMapDgvInnerData(Form10_CommonMap.InputData dv, ref List<List<string>> lst)
         {
             DataGridView dgv = (DataGridView)dv.dv;
-            string xLabel = ((Label)dv.lblX).Text.Replace("\r\n", " ");
-            string yLabel = ((string)dv.lblY).Replace("\r\n", " ");
-            string xLabelUnit = ((Label)dv.lblXunit).Text.Replace("\r\n", " ");
-            string yLabelUnit = ((Label)dv.lblYunit).Text.Replace("\r\n", " ");
-            string mapUnit = ((Label)dv.lblMapunit).Text.Replace("\r\n", " ");
+            string xLabel = ((Label)dv.lblX).Text.Replace(Environment.NewLine, " ");
+            string yLabel = ((string)dv.lblY).Replace(Environment.NewLine, " ");
+            string xLabelUnit = ((Label)dv.lblXunit).Text.Replace(Environment.NewLine, " ");
+            string yLabelUnit = ((Label)dv.lblYunit).Text.Replace(Environment.NewLine, " ");
+            string mapUnit = ((Label)dv.lblMapunit).Text.Replace(Environment.NewLine, " ");
 
             lst.Add(new List<string>() { "", "", "", "", xLabel });
             List<string> headerRow = new List<string>();

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TorsaRo.Tests
+{
+	public class FileTests
+	{
+		[Fact]
+		public void DataSetIsExportedToAFileAndImportedBackUnderANewName()
+		{
+			Form_DataManage form = TestEnv.MainWindow(out FST_Data mac);
+			string folder = Answer.NewFolder();
+			form.ExportFolder = folder;
+			string name = null;
+			List<string> seen = new List<string>();
+			Answer.Dialogs(
+				f => { DataGridView grid = ((Form_SelExportData)f).dgvExportData; grid.Rows[2].Cells["ColCheckBox"].Value = true; name = (string)grid.Rows[2].Cells[1].Value; Answer.Click(f, "btnOK"); },
+				Answer.Box(DialogResult.OK, seen),
+				Answer.Box(DialogResult.No, seen));
+			Answer.Click(form, "btnDataEx");
+
+			string file = folder + "/" + name + ".Fsd";
+			FST_Data read = new FST_Data();
+			read.m_Info.m_Mac.m_nMacId = mac.m_Info.m_Mac.m_nMacId;
+			Assert.True(DbControl.SelectMachine(read));
+			Assert.Equal(ReadError.NoErr, read.Read(file));
+			Assert.Equal(name, read.m_User.m_Com.DataName);
+			Assert.Equal(34, read.m_User.m_Tp4.m_nItemData);
+
+			// The same name with other contents asks to overwrite; No leads to a new name.
+			read.m_User.m_Tp4.m_nItemData = 99;
+			Assert.True(read.Write(file));
+			Answer.Dialogs(
+				Answer.File(file),
+				Answer.Box(DialogResult.No, seen),
+				f => { Answer.Field<TextBox>(f, "txtDataName").Text = "Imported"; Answer.Click(f, "btnOK"); },
+				Answer.Box(DialogResult.OK, seen));
+			Answer.Click(form, "btnDataIm");
+
+			int dataId = -1;
+			byte setId = 0;
+			Assert.True(DbControl.CheckDataName(mac.m_Info.m_Mac.m_nMacId, "Imported", ref dataId, ref setId));
+			read.m_User.m_Com.m_nDataId = dataId;
+			Assert.True(DbControl.SelectUserData(read));
+			Assert.Equal(99, read.m_User.m_Tp4.m_nItemData);
+			Assert.Equal("Imported", Answer.Field<ComboBox>(form, "cbDataList").Text);
+			Assert.Equal(4, seen.Count);
+			Assert.Contains(name, seen[2]);
+			form.Close();
+			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void ShownTabsMarkedForExportAreWrittenToCsv()
+		{
+			FST_Data mac = TestEnv.SampleMachine();
+			List<CommonData> list = new List<CommonData>();
+			DbControl.GetCmnDataList(mac.m_Info.m_Mac.m_nMacId, list);
+			mac.m_User.m_Com.CopyFrom(list[2]);
+			Assert.True(DbControl.SelectUserData(mac));
+			mac.m_TabExport.m_arEXCType[4] = 0;
+			Form_EditMain edit = new Form_EditMain { Edit_Data = mac };
+			edit.Show();
+			Application.DoEvents();
+
+			string folder = Answer.NewFolder();
+			List<string> seen = new List<string>();
+			Answer.Dialogs(Answer.File(folder + "/tabs.csv"), Answer.Box(DialogResult.OK, seen));
+			Answer.Click(edit, "btnCsvExport");
+			edit.Close();
+
+			List<string> lines = new List<string>(File.ReadAllLines(folder + "/tabs.csv"));
+			Assert.Equal("Model,2011--NX7A--PGM-FI/IG", lines[0]);
+			Assert.Equal("Data Name,UserData1_2", lines[1]);
+			int tab4 = lines.IndexOf("Tab,Tab 4");
+			Assert.Equal(new[] { ",SFTIND", ",3400,(r/min)" }, lines.GetRange(tab4 + 1, 2));
+			Assert.DoesNotContain("Tab,Tab 5", lines);
+			Assert.Contains("Tab,Tab 6", lines);
+			// A common map's unit labels hold line breaks; each stays on its CSV row.
+			int map = lines.IndexOf(",ExtraMap1-1");
+			Assert.StartsWith(",,1.0 UNIT,0.100 C,X1,", lines[map + 2]);
+			Assert.Single(seen);
+			Directory.Delete(folder, true);
+		}
+	}
+
+	/// <summary>
+	/// Answers the modal dialogs that come up next (ShowDialog, message boxes and file dialogs
+	/// block the caller), one step each, in order.
+	/// </summary>
+	internal static class Answer
+	{
+		public static void Dialogs(params Action<Form>[] steps)
+		{
+			Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
+			Form done = null;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					if (f.Modal && f.Visible && f != done)
+					{
+						done = f;
+						if (queue.Count == 1)
+						{
+							timer.Dispose();
+						}
+						queue.Dequeue()(f);
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		/// <summary>Closes a message box with the given answer and keeps its text.</summary>
+		public static Action<Form> Box(DialogResult answer, List<string> seen)
+		{
+			return f => { seen.Add(f.GetType().Name + ": " + Field<string>(f, "msgbox_text")); f.DialogResult = answer; };
+		}
+
+		/// <summary>Closes an open or save file dialog as if path were chosen.</summary>
+		public static Action<Form> File(string path)
+		{
+			return f =>
+			{
+				FileDialog dlg = Field<FileDialog>(f, "owner");
+				Field<ComboBox>(dlg, "fileNameComboBox").Text = path;
+				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+			};
+		}
+
+		public static T Field<T>(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (fi != null)
+				{
+					return (T)fi.GetValue(o);
+				}
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		public static void Click(object form, string name)
+		{
+			object c = Field<object>(form, name);
+			if (c is ToolStripItem)
+			{
+				((ToolStripItem)c).PerformClick();
+			}
+			else
+			{
+				((Button)c).PerformClick();
+			}
+		}
+
+		public static string NewFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "torsaro-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return folder;
+		}
+	}
+}
