@@ -86,6 +86,36 @@ namespace TorsaRo.Tests
 			Assert.Single(seen);
 			Directory.Delete(folder, true);
 		}
+
+		[Fact]
+		public void MachineIsExportedAsAModelPackageThatReadsBack()
+		{
+			Form_DataManage form = TestEnv.MainWindow(out FST_Data mac);
+			string profiles = Application.StartupPath + "/Profiles";
+			Directory.CreateDirectory(profiles + "/2011-NX7A");
+			File.WriteAllText(profiles + "/2011-NX7A/default.dbc", "BO_ 1 M: 8 ECU");
+			string file = Answer.NewFolder() + "/NX7A.HMPK";
+			form.ModelFileExportFolder = Path.GetDirectoryName(file);
+			List<string> seen = new List<string>();
+			Answer.Dialogs(Answer.File(file), Answer.Box(DialogResult.OK, seen));
+			Answer.Click(form, "menuFile_ExportMac");
+			form.Close();
+			Assert.Single(seen);
+
+			// The package reads back once the machine and its profile are gone: settings and DBC.
+			DbControl.Open();
+			Assert.True(DbControl.DeleteMachine(mac.m_Info.m_Mac.m_nMacId));
+			Directory.Delete(profiles, true);
+			MacZipControl mc = new MacZipControl(Path.GetDirectoryName(file));
+			Answer.Dialogs(Answer.File(file));
+			Assert.True(mc.OpenZALLALORModelPackage());
+			Assert.Equal("NX7A", mc.FstData.m_Info.m_Mac.m_strMacName);
+			Assert.Equal(new DateTime(2011, 1, 1), mc.FstData.m_Info.m_Mac.m_dtModelYear);
+			Assert.Equal(-2, mc.FstData.m_Base.m_Tp1.m_arMap2Data[0]);
+			Assert.Equal("BO_ 1 M: 8 ECU", File.ReadAllText(profiles + "/2011-NX7A/default.dbc"));
+			Directory.Delete(profiles, true);
+			Directory.Delete(Path.GetDirectoryName(file), true);
+		}
 	}
 
 	/// <summary>
@@ -130,8 +160,10 @@ namespace TorsaRo.Tests
 			return f =>
 			{
 				FileDialog dlg = Field<FileDialog>(f, "owner");
-				Field<ComboBox>(dlg, "fileNameComboBox").Text = path;
-				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dlg, new object[] { null, EventArgs.Empty });
+				dlg.FileName = path;
+				// Keeps its closing from counting as Cancel.
+				typeof(FileDialog).GetField("disable_form_closed_event", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dlg, true);
+				f.DialogResult = DialogResult.OK;
 			};
 		}
 

@@ -1,0 +1,50 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace TorsaRo.Tests
+{
+	public class MainWindowTests
+	{
+		[Fact]
+		public void LanguageMenuSwitchesTheTextsAndIsStored()
+		{
+			Form_DataManage form = TestEnv.MainWindow(out FST_Data mac);
+			Button import = Answer.Field<Button>(form, "btnDataIm");
+			ToolStripMenuItem file = Answer.Field<ToolStripMenuItem>(form, "menuFile");
+			Answer.Click(form, "menuLang_Eng");
+			string[] english = { import.Text, file.Text };
+
+			Answer.Click(form, "menuLang_Jap");
+			Assert.True(Answer.Field<ToolStripMenuItem>(form, "menuLang_Jap").Checked);
+			Assert.Equal(Language.JAPANESE, DbControl.GetLanguageSetting());
+			Assert.NotEqual(english[0], import.Text);
+			Assert.NotEqual(english[1], file.Text);
+			Assert.DoesNotContain("Unknown ID", import.Text);
+
+			Answer.Click(form, "menuLang_Eng");
+			Assert.Equal(Language.ENGLISH, DbControl.GetLanguageSetting());
+			Assert.Equal(english, new[] { import.Text, file.Text });
+			form.Close();
+		}
+
+		[Fact]
+		public void FurtherCopyInViewModeCannotTransferImportOrExport()
+		{
+			CommonFunc.SetViewMode(true);
+			try
+			{
+				Form_DataManage form = TestEnv.MainWindow(out FST_Data mac);
+				Assert.Contains(Language.GetString(StringID.STR_FORM_READ_ONLY_MODE), form.Text);
+				Assert.False(Answer.Field<RadioButton>(form, "rdCommEcu").Enabled);
+				Assert.False(Answer.Field<Button>(form, "btnDataIm").Enabled);
+				Assert.False(Answer.Field<Button>(form, "btnDataEx").Enabled);
+				Assert.True(Answer.Field<Button>(form, "btnEditSt").Enabled);
+				form.Close();
+			}
+			finally
+			{
+				CommonFunc.SetViewMode(false);
+			}
+		}
+	}
+}
