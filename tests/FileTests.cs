@@ -18,7 +18,13 @@ namespace TorsaRo.Tests
 			string name = null;
 			List<string> seen = new List<string>();
 			Answer.Dialogs(
-				f => { DataGridView grid = ((Form_SelExportData)f).dgvExportData; grid.Rows[2].Cells["ColCheckBox"].Value = true; name = (string)grid.Rows[2].Cells[1].Value; Answer.Click(f, "btnOK"); },
+				f =>
+				{
+					DataGridViewRow row = ((Form_SelExportData)f).dgvExportData.Rows[2];
+					row.Cells["ColCheckBox"].Value = true;
+					name = (string)row.Cells[1].Value;
+					Answer.Click(f, "btnOK");
+				},
 				Answer.Box(DialogResult.OK, seen),
 				Answer.Box(DialogResult.No, seen));
 			Answer.Click(form, "btnDataEx");
@@ -30,6 +36,15 @@ namespace TorsaRo.Tests
 			Assert.Equal(ReadError.NoErr, read.Read(file));
 			Assert.Equal(name, read.m_User.m_Com.DataName);
 			Assert.Equal(34, read.m_User.m_Tp4.m_nItemData);
+
+			// Contents equal to a listed data set are not imported again; that set is selected.
+			ComboBox sets = Answer.Field<ComboBox>(form, "cbDataList");
+			sets.SelectedIndex = 0;
+			Answer.Dialogs(Answer.File(file), Answer.Box(DialogResult.OK, seen));
+			Answer.Click(form, "btnDataIm");
+			Assert.Contains(name, seen[2]);
+			Assert.Equal(2, sets.SelectedIndex);
+			Assert.Equal(30, sets.Items.Count);
 
 			// The same name with other contents asks to overwrite; No leads to a new name.
 			read.m_User.m_Tp4.m_nItemData = 99;
@@ -47,9 +62,9 @@ namespace TorsaRo.Tests
 			read.m_User.m_Com.m_nDataId = dataId;
 			Assert.True(DbControl.SelectUserData(read));
 			Assert.Equal(99, read.m_User.m_Tp4.m_nItemData);
-			Assert.Equal("Imported", Answer.Field<ComboBox>(form, "cbDataList").Text);
-			Assert.Equal(4, seen.Count);
-			Assert.Contains(name, seen[2]);
+			Assert.Equal("Imported", sets.Text);
+			Assert.Equal(31, sets.Items.Count);
+			Assert.Contains(name, seen[3]);
 			form.Close();
 			Directory.Delete(folder, true);
 		}
