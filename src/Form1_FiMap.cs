@@ -686,11 +686,11 @@ namespace TorsaRo
                 myForm.StartPosition = FormStartPosition.Manual;
                 myForm.Location = point;
                 myForm.ShowInTaskbar = false;
-                myForm.Max_Value = Convert.ToInt32(infoTp1.m_nUpperLimit);
-                myForm.Min_Value = Convert.ToInt32(infoTp1.m_nLowerLimit);
+                myForm.Max_Value = Convert.ToDouble(infoTp1.m_nUpperLimit);
+                myForm.Min_Value = Convert.ToDouble(infoTp1.m_nLowerLimit);
                 // The current value is read through CellToIndex, the same index that SingleSet
                 // later writes.
-                myForm.Current_Value = Convert.ToInt32(m_arActiveData[GridIdx]);
+                myForm.Current_Value = Convert.ToDouble(m_arActiveData[GridIdx]);
                 myForm.Tick_Frequency = 5;
                 myForm.Map_Base_Color = lblClrBase2.BackColor;
                 myForm.Warning_Color = lblClrWarn.BackColor;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -17,6 +18,12 @@ namespace TorsaRo.Tests
 	{
 		public static void FreshDatabase()
 		{
+			// Windows left by an earlier test are closed, so that no main window's line check
+			// still runs beside this test.
+			foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+			{
+				form.Close();
+			}
 			DbControl.Close();
 			Assert.True(DbControl.DBInit(Application.StartupPath));
 			Assert.True(DbControl.DBCheck());
