@@ -110,7 +110,7 @@ namespace TorsaRo.Tests
 			Find<Button>(main, "btnMacChg").PerformClick();
 			Assert.Equal(mac.m_Info.m_Mac.m_nMacId, main.m_macNow.m_nMacId);
 			Assert.Equal("Other", Find<Label>(main, "lblMacName").Text);
-			main.Dispose();
+			main.Close();
 		}
 
 		[Fact]
@@ -159,7 +159,7 @@ namespace TorsaRo.Tests
 			Assert.Equal(mac.m_Info.m_Mac.m_strMacName, back.m_Info.m_Mac.m_strMacName);
 			Assert.Equal(mac.m_Base.m_Tp1.m_arMap2Data, back.m_Base.m_Tp1.m_arMap2Data);
 			Assert.Equal(Path.GetDirectoryName(package), main.ModelFileImportFolder);
-			main.Dispose();
+			main.Close();
 		}
 
 		[Fact]
@@ -190,7 +190,7 @@ namespace TorsaRo.Tests
 				Assert.Equal(data[i].DataName, read.m_User.m_Com.DataName);
 			}
 			Assert.False(File.Exists(Path.Combine(main.ExportFolder, data[3].DataName + ".Fsd")));
-			main.Dispose();
+			main.Close();
 		}
 	}
 }
