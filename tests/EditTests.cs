@@ -157,6 +157,40 @@ namespace TorsaRo.Tests
 			Assert.Equal(new byte[] { 0, 1, 1, 1, 1, 1, 1, 1, 1 }, saved.m_TabExport.m_arEXCType);
 		}
 
+		[Fact]
+		public void MapShownIn3DPutsItsValuesIntoTheChartGridOnePerCell()
+		{
+			InEditor(1, (main, ed) =>
+			{
+				Form1_FiMap fi = Page<Form1_FiMap>(ed);
+				Field<DataGridMapCustom>(fi, "DgvMapData").SetCellValue(3, 3, "7");
+				sbyte[] data = Field<sbyte[]>(fi, "m_arActiveData");
+				C1.Win.C1Chart3D.Chart3DDataSetGrid grid = null;
+				TestEnv.OnDialog<Form_3Dgrh>(g =>
+				{
+					grid = Field<C1.Win.C1Chart3D.C1Chart3D>(g, "grh3D").ChartGroups[0].ChartData.SetIrGrid;
+					g.Close();
+				});
+				Field<Button>(fi, "btn3DGrh").PerformClick();
+				int cols = grid.ColumnCount;
+				Assert.Equal(data.Take(cols * grid.RowCount).Select(v => (double)v),
+					Enumerable.Range(0, cols * grid.RowCount).Select(k => grid[k % cols, k / cols]));
+				Assert.Contains((sbyte)7, data);
+			});
+		}
+
+		[Fact]
+		public void EngineBrakeTabIsBuiltWithOneSliderPerPointAndItsAxisArrow()
+		{
+			InEditor(1, (main, ed) =>
+			{
+				Form8_EngBrakeFeel page = Page<Form8_EngBrakeFeel>(ed);
+				// The sample machine's table is -10, -5, 0, 5; the end sliders repeat their neighbours.
+				Assert.Equal(new[] { -10, -10, -5, 0, 5, 5 }, Field<TrackBar[]>(page, "trackBar").Select(t => t.Value));
+				Assert.Contains(Field<TorsaRo.Setting.ArrowLine>(page, "alArrow"), page.Controls.Cast<Control>());
+			});
+		}
+
 		/// <summary>
 		/// Opens the area input of the map tab from its context menu item and enters value there.
 		/// </summary>
