@@ -1330,6 +1330,10 @@ namespace TorsaRo
             {
                 m_Kline.CheckPort();
                 m_UDSonCan.GetDeviceChannel();
+                // Where the adapter query answers at once (Mono's WMI throws straight away), the
+                // loop would spin, and the abort would mostly land inside a throw, which Mono does
+                // not survive; a pause between checks keeps it in Sleep.
+                Thread.Sleep(100);
             }
         }
 
