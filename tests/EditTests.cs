@@ -7,6 +7,7 @@ using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using CustomControl;
 using Xunit;
+using static TorsaRo.Tests.TestEnv;
 
 namespace TorsaRo.Tests
 {
@@ -219,85 +220,5 @@ namespace TorsaRo.Tests
 			return data;
 		}
 
-		/// <summary>
-		/// The editor form of type T on its tab page.
-		/// </summary>
-		static T Page<T>(Form_EditMain ed) where T : Form
-		{
-			return (T)Page(ed, typeof(T));
-		}
-
-		/// <summary>
-		/// The editor form of that type, its tab page chosen.
-		/// </summary>
-		static Form Page(Form_EditMain ed, Type type)
-		{
-			TabControl tabs = Field<TabControl>(ed, "tabControl");
-			TabPage page = tabs.TabPages.Cast<TabPage>().Single(p => type.IsInstanceOfType(p.Controls[0]));
-			tabs.SelectedTab = page;
-			return (Form)page.Controls[0];
-		}
-
-		/// <summary>
-		/// Opens the editor from the main window's edit button on data set dataIndex of the sample
-		/// machine, runs act in it, and closes it.
-		/// </summary>
-		static void InEditor(int dataIndex, Action<Form_DataManage, Form_EditMain> act)
-		{
-			FST_Data mac;
-			Form_DataManage main = TestEnv.MainWindow(out mac);
-			ExceptionDispatchInfo error = null;
-			try
-			{
-				Field<ComboBox>(main, "cbDataList").SelectedIndex = dataIndex;
-				TestEnv.OnDialog<Form_EditMain>(ed =>
-				{
-					try { act(main, ed); }
-					catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
-					ed.SetModifiedFlg(false);
-					ed.Close();
-				});
-				Field<Button>(main, "btnEditSt").PerformClick();
-			}
-			finally
-			{
-				main.Close();
-			}
-			if (error != null) error.Throw();
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		/// <summary>
-		/// Answers every message box with Yes or OK while it lives, keeping their texts.
-		/// </summary>
-		sealed class Answers : IDisposable
-		{
-			public readonly List<string> Said = new List<string>();
-			readonly Timer timer = new Timer { Interval = 50 };
-
-			public Answers()
-			{
-				timer.Tick += (s, e) =>
-				{
-					foreach (Form f in Application.OpenForms)
-					{
-						if (f.GetType().Name != "MessageBoxForm" || !f.Visible) continue;
-						Said.Add(Field<string>(f, "msgbox_text"));
-						f.Controls.OfType<Button>().First(b => b.Text == "Yes" || b.Text == "OK").PerformClick();
-						return;
-					}
-				};
-				timer.Start();
-			}
-
-			public void Dispose()
-			{
-				timer.Dispose();
-			}
-		}
 	}
 }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static TorsaRo.Tests.TestEnv;
 
 namespace TorsaRo.Tests
 {
@@ -13,7 +14,7 @@ namespace TorsaRo.Tests
 		public void DataSetIsExportedToAFileAndImportedBackUnderANewName()
 		{
 			Form_DataManage form = TestEnv.MainWindow(out FST_Data mac);
-			string folder = Answer.NewFolder();
+			string folder = NewFolder();
 			form.ExportFolder = folder;
 			string name = null;
 			List<string> seen = new List<string>();
@@ -38,7 +39,7 @@ namespace TorsaRo.Tests
 			Assert.Equal(34, read.m_User.m_Tp4.m_nItemData);
 
 			// Contents equal to a listed data set are not imported again; that set is selected.
-			ComboBox sets = Answer.Field<ComboBox>(form, "cbDataList");
+			ComboBox sets = Field<ComboBox>(form, "cbDataList");
 			sets.SelectedIndex = 0;
 			Answer.Dialogs(Answer.File(file), Answer.Box(DialogResult.OK, seen));
 			Answer.Click(form, "btnDataIm");
@@ -52,7 +53,7 @@ namespace TorsaRo.Tests
 			Answer.Dialogs(
 				Answer.File(file),
 				Answer.Box(DialogResult.No, seen),
-				f => { Answer.Field<TextBox>(f, "txtDataName").Text = "Imported"; Answer.Click(f, "btnOK"); },
+				f => { Field<TextBox>(f, "txtDataName").Text = "Imported"; Answer.Click(f, "btnOK"); },
 				Answer.Box(DialogResult.OK, seen));
 			Answer.Click(form, "btnDataIm");
 
@@ -82,7 +83,7 @@ namespace TorsaRo.Tests
 			edit.Show();
 			Application.DoEvents();
 
-			string folder = Answer.NewFolder();
+			string folder = NewFolder();
 			List<string> seen = new List<string>();
 			Answer.Dialogs(Answer.File(folder + "/tabs.csv"), Answer.Box(DialogResult.OK, seen));
 			Answer.Click(edit, "btnCsvExport");
@@ -109,7 +110,7 @@ namespace TorsaRo.Tests
 			string profiles = Application.StartupPath + "/Profiles";
 			Directory.CreateDirectory(profiles + "/2011-NX7A");
 			File.WriteAllText(profiles + "/2011-NX7A/default.dbc", "BO_ 1 M: 8 ECU");
-			string file = Answer.NewFolder() + "/NX7A.HMPK";
+			string file = NewFolder() + "/NX7A.HMPK";
 			form.ModelFileExportFolder = Path.GetDirectoryName(file);
 			List<string> seen = new List<string>();
 			Answer.Dialogs(Answer.File(file), Answer.Box(DialogResult.OK, seen));
@@ -182,19 +183,6 @@ namespace TorsaRo.Tests
 			};
 		}
 
-		public static T Field<T>(object o, string name)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-				if (fi != null)
-				{
-					return (T)fi.GetValue(o);
-				}
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
-		}
-
 		public static void Click(object form, string name)
 		{
 			object c = Field<object>(form, name);
@@ -208,11 +196,5 @@ namespace TorsaRo.Tests
 			}
 		}
 
-		public static string NewFolder()
-		{
-			string folder = Path.Combine(Path.GetTempPath(), "torsaro-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			return folder;
-		}
 	}
 }

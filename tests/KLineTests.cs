@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Xunit;
+using static TorsaRo.Tests.TestEnv;
 
 namespace TorsaRo.Tests
 {
@@ -16,15 +17,15 @@ namespace TorsaRo.Tests
 			CommunicationFunc kline = new CommunicationFunc();
 			// The port is not open, so the send fails once the frame is built.
 			Assert.False(Call(kline, "SerialTransmission", (byte)6, (byte)10, (byte)26));
-			CommunicationBuf sent = Answer.Field<CommunicationBuf>(kline, "m_TransmissionBuf");
+			CommunicationBuf sent = Field<CommunicationBuf>(kline, "m_TransmissionBuf");
 			Assert.Equal(new byte[] { 77, 75, 6, 10, 26, 62, 0 }, sent.All.Take(7));
 
-			CommunicationBuf echo = Answer.Field<CommunicationBuf>(kline, "m_FeedbackBuf");
+			CommunicationBuf echo = Field<CommunicationBuf>(kline, "m_FeedbackBuf");
 			Array.Copy(sent.All, echo.All, 6);
 			Assert.True(Call(kline, "CompareFeedback", 6));
 			echo.All[4] = 27;
 			Assert.False(Call(kline, "CompareFeedback", 6));
-			Assert.Equal(1, Answer.Field<short>(kline, "m_ErrCntA"));
+			Assert.Equal(1, Field<short>(kline, "m_ErrCntA"));
 		}
 
 		[Fact]

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Xunit;
+using static TorsaRo.Tests.TestEnv;
 
 namespace TorsaRo.Tests
 {
@@ -9,13 +10,13 @@ namespace TorsaRo.Tests
 		public void LanguageMenuSwitchesTheTextsAndIsStored()
 		{
 			Form_DataManage form = TestEnv.MainWindow(out FST_Data mac);
-			Button import = Answer.Field<Button>(form, "btnDataIm");
-			ToolStripMenuItem file = Answer.Field<ToolStripMenuItem>(form, "menuFile");
+			Button import = Field<Button>(form, "btnDataIm");
+			ToolStripMenuItem file = Field<ToolStripMenuItem>(form, "menuFile");
 			Answer.Click(form, "menuLang_Eng");
 			string[] english = { import.Text, file.Text };
 
 			Answer.Click(form, "menuLang_Jap");
-			Assert.True(Answer.Field<ToolStripMenuItem>(form, "menuLang_Jap").Checked);
+			Assert.True(Field<ToolStripMenuItem>(form, "menuLang_Jap").Checked);
 			Assert.Equal(Language.JAPANESE, DbControl.GetLanguageSetting());
 			Assert.NotEqual(english[0], import.Text);
 			Assert.NotEqual(english[1], file.Text);
@@ -35,10 +36,10 @@ namespace TorsaRo.Tests
 			{
 				Form_DataManage form = TestEnv.MainWindow(out FST_Data mac);
 				Assert.Contains(Language.GetString(StringID.STR_FORM_READ_ONLY_MODE), form.Text);
-				Assert.False(Answer.Field<RadioButton>(form, "rdCommEcu").Enabled);
-				Assert.False(Answer.Field<Button>(form, "btnDataIm").Enabled);
-				Assert.False(Answer.Field<Button>(form, "btnDataEx").Enabled);
-				Assert.True(Answer.Field<Button>(form, "btnEditSt").Enabled);
+				Assert.False(Field<RadioButton>(form, "rdCommEcu").Enabled);
+				Assert.False(Field<Button>(form, "btnDataIm").Enabled);
+				Assert.False(Field<Button>(form, "btnDataEx").Enabled);
+				Assert.True(Field<Button>(form, "btnEditSt").Enabled);
 				form.Close();
 			}
 			finally

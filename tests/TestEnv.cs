@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -83,6 +85,103 @@ namespace TorsaRo.Tests
 				}
 			};
 			timer.Start();
+		}
+
+		public static T Field<T>(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (fi != null)
+				{
+					return (T)fi.GetValue(o);
+				}
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		public static string NewFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "torsaro-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return folder;
+		}
+
+		/// <summary>
+		/// The editor form of type T on its tab page.
+		/// </summary>
+		public static T Page<T>(Form_EditMain ed) where T : Form
+		{
+			return (T)Page(ed, typeof(T));
+		}
+
+		/// <summary>
+		/// The editor form of that type, its tab page chosen.
+		/// </summary>
+		public static Form Page(Form_EditMain ed, Type type)
+		{
+			TabControl tabs = Field<TabControl>(ed, "tabControl");
+			TabPage page = tabs.TabPages.Cast<TabPage>().Single(p => type.IsInstanceOfType(p.Controls[0]));
+			tabs.SelectedTab = page;
+			Application.DoEvents();
+			return (Form)page.Controls[0];
+		}
+
+		/// <summary>
+		/// Opens the editor from the main window's edit button on data set dataIndex of the sample
+		/// machine, runs act in it, and closes it.
+		/// </summary>
+		public static void InEditor(int dataIndex, Action<Form_DataManage, Form_EditMain> act)
+		{
+			FST_Data mac;
+			Form_DataManage main = TestEnv.MainWindow(out mac);
+			ExceptionDispatchInfo error = null;
+			try
+			{
+				Field<ComboBox>(main, "cbDataList").SelectedIndex = dataIndex;
+				TestEnv.OnDialog<Form_EditMain>(ed =>
+				{
+					try { act(main, ed); }
+					catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+					ed.SetModifiedFlg(false);
+					ed.Close();
+				});
+				Field<Button>(main, "btnEditSt").PerformClick();
+			}
+			finally
+			{
+				main.Close();
+			}
+			if (error != null) error.Throw();
+		}
+	}
+
+	/// <summary>
+	/// Answers every message box with Yes or OK while it lives, keeping their texts.
+	/// </summary>
+	internal sealed class Answers : IDisposable
+	{
+		public readonly List<string> Said = new List<string>();
+		readonly Timer timer = new Timer { Interval = 50 };
+
+		public Answers()
+		{
+			timer.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					if (f.GetType().Name != "MessageBoxForm" || !f.Visible) continue;
+					Said.Add(TestEnv.Field<string>(f, "msgbox_text"));
+					f.Controls.OfType<Button>().First(b => b.Text == "Yes" || b.Text == "OK").PerformClick();
+					return;
+				}
+			};
+			timer.Start();
+		}
+
+		public void Dispose()
+		{
+			timer.Dispose();
 		}
 	}
 }

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using CustomControl;
 using Xunit;
+using static TorsaRo.Tests.TestEnv;
 
 namespace TorsaRo.Tests
 {
@@ -62,13 +63,6 @@ namespace TorsaRo.Tests
 				f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
 				f.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
 			});
-		}
-
-		static string NewFolder()
-		{
-			string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-			Directory.CreateDirectory(dir);
-			return dir;
 		}
 
 		[Fact]
