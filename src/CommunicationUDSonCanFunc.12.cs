@@ -110,7 +110,8 @@ namespace TorsaRo
                 }
                 if (m_bMacAuthent_Err)
                 {
-                    // 機種名を読んでメッセージを出し、中止する
+                    // 機種名を読んでメッセージを出し、中止する(名前の長さはECUの機種のもの)
+                    data.m_Info.m_Mac.m_strMacName = new string(' ', RecvByte(6));
                     CommStateClear();
                     CommStateEnqueue(CanCommState.COMM_STATE_MachineName);
                     CommStateEnqueue(CanCommState.COMM_STATE_STOP);

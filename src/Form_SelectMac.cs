@@ -212,9 +212,13 @@ namespace TorsaRo
 
 		private void UpdateBtnEnable()
 		{
+			// View mode (a further copy) only chooses: no machine is added or deleted.
 			bool bSelected = (this.lvMacList.SelectedIndices.Count > 0);
+			bool bChange = !CommonFunc.GetViewMode();
 			this.btnDecision.Enabled = bSelected;
-			this.btnDelete.Enabled = bSelected;
+			this.btnDelete.Enabled = bSelected && bChange;
+			this.btnAdd.Enabled = bChange;
+			this.btnAddByFile.Enabled = bChange;
 		}
 
 		private void lvMacList_SelectedIndexChanged(object sender, EventArgs e)

@@ -59,9 +59,12 @@ namespace TorsaRo.Tests
 		{
 			TestEnv.FreshDatabase();
 			// On an empty database the main window asks for a machine; it is added from the ECU.
+			// Added a second time, the machine is refused as already registered.
 			TestEnv.OnDialog<Form_SelectMac>(f =>
 			{
 				Call(f, "btnAdd_Click");
+				Call(f, "btnAdd_Click");
+				Assert.Contains("This model is already registered.", m_Messages);
 				Call(f, "btnDecision_Click");
 				f.Close();
 			});
@@ -127,8 +130,8 @@ namespace TorsaRo.Tests
 			FST_Data mac = EcuMachine(true);
 			OnMainWindow(mac.m_Base.m_Com.m_nDataId, "btnRecvSt_Click");
 
-			string refused = Language.GetString(StringID.STR_MSG_COMM_MACAUTHENT_ERR);
-			Assert.Contains(m_Messages, m => m.StartsWith(refused.Substring(0, refused.IndexOf("%s"))));
+			// The message names the ECU's machine, read with the length of its own name.
+			Assert.Contains(Language.GetString(StringID.STR_MSG_COMM_MACAUTHENT_ERR).Replace("%s", "2024 --- TEST-MC 250 --- "), m_Messages);
 			List<CommonData> sets = new List<CommonData>();
 			Assert.True(DbControl.GetCmnDataList(mac.m_Info.m_Mac.m_nMacId, sets));
 			Assert.Single(sets);
@@ -146,6 +149,7 @@ namespace TorsaRo.Tests
 			if (bOtherModel)
 			{
 				mac.m_Info.m_Mac.m_arModelCode[3] ^= 1;
+				mac.m_Info.m_Mac.m_strMacName += "X";
 			}
 			Assert.True(DbControl.InsertMachine(mac));
 			return mac;

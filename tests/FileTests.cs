@@ -47,6 +47,12 @@ namespace TorsaRo.Tests
 			Assert.Equal(2, sets.SelectedIndex);
 			Assert.Equal(30, sets.Items.Count);
 
+			// A file that is no setting data file is refused as such.
+			File.WriteAllText(folder + "/notes.txt", "plain text");
+			Answer.Dialogs(Answer.File(folder + "/notes.txt"), Answer.Box(DialogResult.OK, seen));
+			Answer.Click(form, "btnDataIm");
+			Assert.Equal("MessageBoxForm: \"notes.txt\" is not a setting data file.", seen[3]);
+
 			// The same name with other contents asks to overwrite; No leads to a new name.
 			read.m_User.m_Tp4.m_nItemData = 99;
 			Assert.True(read.Write(file));
@@ -65,7 +71,7 @@ namespace TorsaRo.Tests
 			Assert.Equal(99, read.m_User.m_Tp4.m_nItemData);
 			Assert.Equal("Imported", sets.Text);
 			Assert.Equal(31, sets.Items.Count);
-			Assert.Contains(name, seen[3]);
+			Assert.Contains(name, seen[4]);
 			form.Close();
 			Directory.Delete(folder, true);
 		}

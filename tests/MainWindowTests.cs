@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static TorsaRo.Tests.TestEnv;
@@ -40,6 +41,15 @@ namespace TorsaRo.Tests
 				Assert.False(Field<Button>(form, "btnDataIm").Enabled);
 				Assert.False(Field<Button>(form, "btnDataEx").Enabled);
 				Assert.True(Field<Button>(form, "btnEditSt").Enabled);
+				// The machine dialog only chooses: nothing is added or deleted.
+				bool[] enabled = null;
+				TestEnv.OnDialog<Form_SelectMac>(f =>
+				{
+					enabled = new[] { "btnDecision", "btnAdd", "btnAddByFile", "btnDelete" }.Select(b => Field<Button>(f, b).Enabled).ToArray();
+					f.Close();
+				});
+				Answer.Click(form, "btnMacChg");
+				Assert.Equal(new[] { true, false, false, false }, enabled);
 				form.Close();
 			}
 			finally

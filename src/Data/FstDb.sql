@@ -527,7 +527,7 @@ INSERT INTO StringTbl VALUES (40114, '「%s」をECUに書き込みました。'
 INSERT INTO StringTbl VALUES (40115, '新しい設定を反映するため、メインスイッチを一度OFFにしてから再度ONにしてください。', 'Turn the ignition off, then on again, to apply the new settings.'); -- STR_MSG_COMM_ECU_SHUT_WARN
 INSERT INTO StringTbl VALUES (40116, 'セッティングデータが正しくないため書き込みできません。', 'The setting data is not valid and cannot be written.'); -- STR_MSG_COMM_SETDATANG_ERR
 INSERT INTO StringTbl VALUES (40117, 'ECUから「%s」を読み込みました。', '"%s" was read from the ECU.'); -- STR_MSG_COMM_READ_COMPLETE_INFO
-INSERT INTO StringTbl VALUES (40118, 'この機種は登録されていません。\r\n先に機種を追加してください。', 'This model is not registered.\r\nAdd the model first.'); -- STR_MSG_COMM_MACREGIST_ERR
+INSERT INTO StringTbl VALUES (40118, 'この機種は既に登録されています。', 'This model is already registered.'); -- STR_MSG_COMM_MACREGIST_ERR
 INSERT INTO StringTbl VALUES (40119, 'ECUから機種情報を取得しました。', 'The model information was read from the ECU.'); -- STR_MSG_COMM_GET_COMPLETE_INFO
 INSERT INTO StringTbl VALUES (40120, 'ユニット情報を取得しました。\r\n%s', 'The unit information was read.\r\n%s'); -- STR_MSG_COMM_UNIT_COMPLETE_INFO
 INSERT INTO StringTbl VALUES (40121, '接続されているユニットは選択中の機種と一致しません。', 'The connected unit does not match the selected model.'); -- STR_MSG_COMM_UNIT_AUTHENT_ERR
@@ -560,10 +560,10 @@ INSERT INTO StringTbl VALUES (40406, 'これ以上%sを起動できません。'
 INSERT INTO StringTbl VALUES (40407, 'データベースを更新できませんでした。\r\n続行しますか？', 'The database could not be updated.\r\nDo you want to continue?'); -- STR_MSG_PROC_DATABASE_UPDATE_WARN
 INSERT INTO StringTbl VALUES (40501, '「%s」を読み込めません。', '"%s" cannot be read.'); -- STR_MSG_IMPT_FILEIO_ERR
 INSERT INTO StringTbl VALUES (40502, '「%s1」は別の機種のデータです。\r\n%s2 --- %s3 --- %s4', '"%s1" is data of another model.\r\n%s2 --- %s3 --- %s4'); -- STR_MSG_IMPT_IDENTIFY_ERR
-INSERT INTO StringTbl VALUES (40503, '「%s」はこの機種と異なるデータ構成です。', '"%s" has a data layout that this model does not use.'); -- STR_MSG_IMPT_SCHEMA_ERR
+INSERT INTO StringTbl VALUES (40503, '「%s」はセッティングデータファイルではありません。', '"%s" is not a setting data file.'); -- STR_MSG_IMPT_SCHEMA_ERR
 INSERT INTO StringTbl VALUES (40504, 'インポートしたデータをデータベースに保存できませんでした。', 'The imported data could not be saved in the database.'); -- STR_MSG_IMPT_DATABASE_ERR
 INSERT INTO StringTbl VALUES (40505, '「%s1」を「%s2」としてインポートしました。', '"%s1" was imported as "%s2".'); -- STR_MSG_IMPT_FINISH_INFO
-INSERT INTO StringTbl VALUES (40506, '「%s」はセッティングデータファイルではありません。', '"%s" is not a setting data file.'); -- STR_MSG_IMPT_FILEFORMAT_ERR
+INSERT INTO StringTbl VALUES (40506, '「%s」はこの機種と異なるデータ構成です。', '"%s" has a data layout that this model does not use.'); -- STR_MSG_IMPT_FILEFORMAT_ERR
 INSERT INTO StringTbl VALUES (40507, 'インポートしたデータは「%s」と同じです。', 'The imported data is the same as "%s".'); -- STR_MSG_IMPT_COMPARED_INFO
 INSERT INTO StringTbl VALUES (40601, 'データをエクスポートできませんでした。', 'The data could not be exported.'); -- STR_MSG_EXPT_DB_ACCESS_ERR
 INSERT INTO StringTbl VALUES (40602, 'データをエクスポートしました。\r\nエクスポートしたデータをこのPCから削除しますか？', 'The data was exported.\r\nDelete the exported data from this PC?'); -- STR_MSG_EXPT_DEL_QUESTION
