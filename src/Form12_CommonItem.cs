@@ -513,6 +513,8 @@ namespace TorsaRo
                 // matching this reference.
                 m_Menu[i] = item0;
                 m_txtItem[i].ContextMenuStrip = menu;
+                // Mono's TextBox keeps a menu of its own that wins over ContextMenuStrip; Windows has none.
+                m_txtItem[i].ContextMenu = null;
             }
         }
 

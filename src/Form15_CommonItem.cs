@@ -427,6 +427,8 @@ namespace TorsaRo
                 _MenuArray[nIdx] = ctrl_sclBtn;
                 //値測テキストボックスにメニューをセットする
                 _txtItemArray[nIdx].ContextMenuStrip = ctrlPopup_menu;
+                // Mono's TextBox keeps a menu of its own that wins over ContextMenuStrip; Windows has none.
+                _txtItemArray[nIdx].ContextMenu = null;
             }
             return true;
         }

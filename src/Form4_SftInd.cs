@@ -50,6 +50,8 @@ namespace TorsaRo
         public Form4_SftInd()
         {
             InitializeComponent();
+            // Mono's TextBox keeps a menu of its own that wins over ContextMenuStrip; Windows has none.
+            txtData.ContextMenu = null;
         }
         /// <summary>
         /// Also run by Init with null arguments. The title and text are filled before the

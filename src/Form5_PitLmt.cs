@@ -83,6 +83,8 @@ namespace TorsaRo
 		public Form5_PitLmt()
 		{
 			InitializeComponent();
+			// Mono's TextBox keeps a menu of its own that wins over ContextMenuStrip; Windows has none.
+			txtData.ContextMenu = null;
 		}
 
 		private void Form5_PitLmt_Load(object sender, EventArgs e)

@@ -95,6 +95,8 @@ namespace TorsaRo
     public Form9_StartMode()
         {
             InitializeComponent();
+            // Mono's TextBox keeps a menu of its own that wins over ContextMenuStrip; Windows has none.
+            txtNeUp.ContextMenu = txtNeLo.ContextMenu = txtTime.ContextMenu = null;
         }
 
         private const int WM_USER_SCLCHANGED = 1288;

@@ -49,6 +49,7 @@ namespace TorsaRo.Tests
 		[InlineData(typeof(Form10_CommonMap), 5)]
 		public void MapBlockIsSetOffsetInterpolatedAndACellReverted(Type tabType, int value)
 		{
+			using (new Answers())
 			InEditor(1, (main, ed) =>
 			{
 				Form tab = Page(ed, tabType);
@@ -56,18 +57,19 @@ namespace TorsaRo.Tests
 				double before = double.Parse(map.GetCellValue(4, 4));
 				// Columns and rows 2 to 6: value everywhere, +4 on the last column, X interpolation,
 				// +4 on the last row, Y interpolation, so that each cell is value + (col - 2) + (row - 2).
+				// Each menu comes up by a right click on the block, which keeps it.
 				map.SetSelection(2, 2, 6, 6);
-				AreaInput(tab, "menuItem_AreaSet", value);
+				AreaInput(tab, map, "menuItem_AreaSet", value);
 				map.SetSelection(6, 2, 6, 6);
-				AreaInput(tab, "menuItem_OffsetSet", 4);
+				AreaInput(tab, map, "menuItem_OffsetSet", 4);
 				map.SetSelection(2, 2, 6, 6);
-				Field<ToolStripMenuItem>(tab, "menuItem_InterpolationX").PerformClick();
+				Menu(tab, map, "menuItem_InterpolationX");
 				map.SetSelection(2, 6, 6, 6);
-				AreaInput(tab, "menuItem_OffsetSet", 4);
+				AreaInput(tab, map, "menuItem_OffsetSet", 4);
 				map.SetSelection(2, 2, 6, 6);
-				Field<ToolStripMenuItem>(tab, "menuItem_InterpolationY").PerformClick();
+				Menu(tab, map, "menuItem_InterpolationY");
 				map.SetSelection(4, 4, 4, 4);
-				Field<ToolStripMenuItem>(tab, "menuItem_InitialValueSingle").PerformClick();
+				Menu(tab, map, "menuItem_InitialValueSingle");
 				for (int col = 2; col <= 6; col++)
 				{
 					for (int row = 2; row <= 6; row++)
@@ -90,10 +92,11 @@ namespace TorsaRo.Tests
 				map.SetCellValue(2, 3, "3");
 				map.SetCellValue(3, 3, "4");
 				map.SetSelection(2, 2, 3, 3);
-				Field<ToolStripMenuItem>(tab, "copy2").PerformClick();
-				map.SetActiveCell(5, 5);
-				map.SetSelection(5, 5, 5, 5);
-				Field<ToolStripMenuItem>(tab, "paste1").PerformClick();
+				Menu(tab, map, "copy2");
+				// The target is clicked, pasted to from its menu and left: the values stay.
+				Click(map, Cell(map, 5, 5), MouseButtons.Left);
+				Menu(tab, map, "paste1");
+				Click(map, Cell(map, 8, 8), MouseButtons.Left);
 				sbyte[] data = ed.Edit_Data.m_User.m_Tp1.m_arMap1Data;
 				Assert.Equal(new sbyte[] { 1, 2, 3, 4 }, new[] { data[map.CellToIndex(5, 5)], data[map.CellToIndex(6, 5)], data[map.CellToIndex(5, 6)], data[map.CellToIndex(6, 6)] });
 			});
@@ -193,11 +196,20 @@ namespace TorsaRo.Tests
 		}
 
 		/// <summary>
+		/// Right-clicks the last cell of the map's selection and chooses the menu item.
+		/// </summary>
+		static void Menu(Form tab, DataGridMapCustom map, string menuItem)
+		{
+			Click(map, Cell(map, map.SelBlockCol2, map.SelBlockRow2), MouseButtons.Right);
+			Field<ToolStripMenuItem>(tab, menuItem).PerformClick();
+		}
+
+		/// <summary>
 		/// Opens the area input of the map tab from its context menu item and enters value there.
 		/// </summary>
-		static void AreaInput(Form tab, string menuItem, int value)
+		static void AreaInput(Form tab, DataGridMapCustom map, string menuItem, int value)
 		{
-			Field<ToolStripMenuItem>(tab, menuItem).PerformClick();
+			Menu(tab, map, menuItem);
 			Form_ScrollInputArea input = Application.OpenForms.OfType<Form_ScrollInputArea>().Single();
 			input.Current_Value = value;
 			Field<Button>(input, "btnEnter").PerformClick();

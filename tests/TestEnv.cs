@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -98,6 +99,36 @@ namespace TorsaRo.Tests
 				}
 			}
 			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		/// <summary>
+		/// Hands a window message to the control's window procedure, as the host's message loop
+		/// hands on real input: a mouse message at point p of its client area, or a key.
+		/// </summary>
+		public static void Input(Control c, int msg, int wParam, Point p = default(Point))
+		{
+			Message m = Message.Create(c.Handle, msg, (IntPtr)wParam, (IntPtr)((p.Y << 16) | p.X));
+			typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { m });
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// A click of the left or right button (WM_xBUTTONDOWN, WM_xBUTTONUP) at point p of c.
+		/// </summary>
+		public static void Click(Control c, Point p, MouseButtons button)
+		{
+			bool right = button == MouseButtons.Right;
+			Input(c, right ? 0x204 : 0x201, right ? 2 : 1, p);
+			Input(c, right ? 0x205 : 0x202, 0, p);
+		}
+
+		/// <summary>
+		/// The middle of a map cell, in the grid's public columns and rows.
+		/// </summary>
+		public static Point Cell(CustomControl.DataGridMapCustom map, int col, int row)
+		{
+			Rectangle r = map.GetCellDisplayRectangle(col + 1, row, false);
+			return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
 		}
 
 		public static string NewFolder()

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
@@ -30,12 +32,16 @@ namespace TorsaRo.Tests
 					map[from[i]] = (sbyte)(5 + i);
 					dgv.SetMapGridData(1 + i % 2, 1 + i / 2);
 				}
+				// The key press goes to the tab control, its release (WM_KEYUP) to the grid.
 				dgv.SetSelection(1, 1, 2, 2);
 				Call(tab, "ProcessCmdKey", new Message(), Keys.Control | Keys.C);
-				dgv.SetActiveCell(4, 4);
-				dgv.SetSelection(4, 4, 4, 4);
+				Input(dgv, 0x101, (int)Keys.C);
+				Click(dgv, Cell(dgv, 4, 4), MouseButtons.Left);
 				Call(tab, "ProcessCmdKey", new Message(), Keys.Control | Keys.V);
+				Input(dgv, 0x101, (int)Keys.V);
+				Click(dgv, Cell(dgv, 7, 7), MouseButtons.Left);
 
+				Assert.Equal(new sbyte[] { 5, 6, 7, 8 }, from.Select(i => map[i]));
 				Assert.Equal(new sbyte[] { 5, 6, 7, 8 }, new[] { map[dgv.CellToIndex(4, 4)], map[dgv.CellToIndex(5, 4)], map[dgv.CellToIndex(4, 5)], map[dgv.CellToIndex(5, 5)] });
 			});
 		}
@@ -47,7 +53,21 @@ namespace TorsaRo.Tests
 			InEditor(0, (main, edit) =>
 			{
 				Form12_CommonItem items = Page<Form12_CommonItem>(edit);
-				Field<TextBox[]>(items, "m_txtItem")[0].ContextMenuStrip.Items[0].PerformClick();
+				// A right click on the value box brings up the program's menu. Mono's own text box
+				// menu, should it come up instead, runs a loop of its own; it is closed.
+				TextBox box = Field<TextBox[]>(items, "m_txtItem")[0];
+				using (Timer guard = new Timer { Interval = 200 })
+				{
+					guard.Tick += (s, e) =>
+					{
+						object own = Field<object>(box, "context_menu");
+						own?.GetType().GetMethod("Hide", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(own, null);
+					};
+					guard.Start();
+					Click(box, new Point(5, 5), MouseButtons.Right);
+				}
+				Assert.True(box.ContextMenuStrip.Visible);
+				box.ContextMenuStrip.Items[0].PerformClick();
 				Form_LimitInput popup = Open<Form_LimitInput>();
 				TrackBar slider = Field<TrackBar>(popup, "tbLimitH");
 				slider.Value = slider.Maximum;

@@ -75,6 +75,8 @@ namespace CustomControl
 		protected bool m_bForCompare = false;
 		protected Point m_ptMapCell = new Point(0, 0);
 		protected bool m_IsHeaderDiff = false;
+		// Set while a key message that may not start a cell edit is processed.
+		private bool m_bNoKeyEdit = false;
 
 		public int ActiveCol
 		{
@@ -1343,6 +1345,47 @@ namespace CustomControl
 			{
 				base.OnCellMouseDown(e);
 			}
+		}
+
+		/// <summary>
+		/// A right button press on a cell only raises CellMouseDown, as on Windows. Mono's
+		/// DataGridView also moves the current cell and the selection to it and starts an edit
+		/// there, which collapsed a selected block before its menu acted on it.
+		/// </summary>
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			HitTestInfo hit = HitTest(e.X, e.Y);
+			if (e.Button != MouseButtons.Right || hit.Type != DataGridViewHitTestType.Cell)
+			{
+				base.OnMouseDown(e);
+				return;
+			}
+			Rectangle rect = GetCellDisplayRectangle(hit.ColumnIndex, hit.RowIndex, false);
+			OnCellMouseDown(new DataGridViewCellMouseEventArgs(hit.ColumnIndex, hit.RowIndex, e.X - rect.X, e.Y - rect.Y, e));
+		}
+
+		/// <summary>
+		/// Only a key press without Ctrl or Alt starts a cell edit, as on Windows. Mono's
+		/// DataGridView also starts one on a key's release, so Ctrl+C and Ctrl+V left an edit whose
+		/// old text was written back when the cell was left.
+		/// </summary>
+		protected override bool ProcessKeyEventArgs(ref Message m)
+		{
+			// 0x101 WM_KEYUP, 0x105 WM_SYSKEYUP
+			m_bNoKeyEdit = m.Msg == 0x101 || m.Msg == 0x105 || (ModifierKeys & (Keys.Control | Keys.Alt)) != 0;
+			try
+			{
+				return base.ProcessKeyEventArgs(ref m);
+			}
+			finally
+			{
+				m_bNoKeyEdit = false;
+			}
+		}
+
+		public override bool BeginEdit(bool selectAll)
+		{
+			return !m_bNoKeyEdit && base.BeginEdit(selectAll);
 		}
 
 		protected override void OnCellMouseDoubleClick(DataGridViewCellMouseEventArgs e)
