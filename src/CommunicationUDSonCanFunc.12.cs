@@ -106,12 +106,15 @@ namespace TorsaRo
                 }
                 if (data.m_Info.m_Mac.m_nUnitCategory != RecvByte(5))
                 {
+                    // The unit's category is kept so GetMacNameTask reads the unit's own unit name.
+                    data.m_Info.m_Mac.m_nUnitCategory = RecvByte(5);
                     m_bMacAuthent_Err = true;
                 }
                 if (m_bMacAuthent_Err)
                 {
-                    // 機種名を読んでメッセージを出し、中止する(名前の長さはECUの機種のもの)
+                    // 機種名を読んでメッセージを出し、中止する(名前の長さ・ユニット名はECUの機種のもの)
                     data.m_Info.m_Mac.m_strMacName = new string(' ', RecvByte(6));
+                    data.m_Info.m_Mac.m_strUnitName = "";
                     CommStateClear();
                     CommStateEnqueue(CanCommState.COMM_STATE_MachineName);
                     CommStateEnqueue(CanCommState.COMM_STATE_STOP);

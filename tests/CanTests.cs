@@ -129,9 +129,11 @@ namespace TorsaRo.Tests
 		{
 			FST_Data mac = EcuMachine(true);
 			OnMainWindow(mac.m_Base.m_Com.m_nDataId, "btnRecvSt_Click");
+			OnMainWindow(mac.m_Base.m_Com.m_nDataId, "btnTranSt_Click");
 
-			// The message names the ECU's machine, read with the length of its own name.
+			// The messages name the ECU's machine, read with its own name length and unit category.
 			Assert.Contains(Language.GetString(StringID.STR_MSG_COMM_MACAUTHENT_ERR).Replace("%s", "2024 --- TEST-MC 250 --- "), m_Messages);
+			Assert.Contains(Language.GetString(StringID.STR_MSG_COMM_MACAUTHENT_ERR2).Replace("%s", "2024 --- TEST-MC 250 --- "), m_Messages);
 			List<CommonData> sets = new List<CommonData>();
 			Assert.True(DbControl.GetCmnDataList(mac.m_Info.m_Mac.m_nMacId, sets));
 			Assert.Single(sets);
@@ -150,6 +152,8 @@ namespace TorsaRo.Tests
 			{
 				mac.m_Info.m_Mac.m_arModelCode[3] ^= 1;
 				mac.m_Info.m_Mac.m_strMacName += "X";
+				mac.m_Info.m_Mac.m_nUnitCategory = 1;
+				mac.m_Info.m_Mac.m_strUnitName = "MAIN UNIT";
 			}
 			Assert.True(DbControl.InsertMachine(mac));
 			return mac;
