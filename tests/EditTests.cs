@@ -195,12 +195,74 @@ namespace TorsaRo.Tests
 			});
 		}
 
-		/// <summary>
-		/// Right-clicks the last cell of the map's selection and chooses the menu item.
-		/// </summary>
-		static void Menu(Form tab, DataGridMapCustom map, string menuItem)
+		[Theory]
+		[InlineData(typeof(Form11_CommonTbl))]
+		[InlineData(typeof(Form14_CommonTbl))]
+		public void TableXPointTypedIntoItsCellIsTaken(Type tabType)
 		{
-			Click(map, Cell(map, map.SelBlockCol2, map.SelBlockRow2), MouseButtons.Right);
+			using (new Answers())
+			InEditor(1, (main, ed) =>
+			{
+				DataGridTblCustom tbl = Field<DataGridTblCustom>(Page(ed, tabType), "dataTbl");
+				// A value between its neighbours, typed and left, is taken.
+				string typed = ((int)(double.Parse(tbl.GetCellValue(1, 0)) + double.Parse(tbl.GetCellValue(2, 0))) / 2).ToString();
+				Click(tbl, Cell(tbl, 1, 0), MouseButtons.Left);
+				tbl.BeginEdit(true);
+				tbl.EditingControl.Text = typed;
+				Click(tbl, Cell(tbl, 5, 1), MouseButtons.Left);
+				Assert.Equal(typed, tbl.GetCellValue(1, 0));
+			});
+		}
+
+		[Theory]
+		[InlineData(typeof(Form11_CommonTbl))]
+		[InlineData(typeof(Form14_CommonTbl))]
+		public void TableBlockIsSetCopiedAndPastedThroughTheContextMenu(Type tabType)
+		{
+			using (new Answers())
+			InEditor(1, (main, ed) =>
+			{
+				Form tab = Page(ed, tabType);
+				DataGridTblCustom tbl = Field<DataGridTblCustom>(tab, "dataTbl");
+				// Each menu comes up by a right click on the block, which keeps it.
+				tbl.SetSelection(6, 1, 8, 1);
+				Menu(tab, tbl, "menuItem_AreaSet");
+				Form_ScrollInputArea input = Application.OpenForms.OfType<Form_ScrollInputArea>().Single();
+				input.Current_Value = input.Min_Value;
+				Field<Button>(input, "btnEnter").PerformClick();
+				string low = tbl.GetCellValue(6, 1);
+				Assert.Equal(new[] { low, low }, new[] { tbl.GetCellValue(7, 1), tbl.GetCellValue(8, 1) });
+				// Cells 5 and 6 are copied by Ctrl+C, pasted to 1 and 2 from the menu and to 3 and 4
+				// by Ctrl+V (the keys' release goes to the grid); all stay after the target is left.
+				string[] copied = { tbl.GetCellValue(5, 1), low };
+				tbl.SetSelection(5, 1, 6, 1);
+				Key(ed, tbl, Keys.C);
+				Click(tbl, Cell(tbl, 1, 1), MouseButtons.Left);
+				Menu(tab, tbl, "paste1");
+				Click(tbl, Cell(tbl, 3, 1), MouseButtons.Left);
+				Key(ed, tbl, Keys.V);
+				Assert.False(tbl.IsCurrentCellInEditMode);
+				Click(tbl, Cell(tbl, 7, 1), MouseButtons.Left);
+				Assert.Equal(copied.Concat(copied), Enumerable.Range(1, 4).Select(c => tbl.GetCellValue(c, 1)));
+			});
+		}
+
+		/// <summary>
+		/// Ctrl and key: the press goes to the editor's tab control, the release to the grid.
+		/// </summary>
+		static void Key(Form_EditMain ed, DataGridView grid, Keys key)
+		{
+			Call(Field<TabCtrol>(ed, "tabControl"), "ProcessCmdKey", new Message(), Keys.Control | key);
+			Input(grid, 0x101, (int)key);
+		}
+
+		/// <summary>
+		/// Right-clicks the last cell of the grid's selection and chooses the menu item.
+		/// </summary>
+		static void Menu(Form tab, DataGridView grid, string menuItem)
+		{
+			DataGridViewCell last = grid.SelectedCells.Cast<DataGridViewCell>().OrderBy(c => c.RowIndex).ThenBy(c => c.ColumnIndex).Last();
+			Click(grid, Cell(grid, last.ColumnIndex - 1, last.RowIndex), MouseButtons.Right);
 			Field<ToolStripMenuItem>(tab, menuItem).PerformClick();
 		}
 

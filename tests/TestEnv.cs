@@ -123,12 +123,17 @@ namespace TorsaRo.Tests
 		}
 
 		/// <summary>
-		/// The middle of a map cell, in the grid's public columns and rows.
+		/// The middle of a map or table cell, in the grid's public columns and rows.
 		/// </summary>
-		public static Point Cell(CustomControl.DataGridMapCustom map, int col, int row)
+		public static Point Cell(DataGridView grid, int col, int row)
 		{
-			Rectangle r = map.GetCellDisplayRectangle(col + 1, row, false);
+			Rectangle r = grid.GetCellDisplayRectangle(col + 1, row, false);
 			return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+		}
+
+		public static object Call(object o, string method, params object[] args)
+		{
+			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 		}
 
 		public static string NewFolder()

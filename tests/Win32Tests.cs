@@ -88,10 +88,5 @@ namespace TorsaRo.Tests
 			}
 			throw new InvalidOperationException(typeof(T).Name);
 		}
-
-		private static object Call(object o, string method, params object[] args)
-		{
-			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-		}
 	}
 }

@@ -1354,14 +1354,27 @@ namespace CustomControl
 		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
-			HitTestInfo hit = HitTest(e.X, e.Y);
-			if (e.Button != MouseButtons.Right || hit.Type != DataGridViewHitTestType.Cell)
+			DataGridViewCellMouseEventArgs cell = RightPressOnCell(this, e);
+			if (cell == null)
 			{
 				base.OnMouseDown(e);
 				return;
 			}
-			Rectangle rect = GetCellDisplayRectangle(hit.ColumnIndex, hit.RowIndex, false);
-			OnCellMouseDown(new DataGridViewCellMouseEventArgs(hit.ColumnIndex, hit.RowIndex, e.X - rect.X, e.Y - rect.Y, e));
+			OnCellMouseDown(cell);
+		}
+
+		/// <summary>
+		/// The cell under a right button press, or null (also used by DataGridTblCustom).
+		/// </summary>
+		internal static DataGridViewCellMouseEventArgs RightPressOnCell(DataGridView grid, MouseEventArgs e)
+		{
+			HitTestInfo hit = grid.HitTest(e.X, e.Y);
+			if (e.Button != MouseButtons.Right || hit.Type != DataGridViewHitTestType.Cell)
+			{
+				return null;
+			}
+			Rectangle rect = grid.GetCellDisplayRectangle(hit.ColumnIndex, hit.RowIndex, false);
+			return new DataGridViewCellMouseEventArgs(hit.ColumnIndex, hit.RowIndex, e.X - rect.X, e.Y - rect.Y, e);
 		}
 
 		/// <summary>
@@ -1371,8 +1384,7 @@ namespace CustomControl
 		/// </summary>
 		protected override bool ProcessKeyEventArgs(ref Message m)
 		{
-			// 0x101 WM_KEYUP, 0x105 WM_SYSKEYUP
-			m_bNoKeyEdit = m.Msg == 0x101 || m.Msg == 0x105 || (ModifierKeys & (Keys.Control | Keys.Alt)) != 0;
+			m_bNoKeyEdit = NoKeyEdit(m);
 			try
 			{
 				return base.ProcessKeyEventArgs(ref m);
@@ -1386,6 +1398,15 @@ namespace CustomControl
 		public override bool BeginEdit(bool selectAll)
 		{
 			return !m_bNoKeyEdit && base.BeginEdit(selectAll);
+		}
+
+		/// <summary>
+		/// Whether the key message may not start a cell edit (also used by DataGridTblCustom).
+		/// </summary>
+		internal static bool NoKeyEdit(Message m)
+		{
+			// 0x101 WM_KEYUP, 0x105 WM_SYSKEYUP
+			return m.Msg == 0x101 || m.Msg == 0x105 || (ModifierKeys & (Keys.Control | Keys.Alt)) != 0;
 		}
 
 		protected override void OnCellMouseDoubleClick(DataGridViewCellMouseEventArgs e)

@@ -13,6 +13,8 @@ namespace CustomControl
         private bool m_bSelecting;
         private bool m_bDpEnbX, m_bDpEnbTbl;
         protected bool m_bForCompare;    // 比較用かどうか
+        // Set while a key message that may not start a cell edit is processed.
+        private bool m_bNoKeyEdit;
 
         /// <summary>
         /// Column 0 holds the row headers, so the public column index is the grid index minus one.
@@ -150,8 +152,9 @@ namespace CustomControl
                 Columns[nCol+1].HeaderCell.Value = strVal;
                 Columns[nCol+1].SortMode = DataGridViewColumnSortMode.NotSortable;
             }
-            else
+            else if (!Equals(Rows[0].Cells[nCol+1].Value, strVal))
             {
+                // An equal value is left in place, as in SetCellValue.
                 Rows[0].Cells[nCol+1].Value = strVal;
             }
         }
@@ -412,6 +415,41 @@ namespace CustomControl
             }
             else
                 base.OnCellMouseDown(e);
+        }
+
+        /// <summary>
+        /// A right button press on a cell only raises CellMouseDown, as on Windows (see
+        /// DataGridMapCustom.OnMouseDown: Mono also moves the selection there and starts an edit).
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            DataGridViewCellMouseEventArgs cell = DataGridMapCustom.RightPressOnCell(this, e);
+            if (cell == null)
+                base.OnMouseDown(e);
+            else
+                OnCellMouseDown(cell);
+        }
+
+        /// <summary>
+        /// Only a key press without Ctrl or Alt starts a cell edit, as on Windows (see
+        /// DataGridMapCustom.ProcessKeyEventArgs: Mono also starts one on a key's release).
+        /// </summary>
+        protected override bool ProcessKeyEventArgs(ref Message m)
+        {
+            m_bNoKeyEdit = DataGridMapCustom.NoKeyEdit(m);
+            try
+            {
+                return base.ProcessKeyEventArgs(ref m);
+            }
+            finally
+            {
+                m_bNoKeyEdit = false;
+            }
+        }
+
+        public override bool BeginEdit(bool selectAll)
+        {
+            return !m_bNoKeyEdit && base.BeginEdit(selectAll);
         }
 
         protected override void OnCellMouseDoubleClick(DataGridViewCellMouseEventArgs e)
