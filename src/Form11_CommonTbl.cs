@@ -2648,7 +2648,7 @@ namespace TorsaRo
             // Form11_CommonTbl
             // 
             this.AutoScaleDimensions = new SizeF(6F, 12F);
-            this.AutoScaleMode = AutoScaleMode.Font;
+            this.AutoScaleMode = AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(990, 392);
             this.Controls.Add(this.pnlOuter);
             this.Font = new Font("MS UI Gothic", 9F);

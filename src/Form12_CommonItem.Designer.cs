@@ -373,7 +373,7 @@ namespace TorsaRo
             // Form12_CommonItem
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(500, 339);
             this.Controls.Add(this.lblItem10);
             this.Controls.Add(this.lblItem6);

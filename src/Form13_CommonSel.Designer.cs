@@ -100,7 +100,7 @@ namespace TorsaRo
             // Form13_CommonSel
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(380, 300);
             this.Controls.Add(this.rdOpt1);
             this.Controls.Add(this.rdOpt2);

@@ -407,7 +407,7 @@ namespace TorsaRo
             // Form2_IgMap
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(990, 392);
             this.Controls.Add(this.pnlOuter);
             this.Font = new System.Drawing.Font("MS UI Gothic", 9F);

@@ -345,7 +345,7 @@ namespace TorsaRo
             // Form9_StartMode
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(500, 300);
             this.Controls.Add(this.grpGear);
             this.Controls.Add(this.grpTime);

@@ -1133,6 +1133,10 @@ namespace TorsaRo
                     item.Item1.TopLevel = false;
                     item.Item1.Parent = item.Item2;
                     item.Item1.Edit_Data = m_editData;
+                    // As .NET does for a form on a page: the page's window is made before the form's,
+                    // which Mono otherwise makes top-level, and the form is not centred on the screen.
+                    IntPtr hPage = item.Item2.Handle;
+                    ((Form)item.Item1).StartPosition = FormStartPosition.Manual;
                     item.Item1.Show();
                     CommonFunc.CenterToContainer(item.Item1.Handle, item.Item2.Size);
                 }

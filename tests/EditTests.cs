@@ -162,6 +162,43 @@ namespace TorsaRo.Tests
 		}
 
 		[Fact]
+		public void EveryTabFormLiesInsideItsPage()
+		{
+			InEditor(1, (main, ed) =>
+			{
+				// Each form's window is a child of its page, shown or not: no window lies over the editor.
+				TabControl tabs = Field<TabControl>(ed, "tabControl");
+				foreach (TabPage page in tabs.TabPages)
+				{
+					Assert.Equal(page.PointToScreen(page.Controls[0].Location), page.Controls[0].PointToScreen(Point.Empty));
+				}
+				// Each control and grid cell of a form lies inside its page when it is shown.
+				foreach (TabPage page in tabs.TabPages)
+				{
+					tabs.SelectedTab = page;
+					Application.DoEvents();
+					Form form = (Form)page.Controls[0];
+					Rectangle inside = page.RectangleToScreen(page.ClientRectangle);
+					foreach (Control c in Inner(form).Where(c => c.Visible))
+					{
+						Assert.True(inside.Contains(c.RectangleToScreen(c.ClientRectangle)), form.Name + "." + c.Name);
+						DataGridView grid = c as DataGridView;
+						foreach (DataGridViewCell cell in grid == null ? new DataGridViewCell[0] : grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(x => x.Visible))
+						{
+							Rectangle r = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+							Assert.True(!r.IsEmpty && inside.Contains(grid.RectangleToScreen(r)), form.Name + " cell " + cell.ColumnIndex + "," + cell.RowIndex);
+						}
+					}
+				}
+			});
+		}
+
+		static IEnumerable<Control> Inner(Control parent)
+		{
+			return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Inner(c)));
+		}
+
+		[Fact]
 		public void MapShownIn3DPutsItsValuesIntoTheChartGridOnePerCell()
 		{
 			InEditor(1, (main, ed) =>
@@ -195,15 +232,14 @@ namespace TorsaRo.Tests
 			});
 		}
 
-		[Theory]
-		[InlineData(typeof(Form11_CommonTbl))]
-		[InlineData(typeof(Form14_CommonTbl))]
-		public void TableXPointTypedIntoItsCellIsTaken(Type tabType)
+		[Fact]
+		public void TableXPointTypedIntoItsCellIsTaken()
 		{
+			// The sample machine's Form14 table leaves no room between its X points.
 			using (new Answers())
 			InEditor(1, (main, ed) =>
 			{
-				DataGridTblCustom tbl = Field<DataGridTblCustom>(Page(ed, tabType), "dataTbl");
+				DataGridTblCustom tbl = Field<DataGridTblCustom>(Page<Form11_CommonTbl>(ed), "dataTbl");
 				// A value between its neighbours, typed and left, is taken.
 				string typed = ((int)(double.Parse(tbl.GetCellValue(1, 0)) + double.Parse(tbl.GetCellValue(2, 0))) / 2).ToString();
 				Click(tbl, Cell(tbl, 1, 0), MouseButtons.Left);
