@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using CustomControl;
 using Xunit;
@@ -262,10 +260,7 @@ namespace TorsaRo.Tests
 				DataGridTblCustom tbl = Field<DataGridTblCustom>(tab, "dataTbl");
 				// Each menu comes up by a right click on the block, which keeps it.
 				tbl.SetSelection(6, 1, 8, 1);
-				Menu(tab, tbl, "menuItem_AreaSet");
-				Form_ScrollInputArea input = Application.OpenForms.OfType<Form_ScrollInputArea>().Single();
-				input.Current_Value = input.Min_Value;
-				Field<Button>(input, "btnEnter").PerformClick();
+				AreaInput(tab, tbl, "menuItem_AreaSet", int.MinValue);
 				string low = tbl.GetCellValue(6, 1);
 				Assert.Equal(new[] { low, low }, new[] { tbl.GetCellValue(7, 1), tbl.GetCellValue(8, 1) });
 				// Cells 5 and 6 are copied by Ctrl+C, pasted to 1 and 2 from the menu and to 3 and 4
@@ -284,15 +279,6 @@ namespace TorsaRo.Tests
 		}
 
 		/// <summary>
-		/// Ctrl and key: the press goes to the editor's tab control, the release to the grid.
-		/// </summary>
-		static void Key(Form_EditMain ed, DataGridView grid, Keys key)
-		{
-			Call(Field<TabCtrol>(ed, "tabControl"), "ProcessCmdKey", new Message(), Keys.Control | key);
-			Input(grid, 0x101, (int)key);
-		}
-
-		/// <summary>
 		/// Right-clicks the last cell of the grid's selection and chooses the menu item.
 		/// </summary>
 		static void Menu(Form tab, DataGridView grid, string menuItem)
@@ -303,11 +289,12 @@ namespace TorsaRo.Tests
 		}
 
 		/// <summary>
-		/// Opens the area input of the map tab from its context menu item and enters value there.
+		/// Opens the area input of the tab from its context menu item and enters value there (the
+		/// input keeps it within its range).
 		/// </summary>
-		static void AreaInput(Form tab, DataGridMapCustom map, string menuItem, int value)
+		static void AreaInput(Form tab, DataGridView grid, string menuItem, int value)
 		{
-			Menu(tab, map, menuItem);
+			Menu(tab, grid, menuItem);
 			Form_ScrollInputArea input = Application.OpenForms.OfType<Form_ScrollInputArea>().Single();
 			input.Current_Value = value;
 			Field<Button>(input, "btnEnter").PerformClick();

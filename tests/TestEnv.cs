@@ -131,6 +131,15 @@ namespace TorsaRo.Tests
 			return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
 		}
 
+		/// <summary>
+		/// Ctrl and key: the press goes to the editor's tab control, the release to the grid.
+		/// </summary>
+		public static void Key(Form_EditMain ed, DataGridView grid, Keys key)
+		{
+			Call(Field<TabCtrol>(ed, "tabControl"), "ProcessCmdKey", new Message(), Keys.Control | key);
+			Input(grid, 0x101, (int)key);
+		}
+
 		public static object Call(object o, string method, params object[] args)
 		{
 			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);

@@ -1,8 +1,6 @@
-using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using CustomControl;
 using Xunit;
@@ -23,7 +21,6 @@ namespace TorsaRo.Tests
 			using (new Answers())
 			InEditor(0, (main, edit) =>
 			{
-				TabCtrol tab = Field<TabCtrol>(edit, "tabControl");
 				DataGridMapCustom dgv = Field<DataGridMapCustom>(Page<Form1_FiMap>(edit), "DgvMapData");
 				sbyte[] map = edit.Edit_Data.m_User.m_Tp1.m_arMap1Data;
 				int[] from = { dgv.CellToIndex(1, 1), dgv.CellToIndex(2, 1), dgv.CellToIndex(1, 2), dgv.CellToIndex(2, 2) };
@@ -34,11 +31,9 @@ namespace TorsaRo.Tests
 				}
 				// The key press goes to the tab control, its release (WM_KEYUP) to the grid.
 				dgv.SetSelection(1, 1, 2, 2);
-				Call(tab, "ProcessCmdKey", new Message(), Keys.Control | Keys.C);
-				Input(dgv, 0x101, (int)Keys.C);
+				Key(edit, dgv, Keys.C);
 				Click(dgv, Cell(dgv, 4, 4), MouseButtons.Left);
-				Call(tab, "ProcessCmdKey", new Message(), Keys.Control | Keys.V);
-				Input(dgv, 0x101, (int)Keys.V);
+				Key(edit, dgv, Keys.V);
 				Click(dgv, Cell(dgv, 7, 7), MouseButtons.Left);
 
 				Assert.Equal(new sbyte[] { 5, 6, 7, 8 }, from.Select(i => map[i]));
@@ -68,25 +63,13 @@ namespace TorsaRo.Tests
 				}
 				Assert.True(box.ContextMenuStrip.Visible);
 				box.ContextMenuStrip.Items[0].PerformClick();
-				Form_LimitInput popup = Open<Form_LimitInput>();
+				Form_LimitInput popup = Application.OpenForms.OfType<Form_LimitInput>().Single(f => f.Visible);
 				TrackBar slider = Field<TrackBar>(popup, "tbLimitH");
 				slider.Value = slider.Maximum;
 				Field<Button>(popup, "btnEnter").PerformClick();
 
 				Assert.Equal((byte)slider.Maximum, edit.Edit_Data.m_User.m_ComTp3[Field<int>(items, "m_nOrderId")].m_arItemData[0]);
 			});
-		}
-
-		private static T Open<T>() where T : Form
-		{
-			foreach (Form f in Application.OpenForms)
-			{
-				if (f is T && f.Visible)
-				{
-					return (T)f;
-				}
-			}
-			throw new InvalidOperationException(typeof(T).Name);
 		}
 	}
 }
