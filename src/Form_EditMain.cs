@@ -1548,6 +1548,9 @@ namespace TorsaRo
             }
 
             tabCtrlCompare.TabPages.Clear();
+            // The hidden control's window is made first, so the pages' windows are made inside it
+            // at their real size, as .NET does.
+            IntPtr hTabCtrl = tabCtrlCompare.Handle;
 
             for(int i = 0; i < tabControl.TabPages.Count; i++)
             {
@@ -1588,6 +1591,9 @@ namespace TorsaRo
                 item.Item1.Edit_Data = m_CompData;
                 item.Item1.bForCompare = true;
                 SetTabDiffInfoForCompare(item);
+                // As in Set_TabPage_Data: the page's window before the form's, not centred on the screen.
+                IntPtr hPage = item.Item2.Handle;
+                ((Form)item.Item1).StartPosition = FormStartPosition.Manual;
 
                 item.Item1.Show();
 

@@ -118,6 +118,7 @@ namespace TorsaRo.Tests
 					DataGridMapCustom map = Field<DataGridMapCustom>(page.Controls[0], "DgvMapData");
 					Assert.Equal(Color.Yellow, map.Rows[3].Cells[4].Style.BackColor);
 					Assert.NotEqual(Color.Yellow, map.Rows[3].Cells[5].Style.BackColor);
+					FormsLieInsideTheirPages(Field<TabControl>(ed, "tabCtrlCompare"));
 				});
 				Assert.Equal(Language.GetString(StringID.STR_FORM_DIFFERENTDATA), answers.Said.Single());
 			}
@@ -162,33 +163,34 @@ namespace TorsaRo.Tests
 		[Fact]
 		public void EveryTabFormLiesInsideItsPage()
 		{
-			InEditor(1, (main, ed) =>
+			InEditor(1, (main, ed) => FormsLieInsideTheirPages(Field<TabControl>(ed, "tabControl")));
+		}
+
+		static void FormsLieInsideTheirPages(TabControl tabs)
+		{
+			// Each form's window is a child of its page, shown or not: no window lies over the editor.
+			foreach (TabPage page in tabs.TabPages)
 			{
-				// Each form's window is a child of its page, shown or not: no window lies over the editor.
-				TabControl tabs = Field<TabControl>(ed, "tabControl");
-				foreach (TabPage page in tabs.TabPages)
+				Assert.Equal(page.PointToScreen(page.Controls[0].Location), page.Controls[0].PointToScreen(Point.Empty));
+			}
+			// Each control and grid cell of a form lies inside its page when it is shown.
+			foreach (TabPage page in tabs.TabPages)
+			{
+				tabs.SelectedTab = page;
+				Application.DoEvents();
+				Form form = (Form)page.Controls[0];
+				Rectangle inside = page.RectangleToScreen(page.ClientRectangle);
+				foreach (Control c in Inner(form).Where(c => c.Visible))
 				{
-					Assert.Equal(page.PointToScreen(page.Controls[0].Location), page.Controls[0].PointToScreen(Point.Empty));
-				}
-				// Each control and grid cell of a form lies inside its page when it is shown.
-				foreach (TabPage page in tabs.TabPages)
-				{
-					tabs.SelectedTab = page;
-					Application.DoEvents();
-					Form form = (Form)page.Controls[0];
-					Rectangle inside = page.RectangleToScreen(page.ClientRectangle);
-					foreach (Control c in Inner(form).Where(c => c.Visible))
+					Assert.True(inside.Contains(c.RectangleToScreen(c.ClientRectangle)), form.Name + "." + c.Name);
+					DataGridView grid = c as DataGridView;
+					foreach (DataGridViewCell cell in grid == null ? new DataGridViewCell[0] : grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(x => x.Visible))
 					{
-						Assert.True(inside.Contains(c.RectangleToScreen(c.ClientRectangle)), form.Name + "." + c.Name);
-						DataGridView grid = c as DataGridView;
-						foreach (DataGridViewCell cell in grid == null ? new DataGridViewCell[0] : grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(x => x.Visible))
-						{
-							Rectangle r = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
-							Assert.True(!r.IsEmpty && inside.Contains(grid.RectangleToScreen(r)), form.Name + " cell " + cell.ColumnIndex + "," + cell.RowIndex);
-						}
+						Rectangle r = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+						Assert.True(!r.IsEmpty && inside.Contains(grid.RectangleToScreen(r)), form.Name + " cell " + cell.ColumnIndex + "," + cell.RowIndex);
 					}
 				}
-			});
+			}
 		}
 
 		static IEnumerable<Control> Inner(Control parent)
