@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static TorsaRo.Tests.TestEnv;
 
 namespace TorsaRo.Tests
 {
@@ -62,10 +63,10 @@ namespace TorsaRo.Tests
 			// Added a second time, the machine is refused as already registered.
 			TestEnv.OnDialog<Form_SelectMac>(f =>
 			{
-				Call(f, "btnAdd_Click");
-				Call(f, "btnAdd_Click");
+				Call(f, "btnAdd_Click", null, EventArgs.Empty);
+				Call(f, "btnAdd_Click", null, EventArgs.Empty);
 				Assert.Contains("This model is already registered.", m_Messages);
-				Call(f, "btnDecision_Click");
+				Call(f, "btnDecision_Click", null, EventArgs.Empty);
 				f.Close();
 			});
 			using (Form_DataManage form = new Form_DataManage())
@@ -108,8 +109,8 @@ namespace TorsaRo.Tests
 			Assert.True(DbControl.DeleteUserData(mac.m_User.m_Com.m_nDataId));
 			m_NameDialog = f =>
 			{
-				((TextBox)typeof(Form_InputDataName).GetField("txtDataName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "Read";
-				Call(f, "btnOK_Click");
+				Field<TextBox>(f, "txtDataName").Text = "Read";
+				Call(f, "btnOK_Click", null, EventArgs.Empty);
 			};
 			OnMainWindow(mac.m_Base.m_Com.m_nDataId, "btnRecvSt_Click");
 
@@ -169,15 +170,10 @@ namespace TorsaRo.Tests
 			{
 				form.Show();
 				Application.DoEvents();
-				Call(form, strButtonClick);
+				Call(form, strButtonClick, null, EventArgs.Empty);
 				form.Close();
 			}
 			DbControl.Open();
-		}
-
-		private static void Call(Form form, string strHandler)
-		{
-			form.GetType().GetMethod(strHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 		}
 	}
 }

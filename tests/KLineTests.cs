@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 using static TorsaRo.Tests.TestEnv;
 
@@ -16,15 +15,15 @@ namespace TorsaRo.Tests
 		{
 			CommunicationFunc kline = new CommunicationFunc();
 			// The port is not open, so the send fails once the frame is built.
-			Assert.False(Call(kline, "SerialTransmission", (byte)6, (byte)10, (byte)26));
+			Assert.False((bool)Call(kline, "SerialTransmission", (byte)6, (byte)10, (byte)26));
 			CommunicationBuf sent = Field<CommunicationBuf>(kline, "m_TransmissionBuf");
 			Assert.Equal(new byte[] { 77, 75, 6, 10, 26, 62, 0 }, sent.All.Take(7));
 
 			CommunicationBuf echo = Field<CommunicationBuf>(kline, "m_FeedbackBuf");
 			Array.Copy(sent.All, echo.All, 6);
-			Assert.True(Call(kline, "CompareFeedback", 6));
+			Assert.True((bool)Call(kline, "CompareFeedback", 6));
 			echo.All[4] = 27;
-			Assert.False(Call(kline, "CompareFeedback", 6));
+			Assert.False((bool)Call(kline, "CompareFeedback", 6));
 			Assert.Equal(1, Field<short>(kline, "m_ErrCntA"));
 		}
 
@@ -46,13 +45,6 @@ namespace TorsaRo.Tests
 			// Below six bytes there is no room for the header and the sum.
 			reply.All[2] = 5;
 			Assert.False(reply.AnalyzeData());
-		}
-
-		private static bool Call(object o, string name, params object[] args)
-		{
-			MethodInfo m = o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
-				.First(x => x.Name == name && x.GetParameters().Length == args.Length);
-			return (bool)m.Invoke(o, args);
 		}
 	}
 }

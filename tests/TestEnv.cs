@@ -140,9 +140,13 @@ namespace TorsaRo.Tests
 			Input(grid, 0x101, (int)key);
 		}
 
+		/// <summary>
+		/// Calls the non-public method of that name that takes as many arguments as given.
+		/// </summary>
 		public static object Call(object o, string method, params object[] args)
 		{
-			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+			return o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
+				.First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(o, args);
 		}
 
 		public static string NewFolder()
