@@ -31,6 +31,7 @@ namespace TorsaRo
         /// AnalyzeData.
         /// </summary>
         public byte sTmin = 0x03;                       // flow control : 수신 데이터 처리 최소 시간 (3)
+        public int cfInBlock;                           // 현재 블록에서 송신한 CF 수
         // 실질 데이터 길이 (고차 데이터를 조각내어 전송)
         private const int MAX_DATA_LENGTH = 1024;       // 수신할 수 있는 최대 데이터 길이 (수정 필요X)
         public byte[] funcData;                         // 수신 데이터
@@ -241,6 +242,7 @@ namespace TorsaRo
                     // 긴 메시지의 첫 번째 프레임
                     case CommunicationUDSonCanBuf.FLAME_TYPE.FF:
                         sn = 0;
+                        cfInBlock = 0;
                         // Only the low nibble of msgLen >> 8 is kept. For example msgLen 0x123
                         // gives bytes 0x11 and 0x23.
                         canData[0] = MakeByte1Data(flameType, msgLen >> 8);
@@ -258,9 +260,10 @@ namespace TorsaRo
                         break;
                     // 긴 메시지의 연속적 프레임
                     case CommunicationUDSonCanBuf.FLAME_TYPE.CF:
-                        // When bs is nonzero, sending stops with false once sn passes the block
-                        // size. Nothing here resets sn for the next block.
-                        if ((bs > 0) && (sn > bs))
+                        // When bs is nonzero, sending stops with false once the frames of the
+                        // current block reach the block size; the caller starts the next block
+                        // on each received FC.
+                        if ((bs > 0) && (cfInBlock >= bs))
                             return false;
                         // msgLen includes SID and DID, so the payload length is msgLen - 3. A
                         // false return here means everything has been sent.
@@ -278,6 +281,7 @@ namespace TorsaRo
                                 canData[i] = 0x55;
                         }
                         sn++;
+                        cfInBlock++;
                         break;
                     // 흐름 제어 프레임
                     case CommunicationUDSonCanBuf.FLAME_TYPE.FC:

@@ -625,6 +625,7 @@ namespace TorsaRo
                         // adopted before the remaining consecutive frames are sent.
                         m_TransmissionBuf.bs = m_ReceptionBuf.bs;
                         m_TransmissionBuf.sTmin = m_ReceptionBuf.sTmin;
+                        m_TransmissionBuf.cfInBlock = 0;
 
                         m_TransmissionBuf.flameType = CommunicationUDSonCanBuf.FLAME_TYPE.CF;
                         // CombineData returns true while another consecutive frame remains. Each
