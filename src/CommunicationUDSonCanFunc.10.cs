@@ -916,9 +916,9 @@ namespace TorsaRo
             }
 
             // Thread.Abort is used, and then the code polls every 100 ms until the thread reaches
-            // Aborted. If the thread never reaches that state, this call blocks.
+            // Aborted or Stopped. If the thread never reaches either state, this call blocks.
             _monitorThread.Abort();
-            while (_monitorThread.ThreadState != ThreadState.Aborted)
+            while ((_monitorThread.ThreadState & (ThreadState.Aborted | ThreadState.Stopped)) == 0)
             {
                 Thread.Sleep(100);
             }
