@@ -76,7 +76,12 @@ namespace TorsaRo
                 return;
             }
 
-            // Requires a current cell; with no cell selected CurrentCell is null and this throws.
+            // Requires a current cell; with no cell selected there is nothing to paste into.
+            if (dgv.CurrentCell == null)
+            {
+                return;
+            }
+
             GetPasteStartLocation(dgv);
 
             SortPasteDataOrder(gridDataOrder);
@@ -146,9 +151,16 @@ namespace TorsaRo
         private static bool GetPasteStartLocation(DataGridView dgv)
         {
             ClipboardDataRowCount = ClipboardDataList.Count;
-            // Column count comes from the first row only; a later row with fewer columns throws
-            // when indexed.
+            // Column count comes from the first row only; a later row with fewer columns is
+            // padded with blank entries, which are skipped when pasting.
             ClipboardDataColCount = ClipboardDataList[0].Count;
+            foreach (List<string> rowData in ClipboardDataList)
+            {
+                while (rowData.Count < ClipboardDataColCount)
+                {
+                    rowData.Add("");
+                }
+            }
 
             PasteStartRowIndex = dgv.CurrentCell.RowIndex;
             PasteStartColIndex = dgv.CurrentCell.ColumnIndex;
@@ -331,7 +343,10 @@ namespace TorsaRo
                         {
                             if ((j == 0 || j == 1) && dgv.RowCount > 2 && dgv.RowCount > 1)
                             {//Row header is unable to Change
-                                nStartColPaste++;
+                                if (i == nStartPaste)
+                                {
+                                    nStartColPaste++;
+                                }
                                 continue;
                             }
 

@@ -97,6 +97,12 @@ namespace TorsaRo.Tests
 				Click(map, Cell(map, 8, 8), MouseButtons.Left);
 				sbyte[] data = ed.Edit_Data.m_User.m_Tp1.m_arMap1Data;
 				Assert.Equal(new sbyte[] { 1, 2, 3, 4 }, new[] { data[map.CellToIndex(5, 5)], data[map.CellToIndex(6, 5)], data[map.CellToIndex(5, 6)], data[map.CellToIndex(6, 6)] });
+
+				// A row shorter than the first leaves the cells it lacks.
+				Clipboard.SetText("5\t6\r\n7\r\n");
+				Click(map, Cell(map, 5, 5), MouseButtons.Left);
+				Menu(tab, map, "paste1");
+				Assert.Equal(new sbyte[] { 5, 6, 7, 4 }, new[] { data[map.CellToIndex(5, 5)], data[map.CellToIndex(6, 5)], data[map.CellToIndex(5, 6)], data[map.CellToIndex(6, 6)] });
 			});
 		}
 
