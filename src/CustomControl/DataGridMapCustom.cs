@@ -321,7 +321,7 @@ namespace CustomControl
 
 		public void SetCellValue(int nCol, int nRow, double nVal)
 		{
-			SetCellValue(nCol, nRow, (int)nVal);
+			SetCellValue(nCol, nRow, nVal.ToString());
 		}
 
 		public string GetCellValue(int nCol, int nRow)
@@ -1012,8 +1012,8 @@ namespace CustomControl
 						value = inter.Inter(grad, seg, header_x[j]);
 						if (Convert.ToDouble(GetCellValue(c, r)) != value)
 						{
-							// Only the cell text changes here. SetMapGridData redraws from
-							// m_arMapEdit, so the stored map value is not updated by this call.
+							// The new text raises the owner's CellValueChanged, which stores the
+							// value; SetMapGridData then redraws the cell from the stored map.
 							SetCellValue(c, r, value.ToString());
 							this.SetMapGridData(c, r);
 						}
