@@ -237,7 +237,7 @@ namespace CustomControl
                 rectContent.Inflate(0, 4);  // for drawing ticks
                 rectValid = rectContent;
                 rectValid.Inflate(0, -3);   // for decoration
-                int nFullLength = Maximum - Minimum;
+                int nFullLength = Math.Max(Maximum - Minimum, 1);
                 int nOffset = m_nLowerLimit - Minimum;
                 int nLength = m_nUpperLimit - m_nLowerLimit;
                 // Example: Minimum 0, Maximum 100, limits 20..80, width 200 gives an X offset of
@@ -251,7 +251,7 @@ namespace CustomControl
                 rectContent.Inflate(4, 0);  // for drawing ticks
                 rectValid = rectContent;
                 rectValid.Inflate(-3, 0);   // for decoration
-                int nFullLength = Maximum - Minimum;
+                int nFullLength = Math.Max(Maximum - Minimum, 1);
                 // Vertical bars put Maximum at the top, so the offset is measured down from
                 // Maximum.
                 int nOffset = Maximum - m_nUpperLimit;
@@ -362,7 +362,7 @@ namespace CustomControl
 
                 case (int)WM.WM_MOUSEWHEEL:
                     // mouse wheel support
-                    int delta = (short)((uint)(m.WParam.ToInt32() >> 16) & 0xffff);
+                    int delta = (short)((uint)(m.WParam.ToInt64() >> 16) & 0xffff);
                     // The high word of WParam is the signed wheel delta; the short cast keeps its
                     // sign.
                     ChangeValueByWheel(delta);
