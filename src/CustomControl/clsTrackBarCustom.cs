@@ -188,6 +188,7 @@ namespace CustomControl
                 int nNormIdx = (int)ExtraItem.CurrentLine;
 
                 m_bIsDraw[nExtraIdx] = true;
+                m_bEnableLmt = false;
 
                 int nOldValue = this.Value;
 
@@ -195,6 +196,7 @@ namespace CustomControl
                 this.Value = value;
                 m_bGetRect[nExtraIdx] = false;
                 m_PtCenter[nExtraIdx] = m_PtCenter[nNormIdx];
+                m_bEnableLmt = true;
                 this.Value = nOldValue;
             }
         }
@@ -884,6 +886,8 @@ namespace CustomControl
             // Sub-lines are created again each time, so earlier centres, ends and colours are
             // lost.
             m_subLine = new SubLine[nLines];
+            if (m_nActiveLine >= nLines)
+                m_nActiveLine = 0;
             for (int i = 0; i < nLines; i++)
             {
                 m_subLine[i] = new SubLine();
