@@ -3,6 +3,7 @@ using System.Linq;
 
 using System.Data.SqlServerCe;
 using System.Data;
+using System.Globalization;
 
 namespace TorsaRo
 {
@@ -451,13 +452,13 @@ namespace TorsaRo
 				command.Parameters.AddWithValue("@Map_Num", mapInfo.m_Map.m_nNum);
 				command.Parameters.AddWithValue("@Map_DataType", mapInfo.m_Map.m_nDataType);
 				// LSB values are passed as text.
-				command.Parameters.AddWithValue("@Map_Lsb", mapInfo.m_Map.m_fLsb.ToString());
+				command.Parameters.AddWithValue("@Map_Lsb", mapInfo.m_Map.m_fLsb.ToString(CultureInfo.InvariantCulture));
 				command.Parameters.AddWithValue("@Map_DecimalPlaces", mapInfo.m_Map.m_nDecimalPlaces);
 				command.Parameters.AddWithValue("@Map_Unit", mapInfo.m_Map.m_strUnit);
 
 				command.Parameters.AddWithValue("@X_Label", mapInfo.m_X.m_strLabel);
 				command.Parameters.AddWithValue("@X_DataType", mapInfo.m_X.m_nDataType);
-				command.Parameters.AddWithValue("@X_Lsb", mapInfo.m_X.m_fLsb.ToString());
+				command.Parameters.AddWithValue("@X_Lsb", mapInfo.m_X.m_fLsb.ToString(CultureInfo.InvariantCulture));
 				command.Parameters.AddWithValue("@X_DecimalPlaces", mapInfo.m_X.m_nDecimalPlaces);
 				command.Parameters.AddWithValue("@X_Unit", mapInfo.m_X.m_strUnit);
 				command.Parameters.AddWithValue("@X_Num", mapInfo.m_X.m_nNum);
@@ -466,7 +467,7 @@ namespace TorsaRo
 
 				command.Parameters.AddWithValue("@Y_Label", mapInfo.m_Y.m_strLabel);
 				command.Parameters.AddWithValue("@Y_DataType", mapInfo.m_Y.m_nDataType);
-				command.Parameters.AddWithValue("@Y_Lsb", mapInfo.m_Y.m_fLsb.ToString());
+				command.Parameters.AddWithValue("@Y_Lsb", mapInfo.m_Y.m_fLsb.ToString(CultureInfo.InvariantCulture));
 				command.Parameters.AddWithValue("@Y_DecimalPlaces", mapInfo.m_Y.m_nDecimalPlaces);
 				command.Parameters.AddWithValue("@Y_Unit", mapInfo.m_Y.m_strUnit);
 				command.Parameters.AddWithValue("@Y_Num", mapInfo.m_Y.m_nNum);

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlServerCe;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -72,12 +73,12 @@ namespace TorsaRo
                 command.Parameters.AddWithValue("@Tbl_Num", tp.m_Tbl.m_nNum);
                 command.Parameters.AddWithValue("@Tbl_DataType", tp.m_Tbl.m_nDataType);
                 // The LSB is passed as text. The select casts this column back to double.
-                command.Parameters.AddWithValue("@Tbl_Lsb", tp.m_Tbl.m_fLsb.ToString());
+                command.Parameters.AddWithValue("@Tbl_Lsb", tp.m_Tbl.m_fLsb.ToString(CultureInfo.InvariantCulture));
                 command.Parameters.AddWithValue("@Tbl_DecimalPlaces", tp.m_Tbl.m_nDecimalPlaces);
                 command.Parameters.AddWithValue("@Tbl_Unit", tp.m_Tbl.m_strUnit);
                 command.Parameters.AddWithValue("@X_Label", tp.m_X.m_strLabel);
                 command.Parameters.AddWithValue("@X_DataType", tp.m_X.m_nDataType);
-                command.Parameters.AddWithValue("@X_Lsb", tp.m_X.m_fLsb.ToString());
+                command.Parameters.AddWithValue("@X_Lsb", tp.m_X.m_fLsb.ToString(CultureInfo.InvariantCulture));
                 command.Parameters.AddWithValue("@X_DecimalPlaces", tp.m_X.m_nDecimalPlaces);
                 command.Parameters.AddWithValue("@X_Unit", tp.m_X.m_strUnit);
                 command.Parameters.AddWithValue("@X_Num", tp.m_X.m_nNum);
@@ -253,12 +254,12 @@ namespace TorsaRo
                 command.Parameters.AddWithValue("@Order_ID", nOrderId);
                 command.Parameters.AddWithValue("@Tbl_Num", tp.m_Tbl.m_nNum);
                 command.Parameters.AddWithValue("@Tbl_DataType", tp.m_Tbl.m_nDataType);
-                command.Parameters.AddWithValue("@Tbl_Lsb", tp.m_Tbl.m_fLsb.ToString());
+                command.Parameters.AddWithValue("@Tbl_Lsb", tp.m_Tbl.m_fLsb.ToString(CultureInfo.InvariantCulture));
                 command.Parameters.AddWithValue("@Tbl_DecimalPlaces", tp.m_Tbl.m_nDecimalPlaces);
                 command.Parameters.AddWithValue("@Tbl_Unit", tp.m_Tbl.m_strUnit);
                 command.Parameters.AddWithValue("@X_Label", tp.m_X.m_strLabel);
                 command.Parameters.AddWithValue("@X_DataType", tp.m_X.m_nDataType);
-                command.Parameters.AddWithValue("@X_Lsb", tp.m_X.m_fLsb.ToString());
+                command.Parameters.AddWithValue("@X_Lsb", tp.m_X.m_fLsb.ToString(CultureInfo.InvariantCulture));
                 command.Parameters.AddWithValue("@X_DecimalPlaces", tp.m_X.m_nDecimalPlaces);
                 command.Parameters.AddWithValue("@X_Unit", tp.m_X.m_strUnit);
                 command.Parameters.AddWithValue("@X_Num", tp.m_X.m_nNum);

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Text;
 using System.Data;
+using System.Globalization;
 using System.Data.SqlServerCe;
 
 namespace TorsaRo
@@ -299,10 +300,9 @@ namespace TorsaRo
                         command.Parameters.AddWithValue("@Order_ID", icnt + 1);
                         command.Parameters.AddWithValue("@Item_ID", jcnt + 1);
                         command.Parameters.AddWithValue("@Item_DataType", item.m_ItmData.m_nDataType);
-                        // The LSB is passed as text from float.ToString(), which uses the current
-                        // culture, so the database must be able to parse that text (for example
-                        // 0.1 becomes "0.1").
-                        command.Parameters.AddWithValue("@Item_Lsb", item.m_ItmData.m_fLsb.ToString());
+                        // The LSB is passed as text in the invariant culture, so the database
+                        // parses it on every locale (for example 0.1 becomes "0.1").
+                        command.Parameters.AddWithValue("@Item_Lsb", item.m_ItmData.m_fLsb.ToString(CultureInfo.InvariantCulture));
                         command.Parameters.AddWithValue("@Item_DecimalPlaces", item.m_ItmData.m_nDecimalPlaces);
                         command.Parameters.AddWithValue("@Item_Unit", item.m_ItmData.m_strUnit);
                         command.Parameters.AddWithValue("@Item_Lower_Limit", item.m_ItmData.m_nLowerLimit);
@@ -732,7 +732,7 @@ namespace TorsaRo
                         command.Parameters.AddWithValue("@Order_ID", icnt + 1);
                         command.Parameters.AddWithValue("@Item_ID", jcnt + 1);
                         command.Parameters.AddWithValue("@Item_DataType", item.m_ItmData.m_nDataType);
-                        command.Parameters.AddWithValue("@Item_Lsb", item.m_ItmData.m_fLsb.ToString());
+                        command.Parameters.AddWithValue("@Item_Lsb", item.m_ItmData.m_fLsb.ToString(CultureInfo.InvariantCulture));
                         command.Parameters.AddWithValue("@Item_DecimalPlaces", item.m_ItmData.m_nDecimalPlaces);
                         command.Parameters.AddWithValue("@Item_Unit", item.m_ItmData.m_strUnit);
                         command.Parameters.AddWithValue("@Item_Lower_Limit", item.m_ItmData.m_nLowerLimit);

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -23,7 +25,19 @@ namespace TorsaRo.Tests
 		[Fact]
 		public void MachineIsInsertedListedReadBackAndDeleted()
 		{
-			FST_Data mac = TestEnv.SampleMachine();
+			// Stored where the decimal separator is a comma, read back anywhere.
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			FST_Data mac;
+			try
+			{
+				mac = TestEnv.SampleMachine();
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Assert.Equal(0.1f, mac.m_Info.m_ComTp1[0].m_X.m_fLsb);
 			Assert.Equal("Ig MAP 4", mac.m_Info.m_Tp2.m_strMap4Name_E);
 			Assert.Equal(-2, mac.m_Base.m_Tp1.m_arMap2Data[0]);
 			Assert.Equal(-15, mac.m_Info.m_Tp8.m_arLowerLimit[0]);
