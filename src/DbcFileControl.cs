@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace TorsaRo
 {
@@ -135,10 +136,11 @@ namespace TorsaRo
                             //メッセージの場合
                             case BO_:
                                 {
-                                    // If parsing fails, id keeps its previous value, yet the SG_
-                                    // lines that follow still attach to whatever id holds.
+                                    // If parsing fails, id is reset, so the SG_ lines that
+                                    // follow are skipped.
                                     if (!ParseBO(buff, ref id))
                                     {
+                                        id = INVALID_CANID;
                                         break;
                                     }
                                     //すでに同じIDのメッセージが存在する場合は読み込まない
@@ -222,10 +224,13 @@ namespace TorsaRo
                 return false;
             }
             //構成IDを取得する
-            if(!int.TryParse(words[1], out canId)) 
+            uint id;
+            if(!uint.TryParse(words[1], out id)) 
             {
                 return false; 
             }
+            // Bit 31 marks an extended (29-bit) ID, which the adapter reports without that bit.
+            canId = (int)(id & 0x7FFFFFFF);
             return true; 
         }
 
@@ -308,30 +313,29 @@ namespace TorsaRo
                     return false;
             }
             double factor = 0;
-            // Parsing uses the current culture, so on a locale with a comma decimal separator
-            // "0.1" may not parse as intended.
-            if(!double.TryParse(words[5], out factor))
+            // Parsing uses the invariant culture, so "0.1" reads the same on every locale.
+            if(!double.TryParse(words[5], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out factor))
             {
                 return false;
             }
             //ゲイン
             monInfo.Factor = factor;
             double offset = 0;
-            if (!double.TryParse(words[6], out offset))
+            if (!double.TryParse(words[6], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out offset))
             {
                 return false;
             }
             //オフセット
             monInfo.OffSet = offset;
             double min = 0;
-            if (!double.TryParse(words[7], out min))
+            if (!double.TryParse(words[7], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out min))
             {
                 return false;
             }
             //最小値
             monInfo.Min = min;
             double max = 0;
-            if (!double.TryParse(words[8], out max))
+            if (!double.TryParse(words[8], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out max))
             {
                 return false;
             }
@@ -396,9 +400,13 @@ namespace TorsaRo
             {
                 return false;
             }
-            string wordStr = words[3].Substring(startIndex);
+            string wordStr = words[3].Substring(0, startIndex);
 
             string[] valInfo = wordStr.Split(new char[] { QUOTATION }, StringSplitOptions.RemoveEmptyEntries);
+            if (monInfo.DispInfoDict == null)
+            {
+                monInfo.DispInfoDict = new Dictionary<uint, string>();
+            }
 
             // Pairs are read as a value, then its label, from even and odd indices; a trailing
             // unpaired item is ignored.
@@ -431,7 +439,7 @@ namespace TorsaRo
                 return false;
             }
             int endCommentIndex = buff.LastIndexOf(QUOTATION);
-            if (endCommentIndex == -1)
+            if (endCommentIndex == startCommentIndex)
             {
                 return false;
             }
@@ -458,7 +466,7 @@ namespace TorsaRo
             string chName = words[3];
 
             // The first and last quotes bound the comment, so quotes inside it are kept; a line
-            // with one quote gives a negative length and throws.
+            // with one quote is skipped above.
             string comment = buff.Substring(startCommentIndex + 1, endCommentIndex - startCommentIndex - 1);  //コメント
 
             if(!CommonFunc.monInfoDict.ContainsKey(id))
