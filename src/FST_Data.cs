@@ -269,7 +269,7 @@ namespace TorsaRo
 			BinaryReader	br;
 			try 
 			{
-				fs = new  FileStream( strFName, FileMode.Open );
+				fs = new  FileStream( strFName, FileMode.Open, FileAccess.Read );
 				br = new BinaryReader( fs );
 			}
 			catch( Exception ) 
