@@ -1028,11 +1028,13 @@ namespace TorsaRo
                 // For an axis cell, only the breakpoint under the selection's top-left is
                 // restored, and then the whole axis is redrawn.
                 this.ComTp1Data.m_arXGridData[gridIdx] = this.ComTp1Base.m_arXGridData[gridIdx];
+                SettingDataChanged();
                 DgvMapData.SetXGridData();
             }
             else if (DgvMapData.IsYGridCell(col, row, ref gridIdx))
             {
                 this.ComTp1Data.m_arYGridData[gridIdx] = this.ComTp1Base.m_arYGridData[gridIdx];
+                SettingDataChanged();
                 DgvMapData.SetYGridData();
             }
             else
@@ -1358,12 +1360,12 @@ namespace TorsaRo
         /// <summary>
         /// Index 0 is the axis lower limit, index m_nNum + 1 the upper limit, and 1 to m_nNum the
         /// stored breakpoints shifted down by one. With 8 breakpoints, 0 gives the lower limit, 1
-        /// to 8 give breakpoints 0 to 7, and 9 gives the upper limit. It reads the active
+        /// to 8 give breakpoints 0 to 7, and 9 gives the upper limit. It reads the given
         /// definition.
         /// </summary>
-        private Byte GetXGridData(int mXIdx)
+        private Byte GetXGridData(CommonTemplate1Info tabInfo, CommonTemplate1Data tabData, int mXIdx)
         {
-            ConversionGridData xunit = this.ComTp1Info.m_X;
+            ConversionGridData xunit = tabInfo.m_X;
             if (mXIdx <= 0)
             {
                 return xunit.m_nLowerLimit;
@@ -1372,12 +1374,12 @@ namespace TorsaRo
             {
                 return xunit.m_nUpperLimit;
             }
-            return this.ComTp1Data.m_arXGridData[mXIdx - 1];
+            return tabData.m_arXGridData[mXIdx - 1];
         }
 
-        private Byte GetYGridData(int mYIdx)
+        private Byte GetYGridData(CommonTemplate1Info tabInfo, CommonTemplate1Data tabData, int mYIdx)
         {
-            ConversionGridData yunit = this.ComTp1Info.m_Y;
+            ConversionGridData yunit = tabInfo.m_Y;
             if (mYIdx <= 0)
             {
                 return yunit.m_nLowerLimit;
@@ -1386,7 +1388,7 @@ namespace TorsaRo
             {
                 return yunit.m_nUpperLimit;
             }
-            return this.ComTp1Data.m_arYGridData[mYIdx - 1];
+            return tabData.m_arYGridData[mYIdx - 1];
         }
         /// <summary>
         /// 変更フラグON
@@ -1815,26 +1817,26 @@ namespace TorsaRo
                     switch (i)
                     {
                         case 0:
-                            if(WarningCheck(info, data.m_arMap1Data))
+                            if(WarningCheck(info, data, data.m_arMap1Data))
                             {
                                 return true;
                             }
                             break;
                         case 1:
-                            if (WarningCheck(info, data.m_arMap2Data))
+                            if (WarningCheck(info, data, data.m_arMap2Data))
                             {
                                 return true;
                             }
                             break;
 
                         case 2:
-                            if (WarningCheck(info, data.m_arMap3Data))
+                            if (WarningCheck(info, data, data.m_arMap3Data))
                             {
                                 return true;
                             }
                             break;
                         case 3:
-                            if (WarningCheck(info, data.m_arMap4Data))
+                            if (WarningCheck(info, data, data.m_arMap4Data))
                             {
                                 return true;
                             }
@@ -1849,7 +1851,7 @@ namespace TorsaRo
         /// <summary>
         /// 警告範囲外のデータがあるかをチェックする
         /// </summary>
-        public bool WarningCheck(CommonTemplate1Info tabInfo, Byte[] arrMapData)
+        public bool WarningCheck(CommonTemplate1Info tabInfo, CommonTemplate1Data tabData, Byte[] arrMapData)
         {
             ConversionMapData MData = tabInfo.m_Map;
             int Alls = tabInfo.m_X.m_nNum + 2;
@@ -1863,12 +1865,12 @@ namespace TorsaRo
             // outside its band's lower and upper warning values ends the search with true.
             for (int i = 0; i < Alls; i++)
             {
-                x_Grid_Value = tabInfo.m_X.Hex2Int(this.GetXGridData(i));
+                x_Grid_Value = tabInfo.m_X.Hex2Int(this.GetXGridData(tabInfo, tabData, i));
                 for (int j = 0; j < Alus; j++)
                 {
                     // This is the same band selection as the scroll input popup uses for map
                     // cells.
-                    if (tabInfo.m_Y.Hex2Int(this.GetYGridData(j)) >= tabInfo.m_Y.GetWarningChg())
+                    if (tabInfo.m_Y.Hex2Int(this.GetYGridData(tabInfo, tabData, j)) >= tabInfo.m_Y.GetWarningChg())
                     {
                         if (x_Grid_Value >= tabInfo.m_X.GetWarningChg())
                         {
