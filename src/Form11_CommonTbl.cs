@@ -252,7 +252,14 @@ namespace TorsaRo
             // CreateControls, and InitRadioButtonString fills RadioOrderPair before SetTableData
             // reads it.
             InitField();
-            CreateControls();
+            if (trackBar[0] == null)
+            {
+                CreateControls();
+            }
+            else
+            {
+                InitTrackBar();
+            }
             InitRadioButtonString();
             Init_Control_String();
             SetTableData(0);
@@ -957,6 +964,7 @@ namespace TorsaRo
                 {
                     SwitchTblDataByRadioButton(idx);
                     InitField();
+                    Init_Control_String();
                     SetTableData(idx);
                     InitialLayout();
                     InitTrackBar();
