@@ -207,8 +207,8 @@ namespace TorsaRo
             if (visCnt < 2) {
                 visCnt = 2;
             }
-            for (int i = visCnt; i < 5; i++) {
-                m_rdSel[i].Visible = false;
+            for (int i = 0; i < 5; i++) {
+                m_rdSel[i].Visible = (i < visCnt);
             }
         }
         /// <summary>
@@ -287,6 +287,7 @@ namespace TorsaRo
         public void Init()
         {
             // Runs the full Load sequence again, including labels, visibility and selection.
+            m_bInitFish = false;
             Form13_CommonSel_Load(null, null);
         }
 
