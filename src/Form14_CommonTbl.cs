@@ -300,7 +300,14 @@ namespace TorsaRo
                 pnlOuter.BackColor = rdTbl1.ForeColor;
                 
                 InitField();				// 主にメンバ変数の初期化設定
-                CreateControls();			// 動的コントロールの生成・初期化
+                if (trackBar[0] == null)
+                {
+                    CreateControls();		// 動的コントロールの生成・初期化
+                }
+                else
+                {
+                    InitTrackBar();			// 生成済みのトラックバーを再設定
+                }
 
                 InitRadioButtonString();	// ラジオボタン上に表示する文字列を設定する
                 Init_Control_String();		// コントロールに表示する文字列を設定する
@@ -2593,7 +2600,7 @@ namespace TorsaRo
             {
                 for (int j = fstCellColIdx; j <= finCellColIdx; j++)
                 {
-                    string wk = ComTp2_2Info.m_X.Hex2PhyStr(ComTp2_2Data.m_arXGridData[j]);
+                    string wk = ComTp2_2Info.m_Tbl.Hex2PhyStr(_arActiveData[j]);
                     dataTbl.SetCellValue(j, 1, wk);
                 }
                 // Reversed neighbours: false is returned and editData is left as it came in.
