@@ -790,8 +790,9 @@ namespace TorsaRo
 
         /// <summary>
         /// Type 1 writes value into every cell of the selected block, bounds inclusive. Type 2 adds
-        /// value to every cell and sets the modified flag for each cell, even when the result is
-        /// unchanged. Any other type changes nothing and still returns true.
+        /// value to every cell, clamped to the template limits, and sets the modified flag for
+        /// each cell, even when the result is unchanged. Any other type changes nothing and still
+        /// returns true.
         /// </summary>
         private bool AreaSet(int type, int value)
         {
@@ -819,7 +820,8 @@ namespace TorsaRo
                         for (int row = DgvMapData.SelBlockRow; row <= DgvMapData.SelBlockRow2; row++)
                         {
                             int idx = DgvMapData.CellToIndex(col, row);
-                            m_arActiveData[idx] += (sbyte)value;
+                            m_arActiveData[idx] = (sbyte)CommonFunc.GetLimit(m_editData.m_Info.m_Tp1.m_nLowerLimit,
+                                m_editData.m_Info.m_Tp1.m_nUpperLimit, m_arActiveData[idx] + value);
                             SettingDataChanged();
 
                             //表示用補正
@@ -972,7 +974,7 @@ namespace TorsaRo
 
         /// <summary>
         /// A header cell is restored from m_Base.m_Com. Otherwise every cell of the selected block
-        /// is restored from the active base map and marked modified.
+        /// is restored from the active base map. Either is marked modified.
         /// </summary>
         private void menuItem_InitialValue_Click(object sender, EventArgs e)
         {
@@ -986,11 +988,13 @@ namespace TorsaRo
             if (DgvMapData.IsXGridCell(col, row, ref idx))
             {
                 user.m_arNeGridData[idx] = userBase.m_arNeGridData[idx];
+                SettingDataChanged();
                 UpdateGridData();
             }
             else if (DgvMapData.IsYGridCell(col, row, ref idx))
             {
                 user.m_arThGridData[idx] = userBase.m_arThGridData[idx];
+                SettingDataChanged();
                 UpdateGridData();
             }
             else
