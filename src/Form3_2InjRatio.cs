@@ -921,7 +921,7 @@ namespace TorsaRo
                 this.trackBar[nIdx].CurrentLineTo = this.trackBar[nIdx + 1].CurrentCenter;
             }
 
-            this.dataTbl.SetCellValue(nIdx, 0, this.trackBar[nIdx].Value);
+            this.dataTbl.SetCellValue(nIdx, 0, LsbControl.Hex2Phy_2Inj((sbyte)this.trackBar[nIdx].Value));
 
             // Data is written only after initialisation and only when the value really changed, so
             // loading or re-setting an equal value never sets the modified flag.
