@@ -9,7 +9,7 @@ namespace TorsaRo
     {
         /// <summary>
         /// Set once Load has placed the initial selection, so CheckedChanged events fired while
-        /// loading write nothing. It is never reset, so a later Init runs with it already true.
+        /// loading write nothing. Init clears it before rerunning Load.
         /// </summary>
         bool m_bInitFish = false;
 
@@ -192,6 +192,7 @@ namespace TorsaRo
         /// </summary>
         public void Init()
         {
+            m_bInitFish = false;
             Form6_QsSel_Load(null, null);
         }
         public void SetTbData(int num)
