@@ -350,7 +350,7 @@ namespace TorsaRo
             }
 
             // テキスト更新
-            if (m_bShowEdit) txtData[nIdx].Text = trackBar[nIdx].Value.ToString();
+            if (m_bShowEdit) txtData[nIdx].Text = LsbControl.Hex2Phy_2Inj((sbyte)trackBar[nIdx].Value).ToString();
 
             // Data更新
             if (m_bInitFish && nIdx > 0 && nIdx < m_nDataNum - 1
