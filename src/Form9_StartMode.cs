@@ -610,6 +610,9 @@ namespace TorsaRo
             byte byGearUpper = info.m_nGearUpperLimit;
             byte byGearLoweer = info.m_nGearLowerLimit;
 
+            cbGearLo.Items.Clear();
+            cbGearUp.Items.Clear();
+
             // Each list offers only gears that keep lower strictly below upper. Example: with
             // limits 1..6, lower 2 and upper 4, the lower list is 1, 2, 3 and the upper list is 3,
             // 4, 5, 6.
