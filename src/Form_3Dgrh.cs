@@ -371,7 +371,7 @@ namespace TorsaRo
                 for (int j = 0; j < grh3D.ChartGroups[0].ChartData.SetIrGrid.RowDeltaArray.Length; j++)
                 {
                     ((C1.Win.C1Chart3D.Chart3DDataSetGrid)grh3D.ChartGroups[0].ChartData.SetIrGrid)[i, j]
-				        = (sbyte)m_arMapData[j * (comdInfo.m_nNeNum + 2) + i];
+				        = LsbControl.Hex2Phy_Map((sbyte)m_arMapData[j * (comdInfo.m_nNeNum + 2) + i]);
                 }
             }
 
