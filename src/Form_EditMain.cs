@@ -1688,6 +1688,7 @@ namespace TorsaRo
             {
                 return bIsDiff;
             }                    
+            while(frm.Item1.bDiffList.Count < itemLen) frm.Item1.bDiffList.Add(true);
             frm.Item1.bDiffList.RemoveRange(itemLen, frm.Item1.bDiffList.Count - itemLen);                    
             // Entries merged into this tab append their flags after the tab's own items, in
             // InsertOrderID order, each using its own item count. For example, 8 own items plus a
