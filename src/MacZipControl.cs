@@ -137,7 +137,7 @@ namespace TorsaRo
         /// </summary>
         private bool GetRealFileExName(String path, ref FileExtension type) {
             String FileExNameHex = String.Empty;
-            using (FileStream streamFile = new FileStream(path, FileMode.Open))
+            using (FileStream streamFile = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 BinaryReader binaryReader = new BinaryReader(streamFile);
                 FileExNameHex  = binaryReader.ReadByte().ToString();
@@ -279,7 +279,7 @@ namespace TorsaRo
         private bool ReadMacSettingFile(String filePath)
         {
             bool result = true;
-            using (FileStream fileTxt = new FileStream(filePath, FileMode.Open)) {
+            using (FileStream fileTxt = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
                 result = DeserializationMacSetting(fileTxt);
             }
             return result;
