@@ -86,10 +86,11 @@ namespace TorsaRo
 
             if (this.ByteOrder == BYTE_ORDER.BIG_ENDIANS)
             {
-                // Reversing works on the caller's array in place, so a frame shared by several
-                // channels is reordered again by each big-endian channel. After the reversal,
+                // Reversing works on a copy, so the caller's array keeps its order for other
+                // channels. After the reversal,
                 // BitStart counts from the last byte of the frame, while bit order inside each
                 // byte stays the same.
+                recvData = (byte[])recvData.Clone();
                 Array.Reverse(recvData);
             }
             
@@ -156,18 +157,23 @@ namespace TorsaRo
 
             if (Sign == true)
             {
+                uint raw = this.HexData;
+                if (this.BitLength > 0 && this.BitLength < 32 && ((raw >> (this.BitLength - 1)) & 1u) == 1u)
+                {
+                    raw |= ~((1u << this.BitLength) - 1u);
+                }
                 switch (length)
                 {
                     case 1:
-                        var temp8 = (sbyte)this.HexData;
+                        var temp8 = (sbyte)raw;
                         this.PhyData = (this.Factor * temp8 + this.OffSet);
                         break;
                     case 2:
-                        var temp16 = (Int16)HexData;
+                        var temp16 = (Int16)raw;
                         this.PhyData = (this.Factor * temp16 + this.OffSet);
                         break;
                     case 4:
-                        var temp32 = (Int32)this.HexData;
+                        var temp32 = (Int32)raw;
                         this.PhyData = (this.Factor * temp32 + this.OffSet);
                         break;
                     default:
