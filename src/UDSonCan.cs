@@ -82,9 +82,8 @@ namespace TorsaRo
 
                 if (CAN_DEVICE_NAME.Contains((string)deviceName))
                 {
-                    // CANlib returns this value boxed as uint, so it must be unboxed as uint
-                    // before the int conversion; a direct (int) cast would throw.
-                    deviceChannel = (int)(uint)serial;
+                    // canOpenChannel takes the global channel index, not the number on the card.
+                    deviceChannel = index;
                     CanDeviceConnect = true;
                     return true;
                 }
