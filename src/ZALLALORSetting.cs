@@ -421,6 +421,7 @@ namespace TorsaRo
                         }
                     }
                 }
+                res = true;
             }
 
             return res;
