@@ -758,7 +758,8 @@ namespace TorsaRo
         private bool AreaSet(int type, int value)
         {
             // Type 1 writes value into every selected cell and marks data modified only where it
-            // changed. Type 2 adds value to every selected cell and always marks data modified.
+            // changed. Type 2 adds value to every selected cell, kept in the signed byte range so
+            // that the redraw clamps it to the cell's limits, and always marks data modified.
             // Any other type does nothing. Selection bounds are inclusive on both ends.
             switch (type)
             {
@@ -787,7 +788,8 @@ namespace TorsaRo
                         {
                             int Idx = this.DgvMapData.CellToIndex(Col, Row);
 
-                            m_arActiveData[Idx] += (sbyte)value;
+                            m_arActiveData[Idx] = (sbyte)CommonFunc.GetLimit(sbyte.MinValue, sbyte.MaxValue,
+                                m_arActiveData[Idx] + value);
 
                             SettingDataChanged();
 
@@ -976,11 +978,13 @@ namespace TorsaRo
             if (this.DgvMapData.IsXGridCell(Col, Row, ref Idx))
             {
                 commondataA.m_arNeGridData[Idx] = commondataB.m_arNeGridData[Idx];
+                SettingDataChanged();
                 UpdateGridData();
             }
             else if (this.DgvMapData.IsYGridCell(Col, Row, ref Idx))
             {
                 commondataA.m_arThGridData[Idx] = commondataB.m_arThGridData[Idx];
+                SettingDataChanged();
                 UpdateGridData();
             }            
             else 
