@@ -356,7 +356,7 @@ namespace TorsaRo
                 // On a failed pass both options are sent for the unit, so the unit is told the
                 // sequence ended even though the normal end and disable steps below are skipped.
                 FSTCommUnit(nUnitIdx, (int)FSTComm_Option.FSTCOMM_OPT_Sequence, true, rcvSw);
-                FSTCommUnit(nUnitIdx, (int)FSTComm_Option.FSTCOMM_OPT_COffice, true, rcvSw);	//FSTIF-68
+                FSTCommUnit(nUnitIdx, (int)FSTComm_Option.FSTCOMM_OPT_COffice, true, rcvSw);
                 return -1;
             }
 
@@ -566,7 +566,7 @@ namespace TorsaRo
                     if (m_UDSonCan.ReadData(ref Identifier, ref pCanData, ref canStat) == false)
                     {
                         m_ErrCntA++;
-                        m_Mutex.ReleaseMutex();//FSTTM-94
+                        m_Mutex.ReleaseMutex();
                         return false;
                     }
 
@@ -583,7 +583,7 @@ namespace TorsaRo
                     if (m_ReceptionBuf.AnalyzeData() == false || m_ReceptionBuf.bIsNResponse)
                     {
                         m_ErrCntA++;
-                        m_Mutex.ReleaseMutex();//FSTTM-94
+                        m_Mutex.ReleaseMutex();
                         return false;
                     }
 
@@ -595,7 +595,7 @@ namespace TorsaRo
                         if (m_ReceptionBuf.funcDataOffset >= (m_ReceptionBuf.msgLen - 3))
                         {
                             CommonFunc.Sleep(5);
-                            m_Mutex.ReleaseMutex();//FSTTM-94
+                            m_Mutex.ReleaseMutex();
                             break;
                         }
                     }
@@ -605,7 +605,7 @@ namespace TorsaRo
                         if (m_TransmissionBuf.did != m_ReceptionBuf.did)
                         {
                             m_ErrCntA++;
-                            m_Mutex.ReleaseMutex();//FSTTM-94
+                            m_Mutex.ReleaseMutex();
                             return false;
                         }
 
@@ -640,14 +640,14 @@ namespace TorsaRo
                     {
                         // シングルフレームでIDが違ったらエラー
                         m_ErrCntA++;
-                        m_Mutex.ReleaseMutex();//FSTTM-94
+                        m_Mutex.ReleaseMutex();
                         return false;
                     }
                     else
                     {
                         // 想定内パターンにあてはまらないデータパターンの場合
                         CommonFunc.Sleep(5);
-                        m_Mutex.ReleaseMutex();//FSTTM-94
+                        m_Mutex.ReleaseMutex();
                         break;
                     }
                 }
@@ -655,7 +655,7 @@ namespace TorsaRo
             catch (Exception)
             {
                 m_ErrCntA++;
-                m_Mutex.ReleaseMutex();//FSTTM-94
+                m_Mutex.ReleaseMutex();
                 return false;
             }
 
@@ -925,7 +925,7 @@ namespace TorsaRo
             _monitorThread = null;
             CommonFunc.SetAllMonChOffLine();
 
-            // Mutex再初期化 //FSTTM-94
+            // Mutex再初期化
             m_Mutex = new System.Threading.Mutex();
 
             return true;
@@ -945,10 +945,10 @@ namespace TorsaRo
                 // The buffer is cleared so a short or failed read cannot pass bytes from the
                 // previous frame on to the channel values.
                 Array.Clear(canData, 0, 8);
-                m_Mutex.WaitOne();//FSTTM-94
+                m_Mutex.WaitOne();
                 // A 1000 ms timeout keeps the mutex held for at most about a second for each read.
                 bool bRet = m_UDSonCan.ReadData(ref identifier, ref canData, ref canDataLen, 1000);
-                m_Mutex.ReleaseMutex();//FSTTM-94
+                m_Mutex.ReleaseMutex();
                 if (!bRet)
                 {
                     // Any failed read, a timeout included, marks all monitor channels offline

@@ -251,7 +251,7 @@ namespace TorsaRo
             return true;
         }
 
-        #region "STD-39879 : Stage manage tab 4 and Tab 5"
+        #region "Stage manage tab 4 and Tab 5"
 
         /*************************************************************************
 		 *  データマネージ画面タブ７用処理

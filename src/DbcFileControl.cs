@@ -272,7 +272,6 @@ namespace TorsaRo
             }
             //信号名
             monInfo.ChName = words[1];
-            //////////////////////////// CHANGE 0006(Start)
             int bitStart = 0;
             if (!int.TryParse(words[2], out bitStart))
             {
@@ -287,7 +286,6 @@ namespace TorsaRo
             }
             //ビット長
             monInfo.BitLength = bitLength;
-            //////////////////////////// CHANGE 0006(End)
             //バイト順序 + 符号
             switch (words[4])
             {
