@@ -337,7 +337,7 @@ namespace TorsaRo
         {
             // The custom message carries a wheel-like delta in LParam; it goes through ChangeTab,
             // so Ctrl must still be held.
-            if (m.Msg == 0x41D)
+            if (m.Msg == Win32.Struct.TBM.TBM_TABPAGECHANGE)
             {
                 ChangeTab((int)m.LParam);
                 return;

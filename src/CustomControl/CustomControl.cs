@@ -97,10 +97,7 @@ namespace Win32.Struct
         /// 1053. The values must match what the receiving control expects.
         /// </summary>
         private const int WM_USER = 0x0400;
-        /// <summary>
-        /// This has the same value as WM_USER + 1.
-        /// </summary>
-        public const int TBM_GETRANGEMIN = 0x0400 + 1;
+        public const int TBM_GETRANGEMIN = WM_USER + 1;
         public const int TBM_GETRANGEMAX = WM_USER + 2;
         public const int TBM_GETTIC = WM_USER + 3;
         public const int TBM_SETTIC = WM_USER + 4;

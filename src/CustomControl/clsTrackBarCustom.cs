@@ -866,7 +866,7 @@ namespace CustomControl
                     var tabCtrl = TorsaRo.CommonFunc.FindParentCtrl(this, TorsaRo.CommonFunc.ParentCtrlType.isTabCtrol);
                     if (tabCtrl == null)
                         return;
-                    NativeMethods.SendMessage(tabCtrl.Handle, 1053, 0, e.Delta);
+                    NativeMethods.SendMessage(tabCtrl.Handle, TBM.TBM_TABPAGECHANGE, 0, e.Delta);
                 }
             }
         }
