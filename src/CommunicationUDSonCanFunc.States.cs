@@ -496,7 +496,7 @@ namespace TorsaRo
         /// </summary>
         private bool ReceivedEndWaitEx()
         {
-            byte[] pCanData = new byte[8];		// CAN受信データ
+            byte[] pCanData = new byte[CAN_DATA_LENGTH];		// CAN受信データ
             Canlib.canStatus canStat = 0;		// CAN受信ステータス
             int Identifier;						// ID番号
 
@@ -520,7 +520,7 @@ namespace TorsaRo
 
                     // The copy is made before the negative-response check, so a rejected frame
                     // still sits in the reception buffer.
-                    CopyArray(pCanData, m_ReceptionBuf.canData, 8);
+                    CopyArray(pCanData, m_ReceptionBuf.canData, CAN_DATA_LENGTH);
                     // 否定応答チェック
                     if (m_ReceptionBuf.canData[1] == 0x7F)
                     {
@@ -550,7 +550,7 @@ namespace TorsaRo
         /// </summary>
         private bool ReceivedEndWait()
         {
-            byte[] pCanData = new byte[8];		// CAN受信データ
+            byte[] pCanData = new byte[CAN_DATA_LENGTH];		// CAN受信データ
             Canlib.canStatus canStat = 0;		// CAN受信ステータス
             int Identifier;						// ID番号
 
@@ -577,7 +577,7 @@ namespace TorsaRo
                     }
 
                     // 受信データを覚えておく
-                    CopyArray(pCanData, m_ReceptionBuf.canData, 8);
+                    CopyArray(pCanData, m_ReceptionBuf.canData, CAN_DATA_LENGTH);
 
                     // 受け取ったデータを解析する
                     if (m_ReceptionBuf.AnalyzeData() == false || m_ReceptionBuf.bIsNResponse)
@@ -592,7 +592,7 @@ namespace TorsaRo
                     if (m_ReceptionBuf.flameType == CommunicationUDSonCanBuf.FLAME_TYPE.CF)
                     {
                         // UDSの長さ情報はＦＴＷを含んで3がオフセットになるのSIDDIDの問題でもう四バイト減らさないといけない
-                        if (m_ReceptionBuf.funcDataOffset >= (m_ReceptionBuf.msgLen - 3))
+                        if (m_ReceptionBuf.funcDataOffset >= (m_ReceptionBuf.msgLen - CommunicationUDSonCanBuf.SID_ADD_DID_LENGTH))
                         {
                             CommonFunc.Sleep(5);
                             m_Mutex.ReleaseMutex();
@@ -615,7 +615,7 @@ namespace TorsaRo
                         m_ReceptionBuf.flameType = CommunicationUDSonCanBuf.FLAME_TYPE.FC;
                         m_ReceptionBuf.CombineData();
 
-                        CopyArray(m_ReceptionBuf.canData, m_TransmissionBuf.canData, 8);
+                        CopyArray(m_ReceptionBuf.canData, m_TransmissionBuf.canData, CAN_DATA_LENGTH);
                         UDSonCanTransmission();
 
                     }
@@ -937,14 +937,14 @@ namespace TorsaRo
         /// </summary>
         private void MonThreadMain()
         {
-            byte[] canData = new byte[8];
+            byte[] canData = new byte[CAN_DATA_LENGTH];
             int identifier = 0;
             int canDataLen = 0;
             while (true)
             {
                 // The buffer is cleared so a short or failed read cannot pass bytes from the
                 // previous frame on to the channel values.
-                Array.Clear(canData, 0, 8);
+                Array.Clear(canData, 0, CAN_DATA_LENGTH);
                 m_Mutex.WaitOne();
                 // A 1000 ms timeout keeps the mutex held for at most about a second for each read.
                 bool bRet = m_UDSonCan.ReadData(ref identifier, ref canData, ref canDataLen, 1000);
