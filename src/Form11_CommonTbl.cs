@@ -743,21 +743,19 @@ namespace TorsaRo
                 case 1:		// [領域設定] ポップアップメニュー;
                     for (int i = dataTbl.SelBlockCol; i <= dataTbl.SelBlockCol2; i++)
                     {
-                        int idx = i;
-                        if (trackBar[idx].Value != value)
+                        if (trackBar[i].Value != value)
                         {
-                            trackBar[idx].Value = value;
+                            trackBar[i].Value = value;
                         }
                     }
                     break;
                 case 2:		// [オフセット] ポップアップメニュー;
                     for (int i = dataTbl.SelBlockCol; i <= dataTbl.SelBlockCol2; i++)
                     {
-                        int idx = i;
                         // The offset is applied in physical units: the current raw value is
                         // converted to physical, the offset is added, and the sum is converted
                         // back to raw.
-                        double newValue = ComTp2Info.m_Tbl.Hex2Phy((byte)trackBar[idx].Value);
+                        double newValue = ComTp2Info.m_Tbl.Hex2Phy((byte)trackBar[i].Value);
                         // value is a raw offset in signed-byte form (-128..127), scaled with this
                         // table's LSB.
                         double offsetValue = CommonFunc.Hex2PhyStrEX(value, 127, -128, CommonFunc.DataType.SByte, 0, ComTp2Info.m_Tbl.m_fLsb);
@@ -768,7 +766,7 @@ namespace TorsaRo
                         {
                             iData = (sbyte)iData;
                         }
-                        trackBar[idx].Value = iData;
+                        trackBar[i].Value = iData;
                     }
                     break;
                 case 0:

@@ -941,10 +941,9 @@ namespace TorsaRo
                         // updates the grid cell.
                         for (int i = dataTbl.SelBlockCol; i <= dataTbl.SelBlockCol2; i++)
                         {
-                            int idx = i;
-                            if (this.trackBar[idx].Value != value)
+                            if (this.trackBar[i].Value != value)
                             {
-                                this.trackBar[idx].Value = value;
+                                this.trackBar[i].Value = value;
                             }
                         }
                         break;
@@ -952,8 +951,7 @@ namespace TorsaRo
                         // オフセット
                         for (int i = dataTbl.SelBlockCol; i <= dataTbl.SelBlockCol2; i++)
                         {
-                            int idx			= i;
-                            double nSrcValue= ComTp2_2Info.m_Tbl.Hex2Phy((ushort)trackBar[idx].Value);
+                            double nSrcValue= ComTp2_2Info.m_Tbl.Hex2Phy((ushort)trackBar[i].Value);
 
                             // The offset count is converted with the table LSB and signed 16-bit
                             // bounds before being added to the physical value.
@@ -986,7 +984,7 @@ namespace TorsaRo
                                 // slider receives the negative value.
                                 val = (short)val;
                             }
-                            trackBar[idx].Value = val;
+                            trackBar[i].Value = val;
                         }
                         break;
                     case 0:
