@@ -35,7 +35,7 @@ namespace TorsaRo
         /// <summary>
         /// 初期化完了フラグ
         /// </summary>
-        private bool m_bInitFish;
+        private bool m_bInitFinished;
 
         /// <summary>
         /// マップエリアの幅
@@ -168,14 +168,14 @@ namespace TorsaRo
             this.pnlOuter.BackColor = this.rdMap1.ForeColor;
 
             this.InitialLayout();
-            // Until the main window is found, _editMain is a placeholder instance. m_bInitFish is
+            // Until the main window is found, _editMain is a placeholder instance. m_bInitFinished is
             // set only after this, so nothing before this point is flagged as modified.
             var fontrm = CommonFunc.FindParentCtrl(this, CommonFunc.ParentCtrlType.isEditMain);
             if (fontrm != null)
             {
                 this._editMain = fontrm as Form_EditMain;
             }
-            this.m_bInitFish = true;
+            this.m_bInitFinished = true;
         }
 
 
@@ -195,9 +195,9 @@ namespace TorsaRo
             if (DgvMapData.IsXGridCell(x, y, ref gridIndex))
             {
                 // The grid raises CellValueChanged while it is being filled during load and map
-                // switching. m_bInitFish is false then, so those writes are neither stored nor
+                // switching. m_bInitFinished is false then, so those writes are neither stored nor
                 // flagged as edits.
-                if (!this.m_bInitFish)
+                if (!this.m_bInitFinished)
                 {
                     return;
                 }
@@ -272,7 +272,7 @@ namespace TorsaRo
 
             if (DgvMapData.IsYGridCell(x, y, ref gridIndex))
             {
-                if (!this.m_bInitFish)
+                if (!this.m_bInitFinished)
                 {
                     return;
                 }
@@ -326,7 +326,7 @@ namespace TorsaRo
             }
             // Map cells use the same guard; it sits after the axis checks because those return
             // early with their own guard.
-            if (!this.m_bInitFish)
+            if (!this.m_bInitFinished)
             {
                 return;
             }
@@ -919,9 +919,9 @@ namespace TorsaRo
                     if (_radioButtons[i].Name == (sender as RadioButton).Name)
                         break;
                 }
-                // m_bInitFish is cleared for the whole reload so the refill of the grid is not
+                // m_bInitFinished is cleared for the whole reload so the refill of the grid is not
                 // taken as user edits. The finally block restores it even when the reload fails.
-                this.m_bInitFish = false;
+                this.m_bInitFinished = false;
                 // The definition must be switched before SetDgvMapData picks its map arrays. The
                 // grid must be initialised before InitialLayout reads cell positions.
                 SwitchMapDataByRadioButton(i);
@@ -937,7 +937,7 @@ namespace TorsaRo
             }
             finally
             {
-                this.m_bInitFish = true;
+                this.m_bInitFinished = true;
             }
         }
 
@@ -1496,7 +1496,7 @@ namespace TorsaRo
         {
             try
             {
-                if (!this.m_bInitFish)
+                if (!this.m_bInitFinished)
                 {
                     return;
                 }

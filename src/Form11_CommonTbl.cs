@@ -24,7 +24,7 @@ namespace TorsaRo
         /// False until the first Shown completes and while tables switch. While false, slider and
         /// cell changes are not written to the data.
         /// </summary>
-        private bool m_bInitFish;
+        private bool m_bInitFinished;
         
         private int m_nOrderId;						    // 切り替えスイッチのインデックス
         private int m_nDataNum = 12;			        // グリッド数
@@ -307,9 +307,9 @@ namespace TorsaRo
 
             // Set only after the first full load, so the initial slider values do not count as
             // edits.
-            m_bInitFish = true;
+            m_bInitFinished = true;
 
-            // VisibleChanged returned early while m_bInitFish was false, so it is run once by hand
+            // VisibleChanged returned early while m_bInitFinished was false, so it is run once by hand
             // here.
             Form11_CommonTbl_VisibleChanged(null, null);
         }
@@ -466,9 +466,9 @@ namespace TorsaRo
                 _isUserEdit = false;
             }
 
-            // Both branches are skipped until m_bInitFish is set, so values the form writes during
+            // Both branches are skipped until m_bInitFinished is set, so values the form writes during
             // load never reach the data.
-            if (dataTbl.IsHeaderCell(nIdxX, nIdxY) && m_bInitFish)
+            if (dataTbl.IsHeaderCell(nIdxX, nIdxY) && m_bInitFinished)
             {
                 // 軸情報の変更の場合
                 nIdx = nIdxX - 1;
@@ -533,7 +533,7 @@ namespace TorsaRo
                 }
                 UpdateGridData();
             }
-            else if (dataTbl.IsTableCell(nIdxX, nIdxY) && m_bInitFish)
+            else if (dataTbl.IsTableCell(nIdxX, nIdxY) && m_bInitFinished)
             {
                 // 値情報の変更の場合
                 nIdx = nIdxX;
@@ -648,7 +648,7 @@ namespace TorsaRo
             try
             {
                 //選択変更イベントが動くのを防ぐ
-                if (m_bInitFish && !bForCompare)
+                if (m_bInitFinished && !bForCompare)
                 {
                     // Records that the selection moved, so ReOpenScrollForm reopens the scroll
                     // dialog for it. The compare view never sets this.
@@ -936,7 +936,7 @@ namespace TorsaRo
             {
                 // Fires both for the button being unchecked and for the one being checked; only
                 // the checked one goes on. Nothing happens before the first Shown has finished.
-                if (!(sender as RadioButton).Checked || !m_bInitFish) return;
+                if (!(sender as RadioButton).Checked || !m_bInitFinished) return;
 
                 int idx = 0;
                 for (idx = 0; idx < _radioButtons.Count; idx++)
@@ -951,7 +951,7 @@ namespace TorsaRo
 
                 // Cleared so the slider loads below neither write to the data nor mark it
                 // modified; restored in finally.
-                m_bInitFish = false;
+                m_bInitFinished = false;
 
                 if (FoundCommonTbl)
                 {
@@ -978,7 +978,7 @@ namespace TorsaRo
             }
             finally
             {
-                m_bInitFish = true;
+                m_bInitFinished = true;
             }
         }
 
@@ -1360,7 +1360,7 @@ namespace TorsaRo
             // A slider move writes to the data and marks the file modified only after
             // initialisation. During loads only the grid text follows. The byte cast keeps the low
             // 8 bits, so a slider value of -3 is stored as 0xFD.
-            if (m_bInitFish && ComTp2Info.m_Tbl.Hex2Int(m_arActiveData[nIdx]) != trackBar[nIdx].Value)
+            if (m_bInitFinished && ComTp2Info.m_Tbl.Hex2Int(m_arActiveData[nIdx]) != trackBar[nIdx].Value)
             {
                 m_arActiveData[nIdx] = (byte)trackBar[nIdx].Value; // トラックバーの反映
                 SettingDataChanged();
@@ -1455,15 +1455,15 @@ namespace TorsaRo
                     break;
             }
             // UpdateTableData pushes values into the sliders, and that fires UpdateControlData.
-            // Clearing m_bInitFish around the call keeps these loads from being written back or
+            // Clearing m_bInitFinished around the call keeps these loads from being written back or
             // setting the modified flag. If the flag is already false (during load or a table
             // switch), nothing is pushed here and the caller refreshes the sliders itself.
-            bool bSaveFlg = m_bInitFish;
+            bool bSaveFlg = m_bInitFinished;
             if (bSaveFlg)
             {
-                m_bInitFish = false;
+                m_bInitFinished = false;
                 UpdateTableData(false);
-                m_bInitFish = bSaveFlg;
+                m_bInitFinished = bSaveFlg;
             }
 
             return true;
@@ -1778,7 +1778,7 @@ namespace TorsaRo
 
 		private void Form11_CommonTbl_VisibleChanged(object sender, EventArgs e)
         {
-            if (Visible && m_bInitFish)
+            if (Visible && m_bInitFinished)
             {
                 var TabCtrol = CommonFunc.FindParentCtrl(this, CommonFunc.ParentCtrlType.isTabCtrol);
                 if (TabCtrol == null) { return; }
@@ -2090,11 +2090,11 @@ namespace TorsaRo
         {
             // num is 1-based; values outside 1..count are ignored.
             if (num <= 0 || num > _radioButtons.Count) return;
-            m_bInitFish = false;
+            m_bInitFinished = false;
             _radioButtons[num - 1].Checked = true;
             rdTbl_CheckedChanged(_radioButtons[num - 1], null);
             _radioButtons[num - 1].Checked = false;
-            m_bInitFish = true;
+            m_bInitFinished = true;
         }
 
         /// <summary>

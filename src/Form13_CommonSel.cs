@@ -17,7 +17,7 @@ namespace TorsaRo
         /// Stays false while Load sets the initial selection, so the CheckedChanged handlers
         /// neither write the value back nor mark the edit as modified.
         /// </summary>
-        private bool m_bInitFish = false;
+        private bool m_bInitFinished = false;
         public class InputData
         {
             public string[] labels;
@@ -145,7 +145,7 @@ namespace TorsaRo
             }
 
             // Set last, so only changes made after load count as user edits.
-            m_bInitFish = true;
+            m_bInitFinished = true;
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace TorsaRo
         /// </summary>
         private void rdOpt1_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_bInitFish && rdOpt1.Checked) {
+            if (m_bInitFinished && rdOpt1.Checked) {
                 m_editData.m_User.m_ComTp4[m_nOrderId].m_nSelData = 0;
                 SettingDataChanged();
             }
@@ -162,7 +162,7 @@ namespace TorsaRo
 
         private void rdOpt2_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_bInitFish && rdOpt2.Checked) {
+            if (m_bInitFinished && rdOpt2.Checked) {
                 m_editData.m_User.m_ComTp4[m_nOrderId].m_nSelData = 1;
                 SettingDataChanged();
             }
@@ -170,7 +170,7 @@ namespace TorsaRo
 
         private void rdOpt3_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_bInitFish && rdOpt3.Checked) {
+            if (m_bInitFinished && rdOpt3.Checked) {
                 m_editData.m_User.m_ComTp4[m_nOrderId].m_nSelData = 2;
                 SettingDataChanged();
             }
@@ -178,7 +178,7 @@ namespace TorsaRo
 
         private void rdOpt4_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_bInitFish && rdOpt4.Checked) {
+            if (m_bInitFinished && rdOpt4.Checked) {
                 m_editData.m_User.m_ComTp4[m_nOrderId].m_nSelData = 3;
                 SettingDataChanged();
             }
@@ -186,7 +186,7 @@ namespace TorsaRo
 
         private void rdOpt5_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_bInitFish && rdOpt5.Checked) {
+            if (m_bInitFinished && rdOpt5.Checked) {
                 m_editData.m_User.m_ComTp4[m_nOrderId].m_nSelData = 4;
                 SettingDataChanged();
             }
@@ -252,7 +252,7 @@ namespace TorsaRo
         private void Form13_CommonSel_VisibleChanged(object sender, EventArgs e)
         {
             // Ignored until Load has finished.
-            if (this.Visible && m_bInitFish) {
+            if (this.Visible && m_bInitFinished) {
                 var parent = CommonFunc.FindParentCtrl(this, CommonFunc.ParentCtrlType.isTabCtrol);
                 if (parent == null) {
                     return;
@@ -287,7 +287,7 @@ namespace TorsaRo
         public void Init()
         {
             // Runs the full Load sequence again, including labels, visibility and selection.
-            m_bInitFish = false;
+            m_bInitFinished = false;
             Form13_CommonSel_Load(null, null);
         }
 

@@ -20,7 +20,7 @@ namespace TorsaRo
         private sbyte[] m_arActiveData = new sbyte[0];
         private sbyte[] m_arActiveBase = new sbyte[0];
 
-        private bool m_bInitFish;
+        private bool m_bInitFinished;
 
         private Form_EditMain _editMain = new Form_EditMain();
         private bool _selectionchanged;
@@ -229,7 +229,7 @@ namespace TorsaRo
             }
 
             // This is set last. Until then, header edits and selection changes are ignored.
-            m_bInitFish = true;
+            m_bInitFinished = true;
         }
 
         /// <summary>
@@ -375,7 +375,7 @@ namespace TorsaRo
             int nIdx = 0;
 
             // ヘッダ行の変更?
-            if (DgvMapData.IsXGridCell(col, row, ref nGridIdx) && m_bInitFish)
+            if (DgvMapData.IsXGridCell(col, row, ref nGridIdx) && m_bInitFinished)
             {
                 try
                 {
@@ -436,7 +436,7 @@ namespace TorsaRo
                     DgvMapData.SetXGridData(col);
                 }
             }
-            else if (DgvMapData.IsYGridCell(col, row, ref nGridIdx) && m_bInitFish)
+            else if (DgvMapData.IsYGridCell(col, row, ref nGridIdx) && m_bInitFinished)
             {
                 try
                 {
@@ -1204,7 +1204,7 @@ namespace TorsaRo
         {
             try
             {
-                if (!m_bInitFish)
+                if (!m_bInitFinished)
                 {
                     return;
                 }
@@ -1455,7 +1455,7 @@ namespace TorsaRo
         /// </summary>
         public void Init()
         {
-            // The Load handler is called directly, so it runs again on every Init. m_bInitFish
+            // The Load handler is called directly, so it runs again on every Init. m_bInitFinished
             // stays true after the first run.
             Form1_FiMap_Load(null, null);
         }

@@ -24,7 +24,7 @@ namespace TorsaRo
             get { return m_editData; }
             set { m_editData = value; }
         }
-		private bool m_bInitFish;                       // 初期化終了ﾌﾗｸﾞ
+		private bool m_bInitFinished;                       // 初期化終了ﾌﾗｸﾞ
         /// <summary>比較画面のためのフラグ。このフラグを変更する際は、「ProcessCmdKey」の呼び出し順に注意</summary>
         public bool bForCompare { get; set; }
         private bool _isUserEdit = false;
@@ -173,7 +173,7 @@ namespace TorsaRo
             // This is set last. Until here, the axis branches of CellValueChanged and
             // SelectionChanged ignore the values Init writes into the grid. Map cells are not
             // gated by this flag.
-            m_bInitFish = true;
+            m_bInitFinished = true;
         }
 
         #endregion
@@ -203,7 +203,7 @@ namespace TorsaRo
             }
 
             // 軸セル入力データチェック
-            if (DgvMapData.IsXGridCell(colIdx, rowIdx, ref index) && m_bInitFish)
+            if (DgvMapData.IsXGridCell(colIdx, rowIdx, ref index) && m_bInitFinished)
             {
                 try
                 {
@@ -269,7 +269,7 @@ namespace TorsaRo
                     DgvMapData.SetXGridData(colIdx);
                 }
             }
-            else if (DgvMapData.IsYGridCell(colIdx, rowIdx, ref index) && m_bInitFish)
+            else if (DgvMapData.IsYGridCell(colIdx, rowIdx, ref index) && m_bInitFinished)
             {
                 try
                 {
@@ -1223,7 +1223,7 @@ namespace TorsaRo
             try
             {
                 // Selection changes raised while Load fills the grid are ignored.
-                if (!m_bInitFish) { return; }
+                if (!m_bInitFinished) { return; }
 
                 // 比較画面用
                 if (bForCompare)

@@ -128,7 +128,7 @@ namespace TorsaRo
         /// Stays false until Shown has filled the sliders and grid. Edits, selection handling and
         /// VisibleChanged wait for it.
         /// </summary>
-        private bool m_bInitFish = false;
+        private bool m_bInitFinished = false;
 
 
         /// <summary>
@@ -300,7 +300,7 @@ namespace TorsaRo
                 }
 
                 // Stored values are clamped into the slider range before assignment. This also
-                // raises ValueChanged, but m_bInitFish is still false here, so nothing is written
+                // raises ValueChanged, but m_bInitFinished is still false here, so nothing is written
                 // back to the data and the modified flag is not set.
                 trackBar[i].Value = CommonFunc.GetLimit(this.m_nMin, this.m_nMax, data.m_arTableData[i]);
             }
@@ -337,7 +337,7 @@ namespace TorsaRo
             this.picForeground.Hide();
             // From here on, slider changes are written into m_User and mark the data as modified.
             // Grid selection changes can also reopen the range input form.
-            m_bInitFish = true;
+            m_bInitFinished = true;
 
             // マップテーブル一覧の強調表示を更新
             Form3_2InjRatio_VisibleChanged(null, null);
@@ -542,7 +542,7 @@ namespace TorsaRo
                 SetSelection(this.dataTbl.SelBlockCol, this.dataTbl.SelBlockCol2);
 
                 // 初期化完了前は何もしない
-                if (!m_bInitFish)
+                if (!m_bInitFinished)
                 {
                     return;
                 }
@@ -925,7 +925,7 @@ namespace TorsaRo
 
             // Data is written only after initialisation and only when the value really changed, so
             // loading or re-setting an equal value never sets the modified flag.
-            if (m_bInitFish && (m_editData.m_User.m_Tp3.m_arTableData[nIdx] != (sbyte)this.trackBar[nIdx].Value))
+            if (m_bInitFinished && (m_editData.m_User.m_Tp3.m_arTableData[nIdx] != (sbyte)this.trackBar[nIdx].Value))
             {
                 m_editData.m_User.m_Tp3.m_arTableData[nIdx] = (sbyte)this.trackBar[nIdx].Value;
                 SettingDataChanged();
@@ -995,7 +995,7 @@ namespace TorsaRo
         /// </summary>
         private void Form3_2InjRatio_VisibleChanged(object sender, EventArgs e)
         {
-            if ((this.Visible == true) && (m_bInitFish == true))
+            if ((this.Visible == true) && (m_bInitFinished == true))
             {
                 // Headers and comparison colours are refreshed each time the form becomes visible,
                 // after initialisation.

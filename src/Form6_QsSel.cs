@@ -11,7 +11,7 @@ namespace TorsaRo
         /// Set once Load has placed the initial selection, so CheckedChanged events fired while
         /// loading write nothing. Init clears it before rerunning Load.
         /// </summary>
-        bool m_bInitFish = false;
+        bool m_bInitFinished = false;
 
         private FST_Data m_editData = new FST_Data();
 
@@ -69,7 +69,7 @@ namespace TorsaRo
             {
                 rdOpt1.Checked = true;
             }
-            m_bInitFish = true;
+            m_bInitFinished = true;
 
             //比較tabの場合、変更不可とする
             if (bForCompare)
@@ -102,7 +102,7 @@ namespace TorsaRo
         /// </summary>
         private void rdOpt1_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_bInitFish == true && rdOpt1.Checked == true)
+            if (m_bInitFinished == true && rdOpt1.Checked == true)
             {
                 m_editData.m_User.m_Tp6.m_nSelData = 0x00;
                 SettingDataChanged();
@@ -111,7 +111,7 @@ namespace TorsaRo
 
         private void rdOpt2_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_bInitFish == true && rdOpt2.Checked == true)
+            if (m_bInitFinished == true && rdOpt2.Checked == true)
             {
                 m_editData.m_User.m_Tp6.m_nSelData = 0xff;
                 SettingDataChanged();
@@ -192,7 +192,7 @@ namespace TorsaRo
         /// </summary>
         public void Init()
         {
-            m_bInitFish = false;
+            m_bInitFinished = false;
             Form6_QsSel_Load(null, null);
         }
         public void SetTbData(int num)

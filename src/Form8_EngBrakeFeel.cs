@@ -51,7 +51,7 @@ namespace TorsaRo
         private sbyte m_nMax;
         private sbyte m_nMin;
         private bool m_bShowEdit;
-        private bool m_bInitFish;
+        private bool m_bInitFinished;
 
         // 比較モード用
         public List<bool> bDiffList { get; set; }
@@ -232,8 +232,8 @@ namespace TorsaRo
             trackBar[m_nDataNum - 1].Enabled = false;
             // Set only after every slider has its value, so from here on slider moves write back
             // to the table. VisibleChanged is then run by hand because it does nothing while
-            // m_bInitFish is false.
-            m_bInitFish = true;
+            // m_bInitFinished is false.
+            m_bInitFinished = true;
             Form8_EngBrakeFeel_VisibleChanged(null, null);
         }
 
@@ -353,11 +353,11 @@ namespace TorsaRo
             if (m_bShowEdit) txtData[nIdx].Text = LsbControl.Hex2Phy_2Inj((sbyte)trackBar[nIdx].Value).ToString();
 
             // Data更新
-            if (m_bInitFish && nIdx > 0 && nIdx < m_nDataNum - 1
+            if (m_bInitFinished && nIdx > 0 && nIdx < m_nDataNum - 1
                 && m_editData.m_User.m_Tp8.m_arTableData[nIdx - 1] != (sbyte)tempData)
             {
                 // Only inner sliders own a table entry, at nIdx - 1. Nothing is written or flagged
-                // as modified until m_bInitFish is set at the end of the Shown handler, so filling
+                // as modified until m_bInitFinished is set at the end of the Shown handler, so filling
                 // the sliders at start-up does not count as an edit.
                 m_editData.m_User.m_Tp8.m_arTableData[nIdx - 1] = (sbyte)tempData;
                 SettingDataChanged();
@@ -617,7 +617,7 @@ namespace TorsaRo
         private void Form8_EngBrakeFeel_VisibleChanged(object sender, EventArgs e)
         {
             // 画面表示時
-            if (this.Visible && m_bInitFish)
+            if (this.Visible && m_bInitFinished)
             {
                 // Runs only after init. Each time the page becomes visible, the tab control's
                 // scroll state is refreshed and its Tag cleared.
