@@ -13,7 +13,7 @@ namespace TorsaRo
         /// The enum values 0 to 3 are the PCI high nibble, so MakeByte1Data shifts the value
         /// directly and AnalyzeData's case labels line up with them.
         /// </summary>
-        public enum FLAME_TYPE {SF = 0, FF, CF, FC, NONE};
+        public enum FRAME_TYPE {SF = 0, FF, CF, FC, NONE};
 
         public const int CAN_DATA_LENGTH = 8;           // canData 길이
         public const int SID_ADD_DID_LENGTH = 3;        // SID 및 DID 길이
@@ -44,7 +44,7 @@ namespace TorsaRo
 
         public int dataLength;                          // 추가
 
-        public FLAME_TYPE flameType = FLAME_TYPE.NONE; // 프레임 종류
+        public FRAME_TYPE frameType = FRAME_TYPE.NONE; // 프레임 종류
 
         public CommunicationUDSonCanBuf()
         {
@@ -101,7 +101,7 @@ namespace TorsaRo
                     case 0x00:
                         // buffer 초기화
                         ClearFuncData();
-                        flameType = FLAME_TYPE.SF;  // 클래스에 사용하고 있는 프레임이 SF
+                        frameType = FRAME_TYPE.SF;  // 클래스에 사용하고 있는 프레임이 SF
                         // The SF length counts SID, DID and data. For example 0x05 gives msgLen 5,
                         // which is 3 header bytes plus 2 data bytes.
                         msgLen = (ushort)(canData[0] & 0x0F);   // PCI (상위 4비트 - 프레임 종류, 하위 4비트 - funcData 길이)
@@ -131,7 +131,7 @@ namespace TorsaRo
                     // FF
                     case 0x01:
                         ClearFuncData();        // buffer 초기화
-                        flameType = FLAME_TYPE.FF;
+                        frameType = FRAME_TYPE.FF;
                         // The 12-bit length is the low nibble of byte 0 plus byte 1. For example
                         // 0x10 0x14 gives 20, and this also counts SID and DID.
                         msgLen = ByteToUint16((byte)(canData[0] & 0x0F), canData[1]);
@@ -146,7 +146,7 @@ namespace TorsaRo
                         break;
                     // CF  
                     case 0x02:
-                        flameType = FLAME_TYPE.CF;
+                        frameType = FRAME_TYPE.CF;
                         // The sequence number is recorded but not checked. Data is appended at the
                         // offset left by the FF or by the previous CF.
                         sn = (byte)(canData[0] & 0x0F); // 식별
@@ -160,7 +160,7 @@ namespace TorsaRo
                     case 0x03:
                         // FC frames leave funcData and its offset untouched, so reassembly can
                         // continue across them.
-                        flameType = FLAME_TYPE.FC;
+                        frameType = FRAME_TYPE.FC;
                         fs = (byte)(canData[0] & 0x0F);
                         bs = canData[1];
                         sTmin = canData[2];
@@ -223,11 +223,11 @@ namespace TorsaRo
                 Array.Clear(canData, 0, CAN_DATA_LENGTH);
                 byte bh = 0x00;
                 byte bl = 0x00;
-                switch (flameType)
+                switch (frameType)
                 {
-                    case CommunicationUDSonCanBuf.FLAME_TYPE.SF:
+                    case CommunicationUDSonCanBuf.FRAME_TYPE.SF:
                         // canData[0]의 PCI: 프레임 종류 및 길이
-                        canData[0] = MakeByte1Data(flameType, msgLen);
+                        canData[0] = MakeByte1Data(frameType, msgLen);
                         // canData[1]: SID
                         canData[1] = sid;
                         // canData[2~3]: did 상위 1byte, 하위 1byte
@@ -240,12 +240,12 @@ namespace TorsaRo
                             canData[i] = 0x55;
                         break;
                     // 긴 메시지의 첫 번째 프레임
-                    case CommunicationUDSonCanBuf.FLAME_TYPE.FF:
+                    case CommunicationUDSonCanBuf.FRAME_TYPE.FF:
                         sn = 0;
                         cfInBlock = 0;
                         // Only the low nibble of msgLen >> 8 is kept. For example msgLen 0x123
                         // gives bytes 0x11 and 0x23.
-                        canData[0] = MakeByte1Data(flameType, msgLen >> 8);
+                        canData[0] = MakeByte1Data(frameType, msgLen >> 8);
                         canData[1] = (byte)(msgLen & 0xFF);
                         canData[2] = sid;
                         Uint16ToByte(did, ref bh, ref bl);
@@ -259,7 +259,7 @@ namespace TorsaRo
                         sn++;
                         break;
                     // 긴 메시지의 연속적 프레임
-                    case CommunicationUDSonCanBuf.FLAME_TYPE.CF:
+                    case CommunicationUDSonCanBuf.FRAME_TYPE.CF:
                         // When bs is nonzero, sending stops with false once the frames of the
                         // current block reach the block size; the caller starts the next block
                         // on each received FC.
@@ -271,7 +271,7 @@ namespace TorsaRo
                             return false;
                         // Only the low 4 bits of sn go into the PCI. The byte keeps counting, so
                         // sn 16 is sent as 0x20.
-                        canData[0] = MakeByte1Data(flameType, sn);
+                        canData[0] = MakeByte1Data(frameType, sn);
                         for (int i = 1; i < CAN_DATA_LENGTH; i++)
                         {
                             // In the last CF, bytes after the payload are padded with 0x55.
@@ -284,8 +284,8 @@ namespace TorsaRo
                         cfInBlock++;
                         break;
                     // 흐름 제어 프레임
-                    case CommunicationUDSonCanBuf.FLAME_TYPE.FC:
-                        canData[0] = MakeByte1Data(flameType, fs); // 흐름 제어 상태
+                    case CommunicationUDSonCanBuf.FRAME_TYPE.FC:
+                        canData[0] = MakeByte1Data(frameType, fs); // 흐름 제어 상태
                         canData[1] = bs; // 최대 프레임 크기
                         canData[2] = sTmin; // 연속된 프레임 flowtime 제어
                         // The FC uses bytes 0 to 2, and padding starts at index 3 because
@@ -311,7 +311,7 @@ namespace TorsaRo
         /// <param name="type"></param>
         /// <param name="data"></param>
         /// <returns></returns>
-        private byte MakeByte1Data(FLAME_TYPE type, int data)
+        private byte MakeByte1Data(FRAME_TYPE type, int data)
         {
             // 상위 4비트: 프레임 종류, 하위 4비트: data
             return (byte)((byte)type << 4 | (byte)data & 0x0F);

@@ -927,7 +927,7 @@ namespace TorsaRo
             byte indicatorVal = 0;
 
             SetTransmissionPciInfo(
-                CommunicationUDSonCanBuf.FLAME_TYPE.SF,
+                CommunicationUDSonCanBuf.FRAME_TYPE.SF,
                 3,
                 0,
                 0,

@@ -589,7 +589,7 @@ namespace TorsaRo
 
                     // 来るはずだったものがきたらループを抜ける
                     // flameTypeが CFだったら終わり
-                    if (m_ReceptionBuf.flameType == CommunicationUDSonCanBuf.FLAME_TYPE.CF)
+                    if (m_ReceptionBuf.frameType == CommunicationUDSonCanBuf.FRAME_TYPE.CF)
                     {
                         // UDSの長さ情報はＦＴＷを含んで3がオフセットになるのSIDDIDの問題でもう四バイト減らさないといけない
                         if (m_ReceptionBuf.funcDataOffset >= (m_ReceptionBuf.msgLen - CommunicationUDSonCanBuf.SID_ADD_DID_LENGTH))
@@ -599,7 +599,7 @@ namespace TorsaRo
                             break;
                         }
                     }
-                    else if ((m_ReceptionBuf.flameType == CommunicationUDSonCanBuf.FLAME_TYPE.FF) && (m_ReceptionBuf.msgLen > 6))
+                    else if ((m_ReceptionBuf.frameType == CommunicationUDSonCanBuf.FRAME_TYPE.FF) && (m_ReceptionBuf.msgLen > 6))
                     {
                         // ファーストフレームでかつ４バイト以上あったら複数フレーム
                         if (m_TransmissionBuf.did != m_ReceptionBuf.did)
@@ -612,14 +612,14 @@ namespace TorsaRo
                         // This turns the received first frame into a flow-control reply and sends
                         // it through the transmit buffer, so the controller goes on to send
                         // consecutive frames.
-                        m_ReceptionBuf.flameType = CommunicationUDSonCanBuf.FLAME_TYPE.FC;
+                        m_ReceptionBuf.frameType = CommunicationUDSonCanBuf.FRAME_TYPE.FC;
                         m_ReceptionBuf.CombineData();
 
                         CopyArray(m_ReceptionBuf.canData, m_TransmissionBuf.canData, CAN_DATA_LENGTH);
                         UDSonCanTransmission();
 
                     }
-                    else if (m_ReceptionBuf.flameType == CommunicationUDSonCanBuf.FLAME_TYPE.FC)
+                    else if (m_ReceptionBuf.frameType == CommunicationUDSonCanBuf.FRAME_TYPE.FC)
                     {
                         // Block size and separation time from the controller's flow control are
                         // adopted before the remaining consecutive frames are sent.
@@ -627,7 +627,7 @@ namespace TorsaRo
                         m_TransmissionBuf.sTmin = m_ReceptionBuf.sTmin;
                         m_TransmissionBuf.cfInBlock = 0;
 
-                        m_TransmissionBuf.flameType = CommunicationUDSonCanBuf.FLAME_TYPE.CF;
+                        m_TransmissionBuf.frameType = CommunicationUDSonCanBuf.FRAME_TYPE.CF;
                         // CombineData returns true while another consecutive frame remains. Each
                         // frame is sent after waiting sTmin milliseconds.
                         while (m_TransmissionBuf.CombineData())
@@ -636,7 +636,7 @@ namespace TorsaRo
                             UDSonCanTransmission();
                         }
                     }
-                    else if (m_ReceptionBuf.flameType == CommunicationUDSonCanBuf.FLAME_TYPE.SF && m_TransmissionBuf.did != m_ReceptionBuf.did)
+                    else if (m_ReceptionBuf.frameType == CommunicationUDSonCanBuf.FRAME_TYPE.SF && m_TransmissionBuf.did != m_ReceptionBuf.did)
                     {
                         // シングルフレームでIDが違ったらエラー
                         m_ErrCntA++;

@@ -193,7 +193,7 @@ namespace TorsaRo
         /// </summary>
         private bool UnitCheck()
         {
-            SetTransmissionPciInfo(CommunicationUDSonCanBuf.FLAME_TYPE.SF, 3, 0, 0, 0, 0);
+            SetTransmissionPciInfo(CommunicationUDSonCanBuf.FRAME_TYPE.SF, 3, 0, 0, 0, 0);
             m_Mutex.WaitOne();
             if (!UDSonCanTransmission(UDS_SI_RDBI, DID_UNIT_INFO, 0))
             {
@@ -229,11 +229,11 @@ namespace TorsaRo
             if (cmdInfo.sid == UDS_SI_WDBI)
             {
                 m_TransmissionBuf.funcData[2] = cmdInfo.ti;     // Structure No
-                SetTransmissionPciInfo(CommunicationUDSonCanBuf.FLAME_TYPE.FF, CommunicationUDSonCanBuf.SID_ADD_DID_LENGTH + RECV_OFFSET + m_TransmissionBuf.dataLength, 0, 0, 0, 0);
+                SetTransmissionPciInfo(CommunicationUDSonCanBuf.FRAME_TYPE.FF, CommunicationUDSonCanBuf.SID_ADD_DID_LENGTH + RECV_OFFSET + m_TransmissionBuf.dataLength, 0, 0, 0, 0);
             }
             else
             {
-                SetTransmissionPciInfo(CommunicationUDSonCanBuf.FLAME_TYPE.SF, CommunicationUDSonCanBuf.SID_ADD_DID_LENGTH, 0, 0, 0, 0);
+                SetTransmissionPciInfo(CommunicationUDSonCanBuf.FRAME_TYPE.SF, CommunicationUDSonCanBuf.SID_ADD_DID_LENGTH, 0, 0, 0, 0);
             }
 
             m_Mutex.WaitOne();
@@ -274,9 +274,9 @@ namespace TorsaRo
         /// <summary>
         /// 送信フレームのPCI情報(フレーム種別、メッセージ長、SN、FS、BS、STmin)をセットする
         /// </summary>
-        private void SetTransmissionPciInfo(CommunicationUDSonCanBuf.FLAME_TYPE flameType, int msgLen, byte sn, byte fs, byte bs, byte sTmin)
+        private void SetTransmissionPciInfo(CommunicationUDSonCanBuf.FRAME_TYPE frameType, int msgLen, byte sn, byte fs, byte bs, byte sTmin)
         {
-            m_TransmissionBuf.flameType = flameType;
+            m_TransmissionBuf.frameType = frameType;
             m_TransmissionBuf.msgLen = (ushort)msgLen;
             m_TransmissionBuf.sn = sn;
             m_TransmissionBuf.fs = fs;
