@@ -170,10 +170,10 @@ namespace TorsaRo
             this.InitialLayout();
             // Until the main window is found, _editMain is a placeholder instance. m_bInitFinished is
             // set only after this, so nothing before this point is flagged as modified.
-            var fontrm = CommonFunc.FindParentCtrl(this, CommonFunc.ParentCtrlType.isEditMain);
-            if (fontrm != null)
+            var parentCtrl = CommonFunc.FindParentCtrl(this, CommonFunc.ParentCtrlType.isEditMain);
+            if (parentCtrl != null)
             {
-                this._editMain = fontrm as Form_EditMain;
+                this._editMain = parentCtrl as Form_EditMain;
             }
             this.m_bInitFinished = true;
         }
@@ -1177,16 +1177,16 @@ namespace TorsaRo
             DgvMapData.Init(m_editData, RadioOrderPair[radioIdx], this.m_arActiveData, this.m_arActiveBase, this.IsHeaderDiff);
             DgvMapData.GridToCell(0, 0, ref col, ref row);
             DgvMapData.SetActiveCell(col, row);
-            string xsblstr = this.ComTp1Info.m_X.GetLsbStr();
+            string lsbStr = this.ComTp1Info.m_X.GetLsbStr();
             // Decimal input is allowed only when the LSB text contains the decimal separator. An
             // LSB of 0.5 allows decimals, while an LSB of 1 does not.
-            DgvMapData.DecimalPointEnable_X = xsblstr.Contains(CommonFunc.GetDecimalPointChar());
+            DgvMapData.DecimalPointEnable_X = lsbStr.Contains(CommonFunc.GetDecimalPointChar());
 
-            xsblstr = this.ComTp1Info.m_Y.GetLsbStr();
-            DgvMapData.DecimalPointEnable_Y = xsblstr.Contains(CommonFunc.GetDecimalPointChar());
+            lsbStr = this.ComTp1Info.m_Y.GetLsbStr();
+            DgvMapData.DecimalPointEnable_Y = lsbStr.Contains(CommonFunc.GetDecimalPointChar());
 
-            xsblstr = this.ComTp1Info.m_Map.GetLsbStr();
-            DgvMapData.DecimalPointEnable_Map = xsblstr.Contains(CommonFunc.GetDecimalPointChar());
+            lsbStr = this.ComTp1Info.m_Map.GetLsbStr();
+            DgvMapData.DecimalPointEnable_Map = lsbStr.Contains(CommonFunc.GetDecimalPointChar());
             return true;
         }
 
@@ -1434,15 +1434,15 @@ namespace TorsaRo
         {
             if (this.Visible)
             {
-                var fontrm = CommonFunc.FindParentCtrl(this, CommonFunc.ParentCtrlType.isTabCtrol);
-                if (fontrm == null)
+                var parentCtrl = CommonFunc.FindParentCtrl(this, CommonFunc.ParentCtrlType.isTabCtrol);
+                if (parentCtrl == null)
                 {
 
                 }
                 else
                 {
-                    (fontrm as TabCtrol).SetScrollStatus();
-                    fontrm.Tag = this.Handle;
+                    (parentCtrl as TabCtrol).SetScrollStatus();
+                    parentCtrl.Tag = this.Handle;
                 }
             }
         }
@@ -1854,8 +1854,8 @@ namespace TorsaRo
         public bool WarningCheck(CommonTemplate1Info tabInfo, CommonTemplate1Data tabData, Byte[] arrMapData)
         {
             ConversionMapData MData = tabInfo.m_Map;
-            int Alls = tabInfo.m_X.m_nNum + 2;
-            int Alus = tabInfo.m_Y.m_nNum + 2;
+            int colCount = tabInfo.m_X.m_nNum + 2;
+            int rowCount = tabInfo.m_Y.m_nNum + 2;
             int mCount = 0;
             int iLower = 0;
             int iUpper = 0;
@@ -1863,10 +1863,10 @@ namespace TorsaRo
 
             // Every cell is checked, including the fixed edge rows and columns. The first value
             // outside its band's lower and upper warning values ends the search with true.
-            for (int i = 0; i < Alls; i++)
+            for (int i = 0; i < colCount; i++)
             {
                 x_Grid_Value = tabInfo.m_X.Hex2Int(this.GetXGridData(tabInfo, tabData, i));
-                for (int j = 0; j < Alus; j++)
+                for (int j = 0; j < rowCount; j++)
                 {
                     // This is the same band selection as the scroll input popup uses for map
                     // cells.
@@ -1897,8 +1897,8 @@ namespace TorsaRo
                         }
                     }
                     // This is the same row-major layout as the cell edit handler, with row width
-                    // Alls. With 10 X entries, i 3 and j 2 give index 23.
-                    mCount = j * Alls + i;
+                    // colCount. With 10 X entries, i 3 and j 2 give index 23.
+                    mCount = j * colCount + i;
 
                     int mapvalue = MData.Hex2Int(arrMapData[mCount]);
                     if (mapvalue < iLower || mapvalue > iUpper)

@@ -991,10 +991,10 @@ namespace TorsaRo
         {
             int tmpDataNum = m_nDataNum;
             if (tmpDataNum < 10) tmpDataNum = 10;
-            int woth = (pnlInner.Width - 150) / tmpDataNum;
-            int heit = pnlInner.Height - 136;
+            int width = (pnlInner.Width - 150) / tmpDataNum;
+            int height = pnlInner.Height - 136;
             int top = 105;
-            int left = 110 + woth / 2;
+            int left = 110 + width / 2;
 
             Point p = new Point(left, top);
             for (int i = 0; i < MAX_DATA_NUM; i++)
@@ -1010,13 +1010,13 @@ namespace TorsaRo
                 trackBar[i].Maximum = m_nMax;
                 trackBar[i].Minimum = m_nMin;
                 trackBar[i].IsDrawThumb = true;
-                trackBar[i].Size = new System.Drawing.Size(woth, heit);
+                trackBar[i].Size = new System.Drawing.Size(width, height);
                 trackBar[i].InitTrackBar();
 
                 // Prepares one line per table of the template.
                 trackBar[i].EnableMultiLine(ComTp2Info.m_Tbl.m_nNum);
                 trackBar[i].EndInit();
-                p.X += woth;
+                p.X += width;
             }
             return true;
         }
@@ -1029,10 +1029,10 @@ namespace TorsaRo
             // Sliders share the panel width less 150 px, spaced as if there were at least ten
             // points. Example: a panel 966 wide with 12 points gives (966 - 150) / 12 = 68 px
             // each, and the first slider sits at x 110 + 34 = 144.
-            int woth = (pnlInner.Width - 150) / tmpDataNum;
-            int heit = pnlInner.Height - 136;
+            int width = (pnlInner.Width - 150) / tmpDataNum;
+            int height = pnlInner.Height - 136;
             int top = 105;
-            int left = 110 + woth / 2;
+            int left = 110 + width / 2;
 
             Point p = new Point(left, top);
             Font normalFont = new Font("MS UI Gothic", 9);
@@ -1057,20 +1057,20 @@ namespace TorsaRo
                 trackBar[i].Maximum = m_nMax;
                 trackBar[i].Minimum = m_nMin;
                 trackBar[i].IsDrawThumb = true;
-                trackBar[i].Size = new System.Drawing.Size(woth, heit);
+                trackBar[i].Size = new System.Drawing.Size(width, height);
                 trackBar[i].ValueChanged += new EventHandler(trackBar_ValueChanged);
                 trackBar[i].GotFocus += new EventHandler(trackBar_GotFocus);
 
                 trackBar[i].EndInit();
                 pnlInner.Controls.Add(trackBar[i]);
-                p.X += woth;
+                p.X += width;
             }
 
             pnlTblArea.BackColor = SystemColors.Control;
             // The table area starts 70 px above and left of the first slider, which leaves room
             // for the row headers and the X label.
-            pnlTblArea.Location = new Point(trackBar[0].Left - woth / 2 - 70, trackBar[0].Top - 70);
-            pnlTblArea.Size = new System.Drawing.Size(woth * tmpDataNum + 82, 70);
+            pnlTblArea.Location = new Point(trackBar[0].Left - width / 2 - 70, trackBar[0].Top - 70);
+            pnlTblArea.Size = new System.Drawing.Size(width * tmpDataNum + 82, 70);
             pnlTblArea.BorderStyle = BorderStyle.FixedSingle;
             pnlInner.Controls.Add(pnlTblArea);
 
@@ -2104,12 +2104,12 @@ namespace TorsaRo
         {
             // Checks this template and each inserted template still in InsertOrderID after
             // trimming. The first out-of-band value returns true.
-            List<int> technologyBox = new List<int>() { m_nOrderId };
+            List<int> orderIds = new List<int>() { m_nOrderId };
             foreach (var i in InsertOrderID)
             {
-                technologyBox.Add(i);
+                orderIds.Add(i);
             }
-            foreach (var Idx in technologyBox)
+            foreach (var Idx in orderIds)
             {
                 CommonTemplate2Info CommonTp2_Info = m_editData.m_Info.m_ComTp2[Idx];
                 CommonTemplate2Data CommonTp2_Data = m_editData.m_User.m_ComTp2[Idx];

@@ -274,19 +274,19 @@ namespace TorsaRo
             UpdateGridData();
 
             // 上限値が0以上かつ下限値が0以下なら0ラインを描画する
-            bool b_screw = false;
+            bool bDrawZeroLine = false;
             // The zero line is drawn only when the slider range includes 0, for example -15..15. A
             // range of 5..15 has no zero line.
             if (tp3.m_nUpperLimit >= 0 && tp3.m_nLowerLimit <= 0)
             {
-                b_screw = true;
+                bDrawZeroLine = true;
             }
 
             // 各スライダバーの値を書く
             for (int i = 0; i < this.m_nDataNum; i++)
             {
                 trackBar[i].Visible = true;
-                if (b_screw)
+                if (bDrawZeroLine)
                 {
                     // スライダ
                     trackBar[i].ZeroData = 0;
@@ -305,7 +305,7 @@ namespace TorsaRo
                 trackBar[i].Value = CommonFunc.GetLimit(this.m_nMin, this.m_nMax, data.m_arTableData[i]);
             }
 
-            if (b_screw)
+            if (bDrawZeroLine)
             {
                 // 0%ラベルを0ラインの左に配置
                 Point pt = this.trackBar[0].ZeroCenter;

@@ -134,8 +134,8 @@ namespace TorsaRo
                 }
             }
 
-            int nOldRowHeight;
-            int nNewRowHeight;
+            int nOldRowCount;
+            int nNewRowCount;
 
             // The scroll state is saved before the pages move, so SetScrollStatus can restore it
             // after the reorder.
@@ -146,7 +146,7 @@ namespace TorsaRo
 
             // RowCount changes if the tabs wrap into a different number of rows after the move;
             // the check below reacts only to that change.
-            nOldRowHeight = RowCount;
+            nOldRowCount = RowCount;
 
             // Hiding during the remove and insert avoids flicker and intermediate selection
             // repaints.
@@ -159,8 +159,8 @@ namespace TorsaRo
             SelectedTab = source;
             Show();
 
-            nNewRowHeight = RowCount;
-            if (nOldRowHeight != nNewRowHeight)
+            nNewRowCount = RowCount;
+            if (nOldRowCount != nNewRowCount)
             {
                 if (m_EditMain != null)
                     m_EditMain.chkAllTab_CheckedChanged(null, null);

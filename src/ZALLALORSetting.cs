@@ -32,9 +32,9 @@ namespace TorsaRo
             STD=1
         }
 
-        public ZALLALORSetting(Form_DataManage mainFrom)
+        public ZALLALORSetting(Form_DataManage mainForm)
         {
-            _mainForm = mainFrom;
+            _mainForm = mainForm;
             // The form's folders are the defaults that the INI values may override.
             this.ExportFolder = _mainForm.ExportFolder;
             this.ModelExportFolder = _mainForm.ModelFileExportFolder;
