@@ -24,27 +24,27 @@ namespace TorsaRo
         /// </summary>
         private void GetExTp2_2Tbl2Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
             // The copy length is m_X.m_nNum + 2 values, taken from the template. For example,
             // m_X.m_nNum = 10 copies 12 values starting at the response data position.
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl2Data,
+                tp2_2Data.m_arTbl2Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         private void ReadExTp2_2Tbl2Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl2Data,
+                tp2_2Data.m_arTbl2Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Builds the write request for table 2 from the user data. Returns false without touching
@@ -58,10 +58,10 @@ namespace TorsaRo
                 return false;
             }
 
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
 
-            var numOfValues = atemp_name2.m_X.m_nNum + 2;
+            var numOfValues = tp2_2Info.m_X.m_nNum + 2;
 
             // The request header is two zero bytes and two bytes left as they are. The fifth byte
             // holds the length, and the values follow from offset 5.
@@ -76,7 +76,7 @@ namespace TorsaRo
             m_TransmissionBuf.dataLength = numOfValues * 2;
 
             CommunicationCommFunc.CopyArray(
-                adata.m_arTbl2Data,
+                tp2_2Data.m_arTbl2Data,
                 0,
                 m_TransmissionBuf.funcData,
                 funcDataCnt,
@@ -101,28 +101,28 @@ namespace TorsaRo
         /// </summary>
         private void GetExTp2_2Tbl3Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl3Data,
+                tp2_2Data.m_arTbl3Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Stores the received table 3 into the user data.
         /// </summary>
         private void ReadExTp2_2Tbl3Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl3Data,
+                tp2_2Data.m_arTbl3Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Uses the same frame layout as table 2: two zero bytes, two skipped bytes, a length byte
@@ -136,10 +136,10 @@ namespace TorsaRo
                 return false;
             }
 
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
 
-            var numOfValues = atemp_name2.m_X.m_nNum + 2;
+            var numOfValues = tp2_2Info.m_X.m_nNum + 2;
 
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
@@ -149,7 +149,7 @@ namespace TorsaRo
             m_TransmissionBuf.dataLength = numOfValues * 2;
 
             CommunicationCommFunc.CopyArray(
-                adata.m_arTbl3Data,
+                tp2_2Data.m_arTbl3Data,
                 0,
                 m_TransmissionBuf.funcData,
                 funcDataCnt,
@@ -173,28 +173,28 @@ namespace TorsaRo
         /// </summary>
         private void GetExTp2_2Tbl4Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl4Data,
+                tp2_2Data.m_arTbl4Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Stores the received table 4 into the user data.
         /// </summary>
         private void ReadExTp2_2Tbl4Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl4Data,
+                tp2_2Data.m_arTbl4Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Uses the same frame layout as table 2, with table 4 data from the user data.
@@ -207,10 +207,10 @@ namespace TorsaRo
                 return false;
             }
 
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
 
-            var numOfValues = atemp_name2.m_X.m_nNum + 2;
+            var numOfValues = tp2_2Info.m_X.m_nNum + 2;
 
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
@@ -220,7 +220,7 @@ namespace TorsaRo
             m_TransmissionBuf.dataLength = numOfValues * 2;
 
             CommunicationCommFunc.CopyArray(
-                adata.m_arTbl4Data,
+                tp2_2Data.m_arTbl4Data,
                 0,
                 m_TransmissionBuf.funcData,
                 funcDataCnt,
@@ -244,28 +244,28 @@ namespace TorsaRo
         /// </summary>
         private void GetExTp2_2Tbl5Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl5Data,
+                tp2_2Data.m_arTbl5Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Stores the received table 5 into the user data.
         /// </summary>
         private void ReadExTp2_2Tbl5Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl5Data,
+                tp2_2Data.m_arTbl5Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Uses the same frame layout as table 2, with table 5 data from the user data.
@@ -278,10 +278,10 @@ namespace TorsaRo
                 return false;
             }
 
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
 
-            var numOfValues = atemp_name2.m_X.m_nNum + 2;
+            var numOfValues = tp2_2Info.m_X.m_nNum + 2;
 
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
@@ -291,7 +291,7 @@ namespace TorsaRo
             m_TransmissionBuf.dataLength = numOfValues * 2;
 
             CommunicationCommFunc.CopyArray(
-                adata.m_arTbl5Data,
+                tp2_2Data.m_arTbl5Data,
                 0,
                 m_TransmissionBuf.funcData,
                 funcDataCnt,
@@ -315,28 +315,28 @@ namespace TorsaRo
         /// </summary>
         private void GetExTp2_2Tbl6Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl6Data,
+                tp2_2Data.m_arTbl6Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Stores the received table 6 into the user data.
         /// </summary>
         private void ReadExTp2_2Tbl6Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl6Data,
+                tp2_2Data.m_arTbl6Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Uses the same frame layout as table 2, with table 6 data from the user data.
@@ -349,10 +349,10 @@ namespace TorsaRo
                 return false;
             }
 
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
 
-            var numOfValues = atemp_name2.m_X.m_nNum + 2;
+            var numOfValues = tp2_2Info.m_X.m_nNum + 2;
             
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
@@ -362,7 +362,7 @@ namespace TorsaRo
             m_TransmissionBuf.dataLength = numOfValues * 2;
 
             CommunicationCommFunc.CopyArray(
-                adata.m_arTbl6Data,
+                tp2_2Data.m_arTbl6Data,
                 0,
                 m_TransmissionBuf.funcData,
                 funcDataCnt,
@@ -386,28 +386,28 @@ namespace TorsaRo
         /// </summary>
         private void GetExTp2_2Tbl7Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl7Data,
+                tp2_2Data.m_arTbl7Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Stores the received table 7 into the user data.
         /// </summary>
         private void ReadExTp2_2Tbl7Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl7Data,
+                tp2_2Data.m_arTbl7Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Uses the same frame layout as table 2, with table 7 data from the user data.
@@ -420,10 +420,10 @@ namespace TorsaRo
                 return false;
             }
 
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
 
-            var numOfValues = atemp_name2.m_X.m_nNum + 2;
+            var numOfValues = tp2_2Info.m_X.m_nNum + 2;
 
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
@@ -433,7 +433,7 @@ namespace TorsaRo
             m_TransmissionBuf.dataLength = numOfValues * 2;
 
             CommunicationCommFunc.CopyArray(
-                adata.m_arTbl7Data,
+                tp2_2Data.m_arTbl7Data,
                 0,
                 m_TransmissionBuf.funcData,
                 funcDataCnt,
@@ -457,28 +457,28 @@ namespace TorsaRo
         /// </summary>
         private void GetExTp2_2Tbl8Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_Base.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl8Data,
+                tp2_2Data.m_arTbl8Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Stores the received table 8 into the user data.
         /// </summary>
         private void ReadExTp2_2Tbl8Task(FST_Data data)
         {
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
             CommunicationCommFunc.CopyArray(
                 m_ReceptionBuf.funcData,
                 UDSonCanComm.UDSONCAN_RESPONSE_DATA_POS,
-                adata.m_arTbl8Data,
+                tp2_2Data.m_arTbl8Data,
                 0,
-                atemp_name2.m_X.m_nNum + 2);
+                tp2_2Info.m_X.m_nNum + 2);
         }
         /// <summary>
         /// Uses the same frame layout as table 2, with table 8 data from the user data.
@@ -491,10 +491,10 @@ namespace TorsaRo
                 return false;
             }
 
-            CommonTemplate2_2Info atemp_name2 = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
-            CommonTemplate2_2Data adata = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Info tp2_2Info = data.m_Info.m_ComTp2_2[m_TemplateSet - 1];
+            CommonTemplate2_2Data tp2_2Data = data.m_User.m_ComTp2_2[m_TemplateSet - 1];
 
-            var numOfValues = atemp_name2.m_X.m_nNum + 2;
+            var numOfValues = tp2_2Info.m_X.m_nNum + 2;
 
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
             m_TransmissionBuf.funcData[funcDataCnt++] = 0;
@@ -504,7 +504,7 @@ namespace TorsaRo
             m_TransmissionBuf.dataLength = numOfValues * 2;
 
             CommunicationCommFunc.CopyArray(
-                adata.m_arTbl8Data,
+                tp2_2Data.m_arTbl8Data,
                 0,
                 m_TransmissionBuf.funcData,
                 funcDataCnt,
