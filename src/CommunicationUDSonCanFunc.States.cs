@@ -342,7 +342,7 @@ namespace TorsaRo
         /// </summary>
         private int UDSonCanTransmissionStage(TransmissionStateCase StateCase, FST_Data data, int nUnitIdx)
         {
-            bool rcvSw = false;
+            bool bMsg = false;
             if (StateCase == TransmissionStateCase.ROMRead && (FSTCommUnitEnable(nUnitIdx) == false || FSTCommUnitStart(nUnitIdx) == false))
             {
                 return -1;
@@ -355,8 +355,8 @@ namespace TorsaRo
             {
                 // On a failed pass both options are sent for the unit, so the unit is told the
                 // sequence ended even though the normal end and disable steps below are skipped.
-                FSTCommUnit(nUnitIdx, (int)FSTComm_Option.FSTCOMM_OPT_Sequence, true, rcvSw);
-                FSTCommUnit(nUnitIdx, (int)FSTComm_Option.FSTCOMM_OPT_COffice, true, rcvSw);
+                FSTCommUnit(nUnitIdx, (int)FSTComm_Option.FSTCOMM_OPT_Sequence, true, bMsg);
+                FSTCommUnit(nUnitIdx, (int)FSTComm_Option.FSTCOMM_OPT_COffice, true, bMsg);
                 return -1;
             }
 

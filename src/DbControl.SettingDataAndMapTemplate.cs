@@ -440,10 +440,10 @@ namespace TorsaRo
 
 				short nCurr = (short)(i + 1);
 
-				string strFiled = "INSERT MapTemplateInfo(Mac_ID,Order_ID,Map_Num ,Map_DataType,Map_Lsb,Map_DecimalPlaces,Map_Unit,X_Label,X_DataType,X_Lsb,X_DecimalPlaces,X_Unit,X_Num,X_Lower_Limit,X_Upper_Limit,Y_Label,Y_DataType,Y_Lsb,Y_DecimalPlaces,Y_Unit,Y_Num,Y_Lower_Limit,Y_Upper_Limit,Map_Warning_Chg_X,Map_Warning_Chg_Y,Map_Lower_Limit,Map_Upper_Limit,Map_Lower_Warning1,Map_Upper_Warning1,Map_Lower_Warning2,Map_Upper_Warning2,Map_Lower_Warning3,Map_Upper_Warning3,Map_Lower_Warning4,Map_Upper_Warning4,Tab_Name_J,Tab_Name_E,Map1_Name_J,Map1_Name_E,Map2_Name_J,Map2_Name_E,Map3_Name_J,Map3_Name_E,Map4_Name_J,Map4_Name_E,Map_Offset,X_Offset,Y_Offset,XY_Data_Fix, FromInfo";
+				string strInsert = "INSERT MapTemplateInfo(Mac_ID,Order_ID,Map_Num ,Map_DataType,Map_Lsb,Map_DecimalPlaces,Map_Unit,X_Label,X_DataType,X_Lsb,X_DecimalPlaces,X_Unit,X_Num,X_Lower_Limit,X_Upper_Limit,Y_Label,Y_DataType,Y_Lsb,Y_DecimalPlaces,Y_Unit,Y_Num,Y_Lower_Limit,Y_Upper_Limit,Map_Warning_Chg_X,Map_Warning_Chg_Y,Map_Lower_Limit,Map_Upper_Limit,Map_Lower_Warning1,Map_Upper_Warning1,Map_Lower_Warning2,Map_Upper_Warning2,Map_Lower_Warning3,Map_Upper_Warning3,Map_Lower_Warning4,Map_Upper_Warning4,Tab_Name_J,Tab_Name_E,Map1_Name_J,Map1_Name_E,Map2_Name_J,Map2_Name_E,Map3_Name_J,Map3_Name_E,Map4_Name_J,Map4_Name_E,Map_Offset,X_Offset,Y_Offset,XY_Data_Fix, FromInfo";
 				string strValue = "VALUES(@Mac_ID, @Order_ID,@Map_Num, @Map_DataType, @Map_Lsb, @Map_DecimalPlaces, @Map_Unit, @X_Label, @X_DataType, @X_Lsb, @X_DecimalPlaces, @X_Unit, @X_Num, @X_Lower_Limit, @X_Upper_Limit, @Y_Label, @Y_DataType, @Y_Lsb, @Y_DecimalPlaces, @Y_Unit, @Y_Num, @Y_Lower_Limit, @Y_Upper_Limit, @Map_Warning_Chg_X, @Map_Warning_Chg_Y, @Map_Lower_Limit, @Map_Upper_Limit, @Map_Lower_Warning1, @Map_Upper_Warning1, @Map_Lower_Warning2, @Map_Upper_Warning2, @Map_Lower_Warning3, @Map_Upper_Warning3, @Map_Lower_Warning4, @Map_Upper_Warning4, @Tab_Name_J, @Tab_Name_E, @Map1_Name_J, @Map1_Name_E, @Map2_Name_J, @Map2_Name_E, @Map3_Name_J, @Map3_Name_E, @Map4_Name_J, @Map4_Name_E, @Map_Offset, @X_Offset, @Y_Offset, @XY_Data_Fix, @FromInfo";
 
-				strFiled += ") "; strValue += ");";
+				strInsert += ") "; strValue += ");";
 
 				command.Parameters.Clear();
 				command.Parameters.AddWithValue("@Mac_ID", nMacId);
@@ -506,7 +506,7 @@ namespace TorsaRo
 
 				// Any failed insert stops the loop and returns false. Rows already inserted for
 				// earlier templates stay in the table.
-				command.CommandText = strFiled + strValue;
+				command.CommandText = strInsert + strValue;
 				try
 				{
 					command.ExecuteNonQuery();

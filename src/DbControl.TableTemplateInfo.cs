@@ -42,12 +42,12 @@ namespace TorsaRo
 
             // One row is written per template, in array order. A failure part way through returns
             // false, and the rows already inserted for earlier templates are left as they are.
-            for (short look = 0; look < (info.m_Mac.m_arExtraSetting[1]); look += 1)
+            for (short nIdx = 0; nIdx < (info.m_Mac.m_arExtraSetting[1]); nIdx += 1)
             {
-                CommonTemplate2Info tp = info.m_ComTp2[look];
+                CommonTemplate2Info tp = info.m_ComTp2[nIdx];
                 // Order_ID starts at 1, so index 0 is stored as 1. SelectTblTpInformation sorts by
                 // Order_ID and reads rows back by index, so the two must keep the same order.
-                short nOrderId = (short)(look + 1);
+                short nOrderId = (short)(nIdx + 1);
                 // Any null template within the counted range fails the whole save.
                 if (tp == null)
                 {
@@ -62,8 +62,8 @@ namespace TorsaRo
                 byte[] arIndLowerLimit = SliceArray(tp.m_Tbl.m_arLowerLimit, nTotalTabNum);
                 byte[] arIndUpperLimit = SliceArray(tp.m_Tbl.m_arUpperLimit, nTotalTabNum);
 
-                string tm = "INSERT TblTemplateInfo(Mac_ID, Order_ID, Tbl_Num, Tbl_DataType, Tbl_Lsb, Tbl_DecimalPlaces, Tbl_Unit, X_Label, X_DataType, X_Lsb, X_DecimalPlaces, X_Unit, X_Num, X_Lower_Limit, X_Upper_Limit, Tbl_Warning_Chg_X, Tbl_Lower_Limit, Tbl_Upper_Limit, Tbl_Lower_Warning1, Tbl_Upper_Warning1, Tbl_Lower_Warning2, Tbl_Upper_Warning2, Tbl_Adjoint_Line, Tbl_Adjoint_Data, X_Data_Fix, Tbl_Limit_Mode, Tbl_Warning_Disable, Tbl_MultiLine_Mode, Tab_Name_J, Tab_Name_E, Tbl1_Name_J, Tbl1_Name_E, Tbl2_Name_J, Tbl2_Name_E, Tbl3_Name_J, Tbl3_Name_E, Tbl4_Name_J, Tbl4_Name_E, Tbl_Offset, X_Offset, Tbl_Ind_Lower_Limit, Tbl_Ind_Upper_Limit ";
-                string tp2 = "VALUES(@Mac_ID, @Order_ID, @Tbl_Num, @Tbl_DataType, @Tbl_Lsb, @Tbl_DecimalPlaces, @Tbl_Unit, @X_Label, @X_DataType, @X_Lsb, @X_DecimalPlaces, @X_Unit, @X_Num, @X_Lower_Limit, @X_Upper_Limit, @Tbl_Warning_Chg_X, @Tbl_Lower_Limit, @Tbl_Upper_Limit, @Tbl_Lower_Warning1, @Tbl_Upper_Warning1, @Tbl_Lower_Warning2, @Tbl_Upper_Warning2, @Tbl_Adjoint_Line, @Tbl_Adjoint_Data, @X_Data_Fix, @Tbl_Limit_Mode, @Tbl_Warning_Disable, @Tbl_MultiLine_Mode, @Tab_Name_J, @Tab_Name_E, @Tbl1_Name_J, @Tbl1_Name_E, @Tbl2_Name_J, @Tbl2_Name_E, @Tbl3_Name_J, @Tbl3_Name_E, @Tbl4_Name_J, @Tbl4_Name_E, @Tbl_Offset, @X_Offset,   @IndLowerLimit, @IndUpperLimit";
+                string strInsert = "INSERT TblTemplateInfo(Mac_ID, Order_ID, Tbl_Num, Tbl_DataType, Tbl_Lsb, Tbl_DecimalPlaces, Tbl_Unit, X_Label, X_DataType, X_Lsb, X_DecimalPlaces, X_Unit, X_Num, X_Lower_Limit, X_Upper_Limit, Tbl_Warning_Chg_X, Tbl_Lower_Limit, Tbl_Upper_Limit, Tbl_Lower_Warning1, Tbl_Upper_Warning1, Tbl_Lower_Warning2, Tbl_Upper_Warning2, Tbl_Adjoint_Line, Tbl_Adjoint_Data, X_Data_Fix, Tbl_Limit_Mode, Tbl_Warning_Disable, Tbl_MultiLine_Mode, Tab_Name_J, Tab_Name_E, Tbl1_Name_J, Tbl1_Name_E, Tbl2_Name_J, Tbl2_Name_E, Tbl3_Name_J, Tbl3_Name_E, Tbl4_Name_J, Tbl4_Name_E, Tbl_Offset, X_Offset, Tbl_Ind_Lower_Limit, Tbl_Ind_Upper_Limit ";
+                string strValues = "VALUES(@Mac_ID, @Order_ID, @Tbl_Num, @Tbl_DataType, @Tbl_Lsb, @Tbl_DecimalPlaces, @Tbl_Unit, @X_Label, @X_DataType, @X_Lsb, @X_DecimalPlaces, @X_Unit, @X_Num, @X_Lower_Limit, @X_Upper_Limit, @Tbl_Warning_Chg_X, @Tbl_Lower_Limit, @Tbl_Upper_Limit, @Tbl_Lower_Warning1, @Tbl_Upper_Warning1, @Tbl_Lower_Warning2, @Tbl_Upper_Warning2, @Tbl_Adjoint_Line, @Tbl_Adjoint_Data, @X_Data_Fix, @Tbl_Limit_Mode, @Tbl_Warning_Disable, @Tbl_MultiLine_Mode, @Tab_Name_J, @Tab_Name_E, @Tbl1_Name_J, @Tbl1_Name_E, @Tbl2_Name_J, @Tbl2_Name_E, @Tbl3_Name_J, @Tbl3_Name_E, @Tbl4_Name_J, @Tbl4_Name_E, @Tbl_Offset, @X_Offset,   @IndLowerLimit, @IndUpperLimit";
 
                 // The same command object is shared by every query, so parameters left from the
                 // previous row or query must be removed first.
@@ -117,10 +117,10 @@ namespace TorsaRo
 
                 // The column list and the value list are closed only after all parameters are
                 // bound. Both lists must keep the same column order.
-                tm += ") ";
-                tp2 += ");";
+                strInsert += ") ";
+                strValues += ");";
 
-                command.CommandText = tm + tp2;
+                command.CommandText = strInsert + strValues;
 
                 try
                 {
@@ -187,10 +187,10 @@ namespace TorsaRo
                 AlterColumnTypeToTable("TblTemplate5Info", "HasTableDataOrder", "tinyint NULL");
             }
             // Rows are written one per template, in index order, with Order_ID = index + 1.
-            for (short look = 0; look < (info.m_Mac.m_arExtraSetting[4]); look += 1)
+            for (short nIdx = 0; nIdx < (info.m_Mac.m_arExtraSetting[4]); nIdx += 1)
             {
-                CommonTemplate2_2Info tp = info.m_ComTp2_2[look];
-                short nOrderId = (short)(look + 1);
+                CommonTemplate2_2Info tp = info.m_ComTp2_2[nIdx];
+                short nOrderId = (short)(nIdx + 1);
                 if (tp == null)
                 {
                     return false;
@@ -205,8 +205,8 @@ namespace TorsaRo
                 // blobs hold the same number of entries.
                 ushort[] arBaseLineData = SliceArray(tp.m_Tbl.m_BaseLineData, nTotalTabNum);
 
-                StringBuilder tm = new StringBuilder();
-                tm.Append("INSERT TblTemplate5Info(Mac_ID, Order_ID, ")
+                StringBuilder sbInsert = new StringBuilder();
+                sbInsert.Append("INSERT TblTemplate5Info(Mac_ID, Order_ID, ")
                     .Append("Tbl_Num, Tbl_DataType, Tbl_Lsb, Tbl_DecimalPlaces, Tbl_Unit, ")
                     .Append("X_Label, X_DataType, X_Lsb, X_DecimalPlaces, X_Unit, X_Num, ")
                     .Append("X_Lower_Limit, X_Upper_Limit, Tbl_Warning_Chg_X, ")
@@ -225,8 +225,8 @@ namespace TorsaRo
                     .Append("Tbl_Offset, X_Offset, BaseLine_Data, Tbl_Ind_Lower_Limit, Tbl_Ind_Upper_Limit, ")
                     .Append("HasTableDataOrder ");
 
-                StringBuilder tp2 = new StringBuilder();
-                tp2.Append("VALUES(@Mac_ID, @Order_ID, ")
+                StringBuilder sbValues = new StringBuilder();
+                sbValues.Append("VALUES(@Mac_ID, @Order_ID, ")
                     .Append("@Tbl_Num, @Tbl_DataType, @Tbl_Lsb, @Tbl_DecimalPlaces, @Tbl_Unit, ")
                     .Append("@X_Label, @X_DataType, @X_Lsb, @X_DecimalPlaces, @X_Unit, @X_Num, ")
                     .Append("@X_Lower_Limit, @X_Upper_Limit, @Tbl_Warning_Chg_X, ")
@@ -318,10 +318,10 @@ namespace TorsaRo
                 // and the select allows for both.
                 command.Parameters.AddWithValue("@HasTableDataOrder", tp.m_Tbl.tableDataOrder);
 
-                tm.Append(") ");
-                tp2.Append(");");
+                sbInsert.Append(") ");
+                sbValues.Append(");");
 
-                command.CommandText = tm.ToString() + tp2.ToString();
+                command.CommandText = sbInsert.ToString() + sbValues.ToString();
 
                 try
                 {
@@ -387,13 +387,13 @@ namespace TorsaRo
 
 
 
-            for (short look = 0; look < (Info.m_Mac.m_arExtraSetting[1]); look += 1)
+            for (short nIdx = 0; nIdx < (Info.m_Mac.m_arExtraSetting[1]); nIdx += 1)
             {
-                DataRow row = ds.Tables[0].Rows[look];
+                DataRow row = ds.Tables[0].Rows[nIdx];
 
                 // Values are written into the template objects already in m_ComTp2, so each
                 // counted entry must be non-null before loading.
-                CommonTemplate2Info tp = Info.m_ComTp2[look];
+                CommonTemplate2Info tp = Info.m_ComTp2[nIdx];
                 tp.m_Tbl.m_nNum = (byte)row["Tbl_Num"];
                 tp.m_Tbl.m_nDataType = (byte)row["Tbl_DataType"];
                 // The LSB column is read as double and narrowed to float.
@@ -485,13 +485,13 @@ namespace TorsaRo
 
 
 
-            for (short look = 0; look < (info.m_Mac.m_arExtraSetting[4]); look += 1)
+            for (short nIdx = 0; nIdx < (info.m_Mac.m_arExtraSetting[4]); nIdx += 1)
             {
-                DataRow row = ds.Tables[0].Rows[look];
+                DataRow row = ds.Tables[0].Rows[nIdx];
 
                 // The loaded values go into the existing m_ComTp2_2 entries, so these must already
                 // exist.
-                CommonTemplate2_2Info tp = info.m_ComTp2_2[look];
+                CommonTemplate2_2Info tp = info.m_ComTp2_2[nIdx];
                 tp.m_Tbl.m_nNum = (byte)row["Tbl_Num"];
                 tp.m_Tbl.m_nDataType = (byte)row["Tbl_DataType"];
                 tp.m_Tbl.m_fLsb = (float)((double)row["Tbl_Lsb"]);

@@ -1499,7 +1499,7 @@ namespace TorsaRo
             }
 
             // 下段にラジオボタンを表示
-            string strOrigin    = "----";
+            string strNone    = "----";
 
             // A single table needs no tabs, so all are hidden.
             if (nCommonNumber < 2)
@@ -1534,34 +1534,34 @@ namespace TorsaRo
                         _radioButtons[i].Visible = false;
                         continue;
                     }
-                    _radioButtons[i].Text = strOrigin;
+                    _radioButtons[i].Text = strNone;
 
                     // Positions beyond 7 keep the "----" placeholder.
                     switch (nOrderIdx)
                     {
                         case 0:
-                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl1Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl1Name_E, strOrigin);
+                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl1Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl1Name_E, strNone);
                             continue;
                         case 1:
-                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl2Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl2Name_E, strOrigin);
+                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl2Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl2Name_E, strNone);
                             continue;
                         case 2:
-                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl3Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl3Name_E, strOrigin);
+                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl3Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl3Name_E, strNone);
                             continue;
                         case 3:
-                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl4Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl4Name_E, strOrigin);
+                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl4Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl4Name_E, strNone);
                             continue;
                         case 4:
-                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl5Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl5Name_E, strOrigin);
+                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl5Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl5Name_E, strNone);
                             continue;
                         case 5:
-                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl6Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl6Name_E, strOrigin);
+                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl6Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl6Name_E, strNone);
                             continue;
                         case 6:
-                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl7Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl7Name_E, strOrigin);
+                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl7Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl7Name_E, strNone);
                             continue;
                         case 7:
-                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl8Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl8Name_E, strOrigin);
+                            _radioButtons[i].Text = Language.JudgeStr(_editData.m_Info.m_ComTp2_2[nCnt].m_strTbl8Name_J, _editData.m_Info.m_ComTp2_2[nCnt].m_strTbl8Name_E, strNone);
                             continue;
                     }
                 }
@@ -1571,13 +1571,13 @@ namespace TorsaRo
         private bool Init_Control_String()
         {
 
-            string strOrigin = "----";
+            string strNone = "----";
             // ラベル・ボタン関係開始コード
             this.lblBaseData.Text				= Language.GetString(StringID.STR_FORM_2_BASE_DATA);
             this.lblValdData.Text				= Language.GetString(StringID.STR_FORM_2_VALID_DATA);
             this.lblWarnData.Text				= Language.GetString(StringID.STR_FORM_2_WARN_DATA);
-            this.lblLegendDesc.Text				= Language.JudgeStr(ComTp2_2Info.m_strLegendDesc_J, ComTp2_2Info.m_strLegendDesc_E, strOrigin);
-            this.lblBaseLineDesc.Text			= Language.JudgeStr(ComTp2_2Info.m_strBaseLineDesc_J, ComTp2_2Info.m_strBaseLineDesc_E, strOrigin);
+            this.lblLegendDesc.Text				= Language.JudgeStr(ComTp2_2Info.m_strLegendDesc_J, ComTp2_2Info.m_strLegendDesc_E, strNone);
+            this.lblBaseLineDesc.Text			= Language.JudgeStr(ComTp2_2Info.m_strBaseLineDesc_J, ComTp2_2Info.m_strBaseLineDesc_E, strNone);
 
             this.lblX.Text						= this.ComTp2_2Info.m_X.m_strLabel;
             this.lblMax.Text					= this.ComTp2_2Info.m_Tbl.Hex2PhyStr(this.ComTp2_2Info.m_Tbl.m_nUpperLimit);

@@ -1358,7 +1358,7 @@ namespace TorsaRo
         private void btnCsvExport_Click(object sender, EventArgs e)
         {
             int nListId = 1;
-            var ied = new Csv_Control();
+            var csv = new Csv_Control();
             var TabDic = new SortedDictionary<int, Tuple<int, int, string, List<int>>>();
             for(int i = 0; i < tabControl.TabPages.Count; i++)
             {
@@ -1388,7 +1388,7 @@ namespace TorsaRo
                     }
                 }
             }
-            ied.Export(m_editData, TabDic);
+            csv.Export(m_editData, TabDic);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
