@@ -1,6 +1,7 @@
 // Stand-in for the ECU on the CAN bus behind the stand-in adapter (Canlib.cs). It takes UDS
 // requests on 0x18DA10F1 and answers on 0x18DAF110 in ISO-TP frames (single, first, consecutive,
-// flow control; 8 bytes padded 0x55):
+// flow control, a new one after every BLOCK_SIZE consecutive frames of a request it takes;
+// 8 bytes padded 0x55):
 //   0x22 ReadDataByIdentifier  -> 62 DID, 5 header bytes (byte 4 = data length), data from memory
 //   0x2E WriteDataByIdentifier -> data after the 5 header bytes stored under the DID (security unlocked)
 //   0x10 DiagnosticSessionControl 01 default / 03 extended
@@ -23,6 +24,7 @@ namespace Kvaser.CanLib
         private const int REQUEST_ID = 0x18DA10F1;
         private const int RESPONSE_ID = 0x18DAF110;
         private const int HEADER_LENGTH = 5;
+        private const byte BLOCK_SIZE = 2;
 
         private readonly Action<int, byte[]> m_Send;
         private readonly Dictionary<int, byte[]> m_Memory = new Dictionary<int, byte[]>();
@@ -36,6 +38,7 @@ namespace Kvaser.CanLib
 
         private byte[] m_RxMsg;      // multi-frame request being received
         private int m_RxPos;
+        private int m_RxFrames;     // consecutive frames taken since the last flow control
         private byte[] m_TxMsg;      // multi-frame answer waiting for flow control
         private int m_TxPos;
         private int m_TxSn;
@@ -98,7 +101,8 @@ namespace Kvaser.CanLib
                 case 1:     // first frame: take it, let the rest come
                     m_RxMsg = new byte[((frame[0] & 0x0F) << 8) | frame[1]];
                     m_RxPos = Copy(frame, 2, m_RxMsg, 0);
-                    m_Send(RESPONSE_ID, NewFrame(0x30, 0x00, 0x00));
+                    m_RxFrames = 0;
+                    m_Send(RESPONSE_ID, NewFrame(0x30, BLOCK_SIZE, 0x00));
                     break;
                 case 2:     // consecutive frame
                     if (m_RxMsg != null)
@@ -109,6 +113,11 @@ namespace Kvaser.CanLib
                             byte[] msg = m_RxMsg;
                             m_RxMsg = null;
                             Request(msg);
+                        }
+                        else if (++m_RxFrames == BLOCK_SIZE)
+                        {
+                            m_RxFrames = 0;
+                            m_Send(RESPONSE_ID, NewFrame(0x30, BLOCK_SIZE, 0x00));
                         }
                     }
                     break;
