@@ -75,6 +75,16 @@ namespace TorsaRo.Tests
 						Assert.Equal(col == 4 && row == 4 ? before : value + col + row - 4, double.Parse(map.GetCellValue(col, row)));
 					}
 				}
+
+				// An X point moved and kept (as when saved), then reverted: a change to be saved.
+				string point = map.GetCellValue(3, 0);
+				map.SetCellValue(3, 0, map.GetCellValue(2, 0));
+				Assert.NotEqual(point, map.GetCellValue(3, 0));
+				ed.SetModifiedFlg(false);
+				map.SetSelection(3, 0, 3, 0);
+				Menu(tab, map, "menuItem_InitialValueSingle");
+				Assert.Equal(point, map.GetCellValue(3, 0));
+				Assert.True(Field<bool>(ed, "m_bModified"));
 			});
 		}
 
