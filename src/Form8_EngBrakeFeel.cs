@@ -400,8 +400,8 @@ namespace TorsaRo
                 //Place
                 this.trackBar[c].Location = place;
                 //Limit
-                this.trackBar[c].Maximum = (int)m_nMax;
-                this.trackBar[c].Minimum = (int)m_nMin;
+                this.trackBar[c].Maximum = m_nMax;
+                this.trackBar[c].Minimum = m_nMin;
                 this.trackBar[c].IsDrawThumb = true;
                 this.trackBar[c].ZeroLineColor = Color.Black;
                 // Size

@@ -330,7 +330,7 @@ namespace TorsaRo
             // three grid points the columns are: lower limit, g0, g1, g2, upper limit, which is 5
             // = m_nNeNum + 2.
             grh3D.ChartGroups[0].ChartData.SetIrGrid.ColumnDeltaArray[1]
-                = (double)LsbControl.Hex2Phy_Ne((byte)(comd.m_arNeGridData[0] - comdInfo.m_nNeLowerLimit));
+                = LsbControl.Hex2Phy_Ne((byte)(comd.m_arNeGridData[0] - comdInfo.m_nNeLowerLimit));
             // Each delta is the gap between neighbouring grid points, taken in raw byte units and
             // then converted. The grid must rise strictly between the lower and upper limits, or
             // the byte subtraction wraps. For example, 0x18 - 0x20 gives 0xF8 instead of a
