@@ -403,16 +403,16 @@ namespace TorsaRo
             {
                 dataTbl.SetColWidth(i, nW);
             }
-            int nSetWidth =dataTbl.ColumnCount;
-            if (nSetWidth < 10)
+            int nColCount =dataTbl.ColumnCount;
+            if (nColCount < 10)
             {
-                nSetWidth = 10;
+                nColCount = 10;
             }
             // The extra leading column takes what is left after at least ten value columns.
             // Example: with the designer width 966 and 12 columns, sliders are (966-150)/12 = 68
             // px wide. The grid is 68×12+82 = 898 px, leaving 898 - 816 - 3 = 79 px for that
             // column.
-            dataTbl.SetColWidth(-1, dataTbl.Width - (nSetWidth * nW) - 3);
+            dataTbl.SetColWidth(-1, dataTbl.Width - (nColCount * nW) - 3);
 
             // 背景色を設定。
             dataTbl.DefaultCellStyle.BackColor	= this.lblClrBase2.BackColor;

@@ -1625,19 +1625,19 @@ namespace TorsaRo
             int offset = 0;
             int compareOffset = frm.Item4;
             int itemLen = 0;
-            bool iGen = false;
+            bool bIsGen = false;
             switch(frm.Item3)
             {
                 case TemplateType.GENMap:
                     offset = 9;
                     compareOffset += offset;
-                    iGen = true;
+                    bIsGen = true;
                     itemLen = frm.Item1.Edit_Data.m_Info.m_ComTp1[frm.Item4].m_Map.m_nNum;
                     break;
                 case TemplateType.GENTable:
                     offset = 59;
                     compareOffset += offset;
-                    iGen = true;
+                    bIsGen = true;
                     itemLen = frm.Item1.Edit_Data.m_Info.m_ComTp2[frm.Item4].m_Tbl.m_nNum;
                     break;
                 case TemplateType.GENSing:
@@ -1651,7 +1651,7 @@ namespace TorsaRo
                 case TemplateType.GENTableEx:
                     offset = 109;
                     compareOffset += offset;
-                    iGen = true;
+                    bIsGen = true;
                     itemLen = frm.Item1.Edit_Data.m_Info.m_ComTp2_2[frm.Item4].m_Tbl.m_nNum;
                     break;
                 case TemplateType.GENSingEx:
@@ -1669,7 +1669,7 @@ namespace TorsaRo
                 // This takes the list stored in m_DiffList, not a copy, so the trimming and
                 // appending below also change the stored entry.
                 frm.Item1.bDiffList = tabCtrlCompare.m_DiffList[compareOffset];
-                if(iGen)
+                if(bIsGen)
                 {
                     // Map and table groups keep only as many flags as the entry has items
                     // (m_nNum). For example, a table with 8 items keeps flags 0–7.
@@ -1684,7 +1684,7 @@ namespace TorsaRo
             }
             // Fixed-type, single-item and radio tabs, and tabs with nothing merged into them, stop
             // here.
-            if(frm.Item5.Count == 0 || !iGen)
+            if(frm.Item5.Count == 0 || !bIsGen)
             {
                 return bIsDiff;
             }                    

@@ -194,7 +194,7 @@ namespace TorsaRo
         /// nothing. Removing before inserting makes the target index refer to the shortened list.
         /// For example, moving A from 0 to 1 in [A,B,C] gives [B,C], then [B,A,C].
         /// </summary>
-        private void ChangeTabListOrder(int scrIndex, int tagIndex, bool bIsTab2nd = false)
+        private void ChangeTabListOrder(int srcIndex, int tarIndex, bool bIsTab2nd = false)
         {
             List<Tuple<string, int>> list = null;
             ListBox listBox = null;
@@ -209,14 +209,14 @@ namespace TorsaRo
                 listBox = lstStage1st;
             }
 
-            if (tagIndex < 0 || tagIndex >= list.Count)
+            if (tarIndex < 0 || tarIndex >= list.Count)
             {
                 return;
             }
 
-            var item = list[scrIndex];
-            list.RemoveAt(scrIndex);
-            list.Insert(tagIndex, item);
+            var item = list[srcIndex];
+            list.RemoveAt(srcIndex);
+            list.Insert(tarIndex, item);
             if (bIsTab2nd)
             {
                 TabStage2ndListInit();
@@ -227,7 +227,7 @@ namespace TorsaRo
             }
 
             // The moved entry stays selected, so repeated clicks keep moving the same tab.
-            listBox.SelectedIndex = tagIndex;
+            listBox.SelectedIndex = tarIndex;
         }
 
         private void btnUpEx_Click(object sender, EventArgs e)

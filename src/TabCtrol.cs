@@ -14,7 +14,7 @@ namespace TorsaRo
     /// </summary>
     public class TabCtrol : TabControl
     {
-        private TabPage m_ScrTabPage;
+        private TabPage m_SrcTabPage;
         private TabPage m_TargetTabPage;
         public TabCtrol m_RelatedTabCtrl;
         public Form_EditMain m_EditMain;
@@ -82,8 +82,8 @@ namespace TorsaRo
 
             // The drag source is the tab under the mouse at press; a release over another tab
             // moves it there.
-            m_ScrTabPage = GetTabPageByTab(new Point(e.X, e.Y));
-            if (m_ScrTabPage != null)
+            m_SrcTabPage = GetTabPageByTab(new Point(e.X, e.Y));
+            if (m_SrcTabPage != null)
             {
                 Cursor = Cursors.Hand;
             }
@@ -93,9 +93,9 @@ namespace TorsaRo
             base.OnMouseUp(e);
 
             m_TargetTabPage = GetTabPageByTab(new Point(e.X, e.Y));
-            if (m_TargetTabPage != null && m_ScrTabPage != null)
+            if (m_TargetTabPage != null && m_SrcTabPage != null)
             {
-                MoveTabPage(m_ScrTabPage, m_TargetTabPage);
+                MoveTabPage(m_SrcTabPage, m_TargetTabPage);
             }
             Cursor = Cursors.Default;
         }
@@ -120,13 +120,13 @@ namespace TorsaRo
             }
 
             // Get Tab Index
-            int scrIndex = -1;
+            int srcIndex = -1;
             int tarIndex = -1;
             for (int i = 0; i < TabPages.Count; i++)
             {
                 if (TabPages[i] == source)
                 {
-                    scrIndex = i;
+                    srcIndex = i;
                 }
                 if (TabPages[i] == target)
                 {
@@ -142,7 +142,7 @@ namespace TorsaRo
             m_EditMain.SaveCurScrollStatus(this, this);
 
             // The related control is moved first, using indices taken before this control changes.
-            MoveRelatedTabPage(scrIndex, tarIndex);
+            MoveRelatedTabPage(srcIndex, tarIndex);
 
             // RowCount changes if the tabs wrap into a different number of rows after the move;
             // the check below reacts only to that change.
@@ -172,19 +172,19 @@ namespace TorsaRo
             Refresh();
         }
 
-        private void MoveRelatedTabPage(int scrIndex, int tarIndex)
+        private void MoveRelatedTabPage(int srcIndex, int tarIndex)
         {
             if (m_RelatedTabCtrl == null)
             {
                 return;
             }
 
-            if (scrIndex < 0 || tarIndex < 0)
+            if (srcIndex < 0 || tarIndex < 0)
             {
                 return;
             }
 
-            if (scrIndex == tarIndex)
+            if (srcIndex == tarIndex)
             {
                 return;
             }
@@ -196,12 +196,12 @@ namespace TorsaRo
             if (m_CompAnd2ndTab)
             {
                 nSubtractCnt = m_RelatedTabCtrl.TabPages.Count - TabPages.Count;
-                scrIndex = scrIndex + nSubtractCnt;
+                srcIndex = srcIndex + nSubtractCnt;
                 tarIndex = tarIndex + nSubtractCnt;
             }
 
             bool bVisible = m_RelatedTabCtrl.Visible;
-            TabPage relSource = m_RelatedTabCtrl.TabPages[scrIndex];
+            TabPage relSource = m_RelatedTabCtrl.TabPages[srcIndex];
 
             m_RelatedTabCtrl.Hide();
             m_RelatedTabCtrl.TabPages.Remove(relSource);
@@ -213,18 +213,18 @@ namespace TorsaRo
             }
         }
 
-        public void MoveTabPage(int scrIndex, int tarIndex)
+        public void MoveTabPage(int srcIndex, int tarIndex)
         {
-            if (scrIndex < 0 || tarIndex < 0)
+            if (srcIndex < 0 || tarIndex < 0)
             {
                 return;
             }
 
-            if (scrIndex == tarIndex)
+            if (srcIndex == tarIndex)
             {
                 return;
             }
-            TabPage source = TabPages[scrIndex];
+            TabPage source = TabPages[srcIndex];
             TabPages.Remove(source);
             TabPages.Insert(tarIndex, source);
         }
