@@ -401,10 +401,6 @@ namespace TorsaRo
             string wordStr = words[3].Substring(0, startIndex);
 
             string[] valInfo = wordStr.Split(new char[] { QUOTATION }, StringSplitOptions.RemoveEmptyEntries);
-            if (monInfo.DispInfoDict == null)
-            {
-                monInfo.DispInfoDict = new Dictionary<uint, string>();
-            }
 
             // Pairs are read as a value, then its label, from even and odd indices; a trailing
             // unpaired item is ignored.

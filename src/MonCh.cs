@@ -57,7 +57,7 @@ namespace TorsaRo
         public double Min { get; set; } = 0;
         public double Max { get; set; } = 0;
         public BYTE_ORDER ByteOrder { get; set; } = BYTE_ORDER.LITTLE_ENDIANS;
-        public Dictionary<uint, string> DispInfoDict { get; set; } = null;
+        public Dictionary<uint, string> DispInfoDict { get; set; } = new Dictionary<uint, string>();
 
         public MonCh()
         {
@@ -87,9 +87,8 @@ namespace TorsaRo
             if (this.ByteOrder == BYTE_ORDER.BIG_ENDIANS)
             {
                 // Reversing works on a copy, so the caller's array keeps its order for other
-                // channels. After the reversal,
-                // BitStart counts from the last byte of the frame, while bit order inside each
-                // byte stays the same.
+                // channels. After the reversal, BitStart counts from the last byte of the frame,
+                // while bit order inside each byte stays the same.
                 recvData = (byte[])recvData.Clone();
                 Array.Reverse(recvData);
             }
