@@ -242,7 +242,6 @@ namespace TorsaRo
                     // 긴 메시지의 첫 번째 프레임
                     case CommunicationUDSonCanBuf.FRAME_TYPE.FF:
                         sn = 0;
-                        cfInBlock = 0;
                         // Only the low nibble of msgLen >> 8 is kept. For example msgLen 0x123
                         // gives bytes 0x11 and 0x23.
                         canData[0] = MakeByte1Data(frameType, msgLen >> 8);
