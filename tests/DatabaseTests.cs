@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -26,17 +24,8 @@ namespace TorsaRo.Tests
 		public void MachineIsInsertedListedReadBackAndDeleted()
 		{
 			// Stored where the decimal separator is a comma, read back anywhere.
-			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-			FST_Data mac;
-			try
-			{
-				mac = TestEnv.SampleMachine();
-			}
-			finally
-			{
-				Thread.CurrentThread.CurrentCulture = culture;
-			}
+			FST_Data mac = null;
+			TestEnv.InGermanCulture(() => mac = TestEnv.SampleMachine());
 			Assert.Equal(0.1f, mac.m_Info.m_ComTp1[0].m_X.m_fLsb);
 			Assert.Equal("Ig MAP 4", mac.m_Info.m_Tp2.m_strMap4Name_E);
 			Assert.Equal(-2, mac.m_Base.m_Tp1.m_arMap2Data[0]);

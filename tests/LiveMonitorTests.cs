@@ -1,6 +1,4 @@
-using System.Globalization;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using static TorsaRo.Tests.TestEnv;
@@ -28,15 +26,12 @@ namespace TorsaRo.Tests
 				"CM_ SG_ 256 Temp \"Coolant",
 				"temperature\";",
 				"VAL_ 256 Gear 0 \"N\" 1 \"1st\" ;" });
-			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 			try
 			{
-				Assert.True((bool)Call(form, "UpdateLiveMonitorInfo"));
+				InGermanCulture(() => Assert.True((bool)Call(form, "UpdateLiveMonitorInfo")));
 			}
 			finally
 			{
-				Thread.CurrentThread.CurrentCulture = culture;
 				form.Close();
 				Directory.Delete(Application.StartupPath + "/Profiles", true);
 			}

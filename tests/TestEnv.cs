@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -147,6 +148,23 @@ namespace TorsaRo.Tests
 		{
 			return o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
 				.First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(o, args);
+		}
+
+		/// <summary>
+		/// Runs act where the decimal separator is a comma (German), then restores the culture.
+		/// </summary>
+		public static void InGermanCulture(Action act)
+		{
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				act();
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
 		}
 
 		public static string NewFolder()
